@@ -1,0 +1,9 @@
+namespace Game.Utils
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    public class FormulaUtils
+    {
+    }
+}

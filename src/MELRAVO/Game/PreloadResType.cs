@@ -1,0 +1,27 @@
+using Zero.Game;
+using UnityEngine;
+using Zero.Actions;
+using Zero.Utils;
+using ZeroEngine.UILogic;
+using MELRAVO.Game.Utils;
+using MELRAVO.Game;
+using MELRAVO.Game.Base;
+using MELRAVO.Game.Map;
+using Zero.Game.Base;
+
+namespace MELRAVO.Game
+{
+    /// <summary>
+    /// Kinds of resource that are preloaded; adding a member changes the value of every member
+    /// after it.
+    /// </summary>
+    public enum PreloadResType
+    {
+        Player,//默认人物
+        Food,//食物
+        Bubble,//气泡
+        JoyStick,
+        Grass,   //草
+        Name
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+using ZFrame.Logic;
+using Zero.Game.Role;
+using Zero.Debugs;
+using ZeroEngine.Network.Messages;
+using MELRAVO.Game.Utils;
+using Zero.Utils;
+using ZeroEngine.Script;
+using Zero.Game.Data;
+using MELRAVO.Game.Map.Cell;
+using Zero.Game.Buff;
+using Zero.Game.Player;
+using Zero.Game.Base;
+using ZeroEngine;
+using Zero.Actions;
+using MELRAVO.Game.Base;
+using Zero.Data;
+using Zero.Game.Skill;
+using Zero.Game.Consts;
+
+namespace Zero.Game.Role
+{
+    /// <summary>
+    /// Values are not contiguous: None is -1 and Login is 100.
+    /// </summary>
+    public enum ACType
+    {
+        None = -1,
+        City = 1,//城镇
+        Show = 2,//展示
+        Battle = 3,//战斗
+        Login = 100,//登录界面
+    }
+}
