@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using LuaInterface;
-using UnityEditor;
 using UnityEngine;
-using XG;
 using Zero.ZeroEngine.Base;
 using Zero.ZeroEngine.Game;
 

@@ -3,7 +3,6 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using System;
 using DG.Tweening;
-using Util;
 
 /// <summary>
 /// Moves this item with the pointer, clamped inside its parent's rect, and raises OnDragCallback on

@@ -2,13 +2,10 @@ using System;
 
 using UnityEngine;
 
-using Base.EventSystem;
 
 using Base.Net;
 
-using Zero.ZeroEngine.Unility;
 
-using Zero.Game.ClientLogic;
 
 using Zero.ZeroEngine.Base;
 

@@ -2,15 +2,8 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using LuaInterface;
-using Util;
 using Zero;
-using Zero.ZeroEngine.Global;
 using Zero.ZeroEngine.Base;
-using Zero.ZeroEngine.Network;
-using Zero.ZeroEngine.Plane;
-using Zero.ZeroEngine.Timer;
-using Zero.ZeroEngine.Resource;
-using Zero.Singleton;
 
 /// <summary>
 ///  lua类实例

@@ -12,23 +12,15 @@ using Plugins;
 using Plugins.Utils;
 using Zero.ZeroEngine.Game;
 using UnityEngine.UI;
-using Zero.Game.Logic;
 using Base.Net;
-using HighlightingSystem;
 using Game;
-using Zero.Game.Logic.Input;
 using MELRAVO.Game.Control;
 #if UNITY_IOS
 #endif
 using System.Security.Cryptography;
-using Game.UI.ProtectionTimeSys;
-using MELRAVO.Game.UI.Effect;
-using Game.ChannelCollege.Logic;
-using Game.GameEntry;
 
 using Game.UpdateSys;
 using Game.DataManager;
-using Zero.ZeroEngine.Game.AS;
 using MELRAVO.Game.Res;
 using MELRAVO.Game.Map;
 using MELRAVO.Game.Utils;

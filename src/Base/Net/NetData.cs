@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Zero.ZeroEngine.Base;
-using XLua;
 
 namespace Base.Net
 {

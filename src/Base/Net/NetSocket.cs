@@ -5,8 +5,6 @@ using System;
 using System.Threading;
 using Base.Net;
 using Zero.ZeroEngine.Base;
-using Zero.Base.Net;
-using AppDto;
 
 namespace Base.Net
 {

@@ -5,7 +5,6 @@ using System.Threading;
 using System.Collections.Generic;
 using Zero.ZeroEngine.Base;
 using Zero.Utils;
-using Zero.ZeroEngine.UI;
 
 namespace Base.Net
 {

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Zero.ZeroEngine.Base;
-using Zero.ZeroEngine.Utils;
 
 namespace Game.DataManager
 {

@@ -1,13 +1,10 @@
 using Zero.Game;
 using UnityEngine;
-using Zero.Actions;
 using Zero.Utils;
-using ZeroEngine.UILogic;
 using MELRAVO.Game.Utils;
 using MELRAVO.Game;
 using MELRAVO.Game.Base;
 using MELRAVO.Game.Map;
-using Zero.Game.Base;
 
 namespace MELRAVO.Game
 {

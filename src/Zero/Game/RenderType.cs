@@ -1,18 +1,7 @@
 using UnityEngine;
 using Zero.Utils;
-using Zero.Res;
 using Zero.Game.Role;
-using Zero.Game.Base;
-using Zero.Manager.Scene;
-using Zero.Data;
-using Zero.Actions;
-using ZFrame.Logic;
-using ZeroEngine;
-using Zero.Game.Evts;
-using ZeroEngine.UILogic;
 using Zero.Game.Consts;
-using Zero.Utils.Cacher;
-using Zero.PlayerPreference;
 using ProtoBuf;
 using Zero.ZeroEngine.Base;
 

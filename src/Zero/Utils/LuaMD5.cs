@@ -5,12 +5,6 @@ using System.Text;
 using System.Xml.Serialization;
 using UnityEngine;
 using Zero.ZeroEngine.Base;
-using Zero.ZeroEngine.Config;
-using Zero.ZeroEngine.Global;
-using Zero.ZeroEngine.Network;
-using Zero.ZeroEngine.Resource;
-using Zero.ZeroEngine.Sound;
-using Zero.ZeroEngine.Timer;
 using Random = UnityEngine.Random;
 
 namespace Zero.Utils

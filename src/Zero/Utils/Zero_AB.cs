@@ -1,21 +1,12 @@
 using ProtoBuf;
 using UnityEngine;
 using UnityEngine.UI;
-using Zero.Utils.Cacher;
-using ZFrame.Logic;
-using Zero.Res;
-using ZeroEngine.UILogic;
 using Zero.Game;
-using Zero.Debugs;
 using Zero.Utils;
-using ZeroEngine;
 using Zero.Game.Effect;
-using ZeroEngine.Tools.ModelViewer;
 using MELRAVO.Game.Base;
 using Zero.UI;
-using Zero.Actions;
 using Zero.ZeroEngine.Base;
-using Zero.Loader;
 
 namespace Zero.Utils
 {    

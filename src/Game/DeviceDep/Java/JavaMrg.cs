@@ -4,7 +4,6 @@ using UnityEngine;
 using Core.Utils;
 using Zero.ZeroEngine.Base;
 using System.Collections.Generic;
-using Game.DeviceDep.DeviceDepTool;
 
 namespace Game.DeviceDep.Java
 {

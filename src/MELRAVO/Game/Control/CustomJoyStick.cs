@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
-using MELRAVO.Game.Scripts.Common;
 
 namespace MELRAVO.Game.Control
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using MELRAVO.Game.Prop;
-using MELRAVO.Game.Role.MainCamera;
 using MELRAVO.Game.Utils;
 using MELRAVO.Game.Base;
 using Zero.ZeroEngine.Base;

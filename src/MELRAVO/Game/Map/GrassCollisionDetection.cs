@@ -3,7 +3,6 @@ using MELRAVO.Game.Map;
 using MELRAVO.Game.Prop;
 using MELRAVO.Game.Role;
 using MELRAVO.Game.Role.Player;
-using MELRAVO.Game.Role.MainCamera;
 using MELRAVO.Game.Utils;
 using MELRAVO.Game.Base;
 

@@ -1,12 +1,8 @@
 using UnityEngine;
 using Zero.Utils;
-using Zero.Game.Base;
 using Zero.Game;
-using Zero.Res;
-using Zero.Res.Scene;
 using MELRAVO.Game.Base;
 using Zero.Game.Map;
-using Zero.Data.Resource;
 using MELRAVO.Game.Utils;
 
 namespace MELRAVO.Game.Map

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using MELRAVO.Game.Debug;
-using MELRAVO.Game.BattleMap;
 using UnityEngine.UI;
 
 namespace MELRAVO.Game.Utils

@@ -2,16 +2,8 @@ using UnityEngine;
 using Zero.Game;
 using Zero.Utils;
 using Zero.Game.Role;
-using Zero.Game.Base;
-using Zero.Actions;
-using Zero.Data;
-using ZeroEngine.UILogic;
-using Zero.Game.Buff;
-using Zero.Res.Effect;
 using MELRAVO.Game.Base;
-using Zero.Data.Resource;
 using System.Collections.Generic;
-using Zero.Game.Net.Package.Simulate;
 using Zero.Game.Consts;
 
 namespace Zero.Game.Consts

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Zero.Game.Role;
-using Zero.Game.Base;
-using Zero.Debugs;
 
 namespace Zero.Game.Consts
 {

@@ -1,7 +1,5 @@
 using MELRAVO.Game.Base;
-using Zero.Data.Resource;
 using Zero.Game.Map;
-using Zero.Game.Net.Package.Simulate;
 
 namespace Zero.Game.Consts
 {

@@ -1,7 +1,4 @@
-using ZFrame.Config;
-using Zero.Game.Skill;
 using Zero;
-using Zero.Game.Base;
 using MELRAVO.Game.Base;
 
 namespace Zero.Game.Consts

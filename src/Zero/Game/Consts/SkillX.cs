@@ -1,6 +1,3 @@
-using ZFrame.Configs;
-using Zero.Game.Skill;
-using Zero.Res.Effect;
 using Zero.Game.Consts;
 
 namespace Zero.Game.Consts

@@ -1,21 +1,8 @@
 using UnityEngine;
-using ZFrame.Logic;
 using Zero.Game.Role;
-using Zero.Debugs;
-using ZeroEngine.Network.Messages;
 using MELRAVO.Game.Utils;
 using Zero.Utils;
-using ZeroEngine.Script;
-using Zero.Game.Data;
-using MELRAVO.Game.Map.Cell;
-using Zero.Game.Buff;
-using Zero.Game.Player;
-using Zero.Game.Base;
-using ZeroEngine;
-using Zero.Actions;
 using MELRAVO.Game.Base;
-using Zero.Data;
-using Zero.Game.Skill;
 using Zero.Game.Consts;
 
 namespace Zero.Game.Role

@@ -1,8 +1,5 @@
 using UnityEngine;
-using MELRAVO.Game.Map.Element;
-using Zero.EntityComponents;
 using MELRAVO.Game.Utils;
-using Zero.Game.Guard;
 
 namespace Zero.Game.Role
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using libx;
 using Zero.ZeroEngine.Base;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZFrame.Logic;
 using Zero.Utils;
 
 namespace Zero.ZeroEngine.Base

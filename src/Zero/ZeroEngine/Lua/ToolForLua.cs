@@ -1,16 +1,7 @@
 using System;
 using UnityEngine;
 using LuaInterface;
-using Zero.ZeroEngine.Global;
 using Zero.ZeroEngine.Base;
-using Zero.ZeroEngine.Item;
-using Zero.ZeroEngine.Network;
-using Zero.ZeroEngine.Plane;
-using Zero.ZeroEngine.Timer;
-using Zero.ZeroEngine.GameData;
-using Zero.ZeroEngine.Config;
-using Zero.ZeroEngine.Resource;
-using Zero.Singleton;
 
 namespace Zero.ZeroEngine.Lua 
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using MELRAVO.Game.Debug;
 
 namespace MELRAVO.Game.Utils.Component.ForUniWebView
 {

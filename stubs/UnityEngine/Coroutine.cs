@@ -1,0 +1,100 @@
+// Stand-in for Unity's coroutine types (engine not available): nested enumerators and the yield instructions.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class YieldInstruction { }
+
+    public sealed class Coroutine : YieldInstruction
+    {
+        readonly MonoBehaviour owner;
+        readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal bool done;
+        internal string methodName;
+        object waitFor;
+        int waitFrame;
+        float waitUntil;
+
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); Root = routine; }
+        internal IEnumerator Root { get; private set; }
+
+        bool Waiting(bool endOfFrame)
+        {
+            switch (waitFor)
+            {
+                case null: return Time.frameCount <= waitFrame;
+                case WaitForSeconds w: return Time.frameCount <= waitFrame || Time.time < waitUntil;
+                case WaitForEndOfFrame w: return !endOfFrame && Time.frameCount <= waitFrame;
+                case Coroutine c: return !c.done;
+                case CustomYieldInstruction c: return c.keepWaiting;
+                case AsyncOperation a: return !a.isDone;
+                default: return Time.frameCount <= waitFrame;
+            }
+        }
+
+        internal void Step(bool endOfFrame)
+        {
+            if (done || (waitFor is WaitForEndOfFrame) != endOfFrame) return;
+            if (Waiting(endOfFrame)) return;
+            while (!done)
+            {
+                var top = stack.Peek();
+                bool moved;
+                try { moved = top.MoveNext(); }
+                catch (Exception e) { Debug.LogException(e); done = true; break; }
+                if (!moved)
+                {
+                    stack.Pop();
+                    if (stack.Count == 0) done = true;
+                    continue;
+                }
+                var y = top.Current;
+                if (y is IEnumerator nested) { stack.Push(nested); continue; }
+                waitFor = y;
+                waitFrame = Time.frameCount;
+                if (y is WaitForSeconds ws) waitUntil = Time.time + ws.seconds;
+                break;
+            }
+            if (done) owner.coroutines.Remove(this);
+        }
+    }
+
+    public sealed class WaitForSeconds : YieldInstruction
+    {
+        internal float seconds;
+        public WaitForSeconds(float seconds) { this.seconds = seconds; }
+    }
+    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForFixedUpdate : YieldInstruction { }
+
+    public abstract class CustomYieldInstruction : IEnumerator
+    {
+        public abstract bool keepWaiting { get; }
+        public object Current { get { return null; } }
+        public bool MoveNext() { return keepWaiting; }
+        public void Reset() { }
+    }
+
+    public sealed class WaitUntil : CustomYieldInstruction
+    {
+        readonly Func<bool> predicate;
+        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting { get { return !predicate(); } }
+    }
+    public sealed class WaitWhile : CustomYieldInstruction
+    {
+        readonly Func<bool> predicate;
+        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
+        public override bool keepWaiting { get { return predicate(); } }
+    }
+
+    public class AsyncOperation : YieldInstruction
+    {
+        public virtual bool isDone { get; internal set; } = true;
+        public virtual float progress { get { return isDone ? 1f : 0f; } }
+        public int priority { get; set; }
+        public bool allowSceneActivation { get; set; } = true;
+    }
+}

@@ -1,0 +1,158 @@
+// Stand-in for UnityEngine.Transform (engine not available): the hierarchy with local and world position,
+// rotation and scale, Find by path, sibling order.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World, Self }
+
+    public class Transform : Component, IEnumerable
+    {
+        internal List<Transform> children = new List<Transform>();
+        Transform parentTf;
+        public Vector3 localPosition { get; set; } = Vector3.zero;
+        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Vector3 localScale { get; set; } = Vector3.one;
+
+        internal override void OnCloned() { children = new List<Transform>(); parentTf = null; }
+
+        internal void CopyTransform(Transform src)
+        {
+            localPosition = src.localPosition; localRotation = src.localRotation; localScale = src.localScale;
+            parentTf = src.parentTf; children = src.children;
+            if (parentTf != null) parentTf.children[parentTf.children.IndexOf(src)] = this;
+            foreach (var c in children) c.parentTf = this;
+        }
+
+        public Transform parent { get { return parentTf; } set { SetParent(value, true); } }
+        public Transform root { get { var t = this; while (t.parentTf != null) t = t.parentTf; return t; } }
+        public int childCount { get { return children.Count; } }
+        public Transform GetChild(int index) { return children[index]; }
+        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
+
+        public void SetParent(Transform p) { SetParent(p, true); }
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            var pos = position; var rot = rotation; var scale = lossyScale;
+            bool wasActive = gameObject.activeInHierarchy;
+            Detach();
+            if (p != null) AttachTo(p);
+            if (worldPositionStays)
+            {
+                position = pos; rotation = rot;
+                var ps = p != null ? p.lossyScale : Vector3.one;
+                localScale = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
+            }
+            bool nowActive = gameObject.activeInHierarchy;
+            if (!wasActive && nowActive) gameObject.ActivateTree();
+            else if (wasActive && !nowActive) gameObject.DeactivateTree();
+        }
+        static float Div(float a, float b) { return b == 0f ? a : a / b; }
+
+        internal void AttachTo(Transform p)
+        {
+            parentTf = p;
+            p.children.Add(this);
+            gameObject.SetRoot(false);
+        }
+        internal void Detach()
+        {
+            if (parentTf != null) parentTf.children.Remove(this);
+            parentTf = null;
+            if (!gameObject.destroyed) gameObject.SetRoot(true);
+        }
+        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
+
+        public Transform Find(string path)
+        {
+            var t = this;
+            foreach (var part in path.Split('/'))
+            {
+                Transform hit = null;
+                foreach (var c in t.children) if (c.name == part) { hit = c; break; }
+                if (hit == null) return null;
+                t = hit;
+            }
+            return t;
+        }
+        public Transform FindChild(string path) { return Find(path); }
+        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentTf) if (t == p) return true; return false; }
+
+        public int GetSiblingIndex() { return parentTf == null ? 0 : parentTf.children.IndexOf(this); }
+        public void SetSiblingIndex(int index)
+        {
+            if (parentTf == null) return;
+            var list = parentTf.children;
+            list.Remove(this);
+            list.Insert(Mathf.Clamp(index, 0, list.Count), this);
+        }
+        public void SetAsFirstSibling() { SetSiblingIndex(0); }
+        public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
+
+        public Vector3 position
+        {
+            get { return parentTf == null ? localPosition : parentTf.TransformPoint(localPosition); }
+            set { localPosition = parentTf == null ? value : parentTf.InverseTransformPoint(value); }
+        }
+        public Quaternion rotation
+        {
+            get { return parentTf == null ? localRotation : parentTf.rotation * localRotation; }
+            set { localRotation = parentTf == null ? value : Quaternion.Inverse(parentTf.rotation) * value; }
+        }
+        public Vector3 lossyScale { get { return parentTf == null ? localScale : Vector3.Scale(parentTf.lossyScale, localScale); } }
+        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
+        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
+        public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
+        public Vector3 up { get { return rotation * Vector3.up; } set { rotation = Quaternion.FromToRotation(Vector3.up, value); } }
+        public Vector3 right { get { return rotation * Vector3.right; } set { rotation = Quaternion.FromToRotation(Vector3.right, value); } }
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            var local = localPosition + localRotation * Vector3.Scale(localScale, p);
+            return parentTf == null ? local : parentTf.TransformPoint(local);
+        }
+        public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            var inParent = parentTf == null ? p : parentTf.InverseTransformPoint(p);
+            var v = Quaternion.Inverse(localRotation) * (inParent - localPosition);
+            return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
+        }
+        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
+        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
+        public Vector3 TransformVector(Vector3 v) { return TransformPoint(v) - TransformPoint(Vector3.zero); }
+
+        public void Translate(Vector3 t) { Translate(t, Space.Self); }
+        public void Translate(Vector3 t, Space relativeTo) { position += relativeTo == Space.Self ? TransformDirection(t) : t; }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+        public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
+        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
+        public void Rotate(Vector3 eulers, Space relativeTo)
+        {
+            var q = Quaternion.Euler(eulers);
+            if (relativeTo == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
+        }
+        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
+        public void Rotate(float x, float y, float z, Space relativeTo) { Rotate(new Vector3(x, y, z), relativeTo); }
+        public void Rotate(Vector3 axis, float angle) { Rotate(axis, angle, Space.Self); }
+        public void Rotate(Vector3 axis, float angle, Space relativeTo)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            if (relativeTo == Space.Self) localRotation = localRotation * q; else rotation = q * rotation;
+        }
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            var q = Quaternion.AngleAxis(angle, axis);
+            position = point + q * (position - point);
+            rotation = q * rotation;
+        }
+        public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
+        public void LookAt(Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
+        public void LookAt(Vector3 worldPosition, Vector3 worldUp)
+        {
+            var dir = worldPosition - position;
+            if (dir != Vector3.zero) rotation = Quaternion.LookRotation(dir, worldUp);
+        }
+    }
+}
