@@ -27,7 +27,7 @@ namespace UnityEngine
                 if (type == typeof(Sprite)) return Sprite.Create(tex, new Rect(0, 0, tex.width, tex.height), new Vector2(0.5f, 0.5f));
                 return tex;
             }
-            return new TextAsset(name, data);
+            return EngineAssets.Read(fileName, data) ?? new TextAsset(name, data);
         }
 
         internal static bool Fits(Object asset, Type type) { return type == null || type.IsInstanceOfType(asset); }

@@ -37,6 +37,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return this; } }
         public override string name { get { return base.name; } set { base.name = value; } }
         public int layer { get; set; }
+        public bool isStatic { get; set; }
         public string tag { get; set; } = "Untagged";
         public bool CompareTag(string t) { return tag == t; }
         public bool activeSelf { get { return activeSelfFlag; } }
@@ -123,11 +124,12 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponentsInParent<T>() { return GetComponentsInParent<T>(false); }
-        public T[] GetComponentsInParent<T>(bool includeInactive)
+        public T[] GetComponentsInParent<T>(bool includeInactive) { return GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray(); }
+        public Component[] GetComponentsInParent(Type type, bool includeInactive)
         {
-            var list = new List<T>();
+            var list = new List<Component>();
             for (var t = tf; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
+                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents(type));
             return list.ToArray();
         }
 
@@ -168,6 +170,7 @@ namespace UnityEngine
         {
             var go = new GameObject(type.ToString());
             go.AddComponent<MeshRenderer>();
+            PrimitiveParts.Add(go, type);
             return go;
         }
 

@@ -1,0 +1,51 @@
+// Stand-in for Unity's Android Java bridge (engine not available): there is no Java VM, so every call is
+// logged and gives default(T); only UnityPlayer's static field currentActivity gives an (empty) object.
+using System;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        readonly string className;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            this.className = className;
+            if (!(this is AndroidJavaClass)) Log("new", args);
+        }
+
+        void Log(string member, object[] args)
+        {
+            Debug.Log("[AndroidJava] " + className + "." + member + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString()).ToArray()) + ") - no Java VM");
+        }
+
+        public void Call(string methodName, params object[] args) { Log(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
+        public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
+        public T Get<T>(string fieldName) { Log(fieldName, null); return default(T); }
+        public void Set<T>(string fieldName, T val) { Log(fieldName, new object[] { val }); }
+        public T GetStatic<T>(string fieldName)
+        {
+            Log(fieldName, null);
+            if (fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("android.app.Activity");
+            return default(T);
+        }
+        public void SetStatic<T>(string fieldName, T val) { Log(fieldName, new object[] { val }); }
+        public IntPtr GetRawObject() { return IntPtr.Zero; }
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+
+    public class AndroidJavaProxy
+    {
+        public readonly string javaInterfaceName;
+        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
+        public virtual AndroidJavaObject Invoke(string methodName, object[] args) { return null; }
+    }
+}

@@ -1,0 +1,163 @@
+// Stand-in for Unity's materials, shaders and render textures (engine not available): materials keep
+// their property values (colors, vectors, floats, textures) by name, so what is set reads back;
+// Shader.Find knows Unity's built-in shader names and every shader loaded or made so far; render
+// textures keep their size and format and are pooled by GetTemporary. Nothing is drawn, so Blit does nothing.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public sealed class Shader : Object
+    {
+        static readonly Dictionary<string, Shader> known = new Dictionary<string, Shader>();
+        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
+        internal static readonly List<string> idNames = new List<string>();
+        static readonly string[] builtin =
+        {
+            "Standard", "Standard (Specular setup)", "Diffuse", "Specular", "Legacy Shaders/Diffuse", "Mobile/Diffuse",
+            "Unlit/Texture", "Unlit/Color", "Unlit/Transparent", "Unlit/Transparent Cutout", "Sprites/Default",
+            "UI/Default", "UI/Default Font", "Particles/Additive", "Particles/Alpha Blended", "Skybox/Procedural",
+            "Hidden/InternalErrorShader",
+        };
+
+        Shader(string name) { this.name = name; }
+
+        // A shader available from now on to Shader.Find (as a shader loaded from a bundle is).
+        internal static Shader Register(string name)
+        {
+            Shader s;
+            if (!known.TryGetValue(name, out s) || s == null) known[name] = s = new Shader(name);
+            return s;
+        }
+
+        public static Shader Find(string name)
+        {
+            if (string.IsNullOrEmpty(name)) return null;
+            Shader s;
+            if (known.TryGetValue(name, out s) && s != null) return s;
+            return Array.IndexOf(builtin, name) >= 0 ? Register(name) : null;
+        }
+
+        public static int PropertyToID(string name)
+        {
+            int id;
+            if (!ids.TryGetValue(name, out id)) { id = idNames.Count; ids[name] = id; idNames.Add(name); }
+            return id;
+        }
+
+        public static void WarmupAllShaders() { }
+        public bool isSupported { get { return true; } }
+        public int renderQueue { get { return name.IndexOf("Transparent", StringComparison.OrdinalIgnoreCase) >= 0 || name.StartsWith("Particles/") || name.StartsWith("UI/") || name.StartsWith("Sprites/") ? 3000 : 2000; } }
+    }
+
+    public class Material : Object
+    {
+        sealed class Props
+        {
+            public Material owner;
+            public Dictionary<string, Vector4> vectors = new Dictionary<string, Vector4>();
+            public Dictionary<string, float> floats = new Dictionary<string, float>();
+            public Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+            public Props Copy(Material to)
+            {
+                return new Props { owner = to, vectors = new Dictionary<string, Vector4>(vectors), floats = new Dictionary<string, float>(floats), textures = new Dictionary<string, Texture>(textures) };
+            }
+        }
+
+        Props props;
+        int queue = -1;
+        internal Object instanceOwner;
+
+        public Material(Shader shader)
+        {
+            if (shader == null) throw new ArgumentNullException("shader");
+            this.shader = shader;
+            props = new Props { owner = this };
+        }
+        public Material(Material source)
+        {
+            if (source == null) throw new ArgumentNullException("source");
+            shader = source.shader;
+            name = source.name;
+            queue = source.queue;
+            props = source.P.Copy(this);
+        }
+
+        // Instantiate copies a material member by member; the values are split off on first use.
+        Props P { get { if (props.owner != this) props = props.Copy(this); return props; } }
+
+        public Shader shader { get; set; }
+        public int renderQueue { get { return queue >= 0 ? queue : shader != null ? shader.renderQueue : 2000; } set { queue = value; } }
+        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
+        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
+
+        static string N(int id) { return id >= 0 && id < Shader.idNames.Count ? Shader.idNames[id] : "#" + id; }
+
+        public bool HasProperty(string name) { var p = P; return p.vectors.ContainsKey(name) || p.floats.ContainsKey(name) || p.textures.ContainsKey(name); }
+        public bool HasProperty(int nameID) { return HasProperty(N(nameID)); }
+
+        public void SetColor(string name, Color value) { P.vectors[name] = new Vector4(value.r, value.g, value.b, value.a); }
+        public void SetColor(int nameID, Color value) { SetColor(N(nameID), value); }
+        public Color GetColor(string name) { Vector4 v; return P.vectors.TryGetValue(name, out v) ? new Color(v.x, v.y, v.z, v.w) : new Color(0f, 0f, 0f, 0f); }
+        public Color GetColor(int nameID) { return GetColor(N(nameID)); }
+
+        public void SetVector(string name, Vector4 value) { P.vectors[name] = value; }
+        public void SetVector(int nameID, Vector4 value) { SetVector(N(nameID), value); }
+        public Vector4 GetVector(string name) { Vector4 v; return P.vectors.TryGetValue(name, out v) ? v : new Vector4(0f, 0f, 0f, 0f); }
+        public Vector4 GetVector(int nameID) { return GetVector(N(nameID)); }
+
+        public void SetFloat(string name, float value) { P.floats[name] = value; }
+        public void SetFloat(int nameID, float value) { SetFloat(N(nameID), value); }
+        public float GetFloat(string name) { float f; return P.floats.TryGetValue(name, out f) ? f : 0f; }
+        public float GetFloat(int nameID) { return GetFloat(N(nameID)); }
+
+        public void SetInt(string name, int value) { SetFloat(name, value); }
+        public int GetInt(string name) { return (int)GetFloat(name); }
+
+        public void SetTexture(string name, Texture value) { P.textures[name] = value; }
+        public void SetTexture(int nameID, Texture value) { SetTexture(N(nameID), value); }
+        public Texture GetTexture(string name) { Texture t; return P.textures.TryGetValue(name, out t) ? t : null; }
+        public Texture GetTexture(int nameID) { return GetTexture(N(nameID)); }
+    }
+
+    public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, ARGB2101010 = 8, DefaultHDR = 9 }
+
+    public class RenderTexture : Texture
+    {
+        static readonly List<RenderTexture> pool = new List<RenderTexture>();
+        bool created;
+
+        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
+        public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+        {
+            this.width = width; this.height = height; this.depth = depth; this.format = format;
+        }
+
+        public int depth { get; set; }
+        public RenderTextureFormat format { get; set; }
+        public static RenderTexture active { get; set; }
+
+        public bool Create() { created = true; return true; }
+        public void Release() { created = false; }
+        public bool IsCreated() { return created; }
+
+        public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0, RenderTextureFormat format = RenderTextureFormat.Default)
+        {
+            var rt = pool.Find(t => !t.destroyed && t.width == width && t.height == height && t.depth == depthBuffer && t.format == format);
+            if (rt != null) { pool.Remove(rt); return rt; }
+            rt = new RenderTexture(width, height, depthBuffer, format) { name = "TempBuffer " + width + "x" + height };
+            rt.Create();
+            return rt;
+        }
+        public static void ReleaseTemporary(RenderTexture temp)
+        {
+            if (temp != null && !pool.Contains(temp)) pool.Add(temp);
+        }
+    }
+
+    public static class Graphics
+    {
+        public static void Blit(Texture source, RenderTexture dest) { }
+        public static void Blit(Texture source, RenderTexture dest, Material mat, int pass = -1) { }
+    }
+}

@@ -1,0 +1,140 @@
+// Stand-in for UnityEngine.Canvas, CanvasGroup, CanvasRenderer and ICanvasRaycastFilter (engine not
+// available). A root screen-space canvas keeps its rect at the Screen size (divided by scaleFactor),
+// and once a frame (LateUpdate) or on ForceUpdateCanvases rebuilds the dirty layouts and graphics.
+using System.Collections.Generic;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+    public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+
+    public interface ICanvasRaycastFilter
+    {
+        bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera);
+    }
+
+    [RequireComponent(typeof(RectTransform))]
+    public sealed class Canvas : MonoBehaviour
+    {
+        float scale = 1f;
+
+        public RenderMode renderMode { get; set; }
+        public Camera worldCamera { get; set; }
+        public bool overrideSorting { get; set; }
+        public int sortingOrder { get; set; }
+        public int sortingLayerID { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public float referencePixelsPerUnit { get; set; } = 100f;
+        public float scaleFactor
+        {
+            get { return scale; }
+            set { if (value > 0f && value != scale) { scale = value; FitScreen(); } }
+        }
+
+        public bool isRootCanvas
+        {
+            get
+            {
+                for (var t = transform.parent; t != null; t = t.parent)
+                    if (Canvas.OnObject(t.gameObject) != null) return false;
+                return true;
+            }
+        }
+        public Canvas rootCanvas
+        {
+            get
+            {
+                Canvas root = this;
+                for (var t = transform.parent; t != null; t = t.parent)
+                {
+                    var c = OnObject(t.gameObject);
+                    if (c != null) root = c;
+                }
+                return root;
+            }
+        }
+        // The sorting order that applies: this canvas's own when it overrides or is a root, else its parent's.
+        internal int EffectiveSortingOrder
+        {
+            get
+            {
+                if (overrideSorting || isRootCanvas) return sortingOrder;
+                var p = transform.parent != null ? FindFor(transform.parent) : null;
+                return p != null ? p.EffectiveSortingOrder : sortingOrder;
+            }
+        }
+
+        internal static Canvas OnObject(GameObject go)
+        {
+            foreach (var c in go.GetComponents<Canvas>()) if (c.isActiveAndEnabled) return c;
+            return null;
+        }
+        // The nearest active canvas at or above t.
+        internal static Canvas FindFor(Transform t)
+        {
+            for (; t != null; t = t.parent)
+            {
+                var c = OnObject(t.gameObject);
+                if (c != null) return c;
+            }
+            return null;
+        }
+
+        void FitScreen()
+        {
+            if (gameObject == null || renderMode == RenderMode.WorldSpace || !isRootCanvas) return;
+            var rt = transform as RectTransform;
+            if (rt == null) return;
+            var size = new Vector2(Screen.width / scale, Screen.height / scale);
+            if (rt.sizeDelta != size) rt.sizeDelta = size;
+            rt.pivot = new Vector2(0.5f, 0.5f);
+        }
+
+        void OnEnable() { FitScreen(); }
+        void LateUpdate() { FitScreen(); CanvasUpdateRegistry.PerformUpdate(); }
+
+        public static void ForceUpdateCanvases()
+        {
+            foreach (var root in GameObject.AllRoots())
+                foreach (var c in root.GetComponentsInChildren<Canvas>()) c.FitScreen();
+            CanvasUpdateRegistry.PerformUpdate();
+        }
+    }
+
+    public sealed class CanvasGroup : Behaviour, ICanvasRaycastFilter
+    {
+        float a = 1f;
+        public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }
+        public bool interactable { get; set; } = true;
+        public bool blocksRaycasts { get; set; } = true;
+        public bool ignoreParentGroups { get; set; }
+        public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return blocksRaycasts; }
+    }
+
+    // Holds what a Graphic hands over for drawing: color, material, texture and the built vertices.
+    public sealed class CanvasRenderer : Component
+    {
+        Color color = new Color(1f, 1f, 1f, 1f);
+        Material mat;
+        Texture tex;
+        List<UIVertex> verts = new List<UIVertex>();
+
+        internal override void OnCloned() { verts = new List<UIVertex>(verts); }
+
+
+        public void SetColor(Color c) { color = c; }
+        public Color GetColor() { return color; }
+        public void SetAlpha(float alpha) { color.a = alpha; }
+        public float GetAlpha() { return color.a; }
+        public void SetMaterial(Material material, Texture texture) { mat = material; tex = texture; }
+        public Material GetMaterial() { return mat; }
+        internal Texture texture { get { return tex; } }
+        public void SetVertices(List<UIVertex> vertices, int size)
+        {
+            verts.Clear();
+            for (int i = 0; i < size && i < vertices.Count; i++) verts.Add(vertices[i]);
+        }
+        internal List<UIVertex> vertices { get { return verts; } }
+        public void Clear() { verts.Clear(); }
+    }
+}

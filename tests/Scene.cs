@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// A fresh scene for each test: every object destroyed, time back at zero.
+public abstract class Scene
+{
+    protected const float Frame = 1f / 30f;
+
+    protected Scene() { EngineLoop.Reset(); }
+
+    protected static void Run(int frames)
+    {
+        for (int i = 0; i < frames; i++) EngineLoop.RunFrame(Frame);
+    }
+}
