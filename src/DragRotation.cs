@@ -61,7 +61,7 @@ public class DragRotation : MonoBehaviour, IDragHandler,IPointerDownHandler
         }
         else if (_rt == 2)
         {
-            _rotationTarget.gameObject.transform.localRotation = Quaternion.Euler(vec.x, vec.y, rt - vec.z);
+            _rotationTarget.gameObject.transform.localRotation = Quaternion.Euler(vec.x, vec.y, vec.z - rt);
         }
         // Moving the pivot to the current point keeps the rotation incremental rather than
         // re-applying the full drag.

@@ -53,9 +53,8 @@ public class DragSwitchPage : MonoBehaviour, IBeginDragHandler, IEndDragHandler
         page = new List<float>();
         for (int i = 0; i < pageCount; i++)
         {
-            // Page positions run from 0 to 1, e.g. 3 pages give 0, 0.5, 1; a single page divides 0
-            // by 0 and stores NaN.
-            float pageHorizontal = (float)i / (float)(pageCount - 1);
+            // Page positions run from 0 to 1, e.g. 3 pages give 0, 0.5, 1; a single page sits at 0.
+            float pageHorizontal = pageCount > 1 ? (float)i / (float)(pageCount - 1) : 0f;
             page.Add(pageHorizontal);
         }
 

@@ -40,8 +40,7 @@ namespace Zero.UI
                     canvas.GetComponent<Camera>(),
                     out pos);
 
-                // Both sides test x, so anchoredPosition.y is never checked here.
-                if (arrow.anchoredPosition.x == 0 || arrow.anchoredPosition.x == 0) {
+                if (arrow.anchoredPosition.x == 0 || arrow.anchoredPosition.y == 0) {
                     pos = offsetPos(pos, arrow.anchorMin);
                 }
 
