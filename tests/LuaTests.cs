@@ -1,0 +1,68 @@
+using System;
+using LuaInterface;
+using MELRAVO.Game.Base;
+using UnityEngine;
+using Xunit;
+
+public class LuaTests : Scene, IDisposable
+{
+    readonly LuaScriptMgr mgr;
+    readonly IntPtr L;
+
+    public LuaTests()
+    {
+        mgr = new LuaScriptMgr();
+        L = mgr.lua.L;
+    }
+
+    public void Dispose() { LuaScriptMgr.TotalDestroy(); }
+
+    [Fact]
+    public void LuaCallsAStaticMethodAndReadsAndSetsStaticFields()
+    {
+        GameGlobalWrap.Register(L);
+        GameGlobal.hasUpdate = true;
+        GameGlobal.isAllSuccessful = true;
+        var r = mgr.DoString("local before = GameGlobal.isAllSuccessful; GameGlobal.isAllSuccessful = false; return before, GameGlobal.GetUpdateResultStr()");
+        Assert.Equal(true, r[0]);
+        Assert.False(GameGlobal.isAllSuccessful);
+        Assert.StartsWith("更新没完全成功", (string)r[1]);
+    }
+
+    [Fact]
+    public void LuaReadsAndSetsFieldsOfAPushedObjectThroughItsClassAndBase()
+    {
+        XG_Game_Base_CollisionRangeWrap.Register(L);
+        var range = new GameObject("range").AddComponent<CollisionRange>();
+        range.permeability = 2;
+        mgr.DoString("function Grow(r) r.permeability = r.permeability * 3; return r == r, r.permeability end");
+        var r = mgr.CallLuaFunction("Grow", range);
+        Assert.Equal(true, r[0]);
+        Assert.Equal(6.0, r[1]);
+        Assert.Equal(6, range.permeability);
+    }
+
+    [Fact]
+    public void CallLuaFunctionPassesArgumentsAndReturnsAllResults()
+    {
+        mgr.DoString("M = {} function M.Split(a, s, t) return a * 2, s .. '!', t.x + t.y, nil end");
+        var r = mgr.CallLuaFunction("M.Split", 21, "hi", new Vector2(1, 2));
+        Assert.Equal(new object[] { 42.0, "hi!", 3.0, null }, r);
+        Assert.Null(mgr.CallLuaFunction("M.Missing"));
+        var table = mgr.DoString("return {1.5, 2, 3}")[0] as LuaTable;
+        Assert.Equal(new[] { 1.5, 2, 3 }, table.ToArray<double>());
+    }
+
+    [Fact]
+    public void AnArgumentErrorInAWrapComesBackAsALuaError()
+    {
+        XG_Game_Base_CollisionRangeWrap.Register(L);
+        mgr.DoString("function Bad() return MELRAVO.Game.Base.CollisionRange.New(1) end " +
+                     "function Caught() local ok, err = pcall(MELRAVO.Game.Base.CollisionRange.New, 1) return ok, err end");
+        Assert.Null(mgr.CallLuaFunction("Bad"));
+        var r = mgr.CallLuaFunction("Caught");
+        Assert.Equal(false, r[0]);
+        Assert.Contains("CollisionRange", (string)r[1]);
+        Assert.Equal(new object[] { 7.0 }, mgr.DoString("return 7"));
+    }
+}
