@@ -10,7 +10,7 @@ using UnityEngine; namespace Base.Utils { public class MathUtils { private stati
         // 随机
         public static bool getChance(float percent) { return Random.Range(0.0f, 1.0f) <= percent; }
         // 按100比较
-        public static bool getChanceInt(int percent) { return Random.Range(0, 100) <= percent; }
+        public static bool getChanceInt(int percent) { return Random.Range(0, 100) < percent; }
         // 在区域内随机位置
         public static Vector3 getRandomPos(float amount) { return new Vector3(Random.Range(-amount, amount), 0, Random.Range(-amount, amount)); }
         // 检测一个目标点是否在矩形范围内,y轴忽略

@@ -12,6 +12,7 @@ namespace Zero.ZeroEngine.Game
         uint _lastedServerTime = 0;			//上一次服务器推送的时间，注意是32位得到的时间
         uint _lastedServerRunTime = 0;
         float _lastedClientTime = 0;
+        float _lastedClientRunTime = 0;
         uint _lastedNetDelayMTime = 0;		//当前服务器延时，以毫秒为单位
 
         public uint curServerTime
@@ -26,8 +27,6 @@ namespace Zero.ZeroEngine.Game
             }
             set
             {
-                // Both setters reset the same client baseline, so setting one shifts the elapsed
-                // time the other getter adds.
                 _lastedServerTime = value;
                 _lastedClientTime = Time.unscaledTime;
             }
@@ -45,13 +44,13 @@ namespace Zero.ZeroEngine.Game
             {
                 float curTime = Time.unscaledTime;
                 // Elapsed time in milliseconds, e.g. 1.5 s adds 1500.
-                uint timedelta = Convert.ToUInt32((curTime - _lastedClientTime) * 1000);
+                uint timedelta = Convert.ToUInt32((curTime - _lastedClientRunTime) * 1000);
                 return _lastedServerRunTime + timedelta;
             }
             set
             {
                 _lastedServerRunTime = value;
-                _lastedClientTime = Time.unscaledTime;
+                _lastedClientRunTime = Time.unscaledTime;
             }
         }
 
