@@ -4,8 +4,8 @@ public class ColorUtils
 {
     public static string GetColorText(string color, string text)
     {
-        // color is an opening rich-text tag such as <color=#ff0000>, and "</color>" closes it.
-        return color + text + "</color>";
+        // color is placed before text unchanged, and "[-]" closes it.
+        return color + text + "[-]";
     }
 
     public static Color GetColor(int r, int g, int b)

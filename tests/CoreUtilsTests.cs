@@ -182,13 +182,9 @@ public class CoreUtilsTests : Scene, IDisposable
     // ColorUtils
 
     [Fact]
-    public void ColoredTextTakesOnlyTheRoomOfItsTextInAUiText()
+    public void ColorTextIsClosedByItsTagAndColoursMapFromBytes()
     {
-        var label = new GameObject("label").AddComponent<Text>();
-        label.text = "hp 100";
-        float plain = label.preferredWidth;
-        label.text = ColorUtils.GetColorText("<color=#ff0000>", "hp 100");
-        Assert.Equal(plain, label.preferredWidth);
+        Assert.Equal("[ff0000]hp 100[-]", ColorUtils.GetColorText("[ff0000]", "hp 100"));
         Assert.Equal(new Color(1f, 128 / 255f, 0f, 1f), ColorUtils.GetColor(255, 128, 0));
     }
 
