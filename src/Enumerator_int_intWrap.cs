@@ -72,6 +72,8 @@ public class Enumerator_int_intWrap
 	{
 		System.Collections.Generic.Dictionary<int, int>.Enumerator obj = (System.Collections.Generic.Dictionary<int, int>.Enumerator)LuaScriptMgr.GetNetObjectSelf(L, 1, "Dictionary<int,int>.Enumerator");
 		bool o = obj.MoveNext();
+		// The struct was unboxed into a copy: write the advanced copy back, as Dispose does.
+		LuaScriptMgr.SetValueObject(L, 1, obj);
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}

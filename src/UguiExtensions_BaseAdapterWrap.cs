@@ -202,9 +202,8 @@ public class UguiExtensions_BaseAdapterWrap {
             LuaFunction func = LuaScriptMgr.ToLuaFunction(L, 3);
             v.getCountAction = () => {
                 object[] objs = func.Call();
-                // The first return value is unboxed straight to Int32; if the Lua function returns
-                // nothing, or a number boxed as double, the cast throws.
-                return (System.Int32)objs[0];
+                // A Lua number arrives boxed as double.
+                return (System.Int32)(double)objs[0];
             };
         }
 
@@ -232,9 +231,7 @@ public class UguiExtensions_BaseAdapterWrap {
             LuaFunction func = LuaScriptMgr.ToLuaFunction(L, 3);
             v.getViewTypeCountAction = () => {
                 object[] objs = func.Call();
-                // Same unboxing rule as getCountAction: the Lua result must arrive already boxed
-                // as Int32.
-                return (System.Int32)objs[0];
+                return (System.Int32)(double)objs[0];
             };
         }
 
@@ -271,7 +268,7 @@ public class UguiExtensions_BaseAdapterWrap {
                 func.PCall(top, 1);
                 object[] objs = func.PopValues(top);
                 func.EndPCall(top);
-                return (System.Int32)objs[0];
+                return (System.Int32)(double)objs[0];
             };
         }
 

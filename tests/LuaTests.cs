@@ -65,4 +65,16 @@ public class LuaTests : Scene, IDisposable
         Assert.Contains("CollisionRange", (string)r[1]);
         Assert.Equal(new object[] { 7.0 }, mgr.DoString("return 7"));
     }
+
+    [Fact]
+    public void ALuaLoopOverADictionaryEnumeratorAdvances()
+    {
+        Enumerator_int_intWrap.Register(L);
+        KeyValuePair_int_intWrap.Register(L);
+        var dict = new System.Collections.Generic.Dictionary<int, int> { { 1, 10 }, { 2, 20 } };
+        LuaScriptMgr.PushValue(L, dict.GetEnumerator());
+        LuaDLL.lua_setfield(L, LuaDLL.LUA_GLOBALSINDEX, "e");
+        var r = mgr.DoString("local sum, n = 0, 0 while e:MoveNext() and n < 5 do n = n + 1 sum = sum + e.Current.Key * e.Current.Value end return sum, n");
+        Assert.Equal(new object[] { 50.0, 2.0 }, r);
+    }
 }
