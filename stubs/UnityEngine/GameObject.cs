@@ -221,9 +221,12 @@ namespace UnityEngine
         internal override void DestroyNow()
         {
             if (destroyed) return;
-            foreach (var child in tf.children.ToArray()) child.gameObject.DestroyNow();
             if (activeInHierarchy) DeactivateTree();
-            foreach (var c in components.ToArray()) { (c as MonoBehaviour)?.Destroyed(); c.destroyed = true; }
+            // As in Unity, OnDestroy still sees the object whole, and the children go after their
+            // parent's OnDestroy, which may still detach them.
+            foreach (var c in components.ToArray()) (c as MonoBehaviour)?.Destroyed();
+            foreach (var c in components) c.destroyed = true;
+            foreach (var child in tf.children.ToArray()) child.gameObject.DestroyNow();
             tf.Detach();
             roots.Remove(this);
             base.DestroyNow();
