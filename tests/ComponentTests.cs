@@ -15,8 +15,6 @@ using BallComponent = Zero.Game.BallRole.Ball.Ball;
 
 public class ComponentTests : Scene
 {
-    public ComponentTests() { InputState.Reset(); }
-
     static AssetBundle ShaderBundle(params string[] shaderNames)
     {
         var ms = new MemoryStream();
@@ -33,7 +31,6 @@ public class ComponentTests : Scene
     {
         var model = new GameObject("model");
         var ts = model.AddComponent<TweenScale>();
-        ts.animCurve = new AnimationCurve(); // what a serialized, unedited curve field holds
         GameObject reset = null;
         ts.onReset = go => reset = go;
         model.transform.localScale = Vector3.zero;
@@ -51,7 +48,6 @@ public class ComponentTests : Scene
     {
         var model = new GameObject("model");
         var ts = model.AddComponent<TweenScale>();
-        ts.animCurve = new AnimationCurve();
         int resets = 0;
         ts.onReset = go => resets++;
         ts.SetTweenScaleStart(0f, 2f, 1f);

@@ -14,7 +14,6 @@ public class InputUiTests : Scene
 
     public InputUiTests()
     {
-        InputState.Reset();
         // The game's overlay UI canvas; placed at half the screen so that, as in the engine, a
         // world position on it equals its screen point.
         canvasGO = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));

@@ -1,11 +1,15 @@
 using UnityEngine;
 
-/// A fresh scene for each test: every object destroyed, time back at zero.
+/// A fresh scene for each test: every object destroyed, time back at zero, no input held.
 public abstract class Scene
 {
     protected const float Frame = 1f / 30f;
 
-    protected Scene() { EngineLoop.Reset(); }
+    protected Scene()
+    {
+        EngineLoop.Reset();
+        InputState.Reset();
+    }
 
     protected static void Run(int frames)
     {
