@@ -65,4 +65,32 @@ public class LuaTests : Scene, IDisposable
         Assert.Contains("CollisionRange", (string)r[1]);
         Assert.Equal(new object[] { 7.0 }, mgr.DoString("return 7"));
     }
+
+    [Fact]
+    public void LuaSetsFieldsAndACallbackOfAnOwnComponentThroughItsWrap()
+    {
+        TweenPositionWrap.Register(L);
+        var mover = new GameObject("mover");
+        var target = new GameObject("target");
+        target.transform.position = new Vector3(3, 0, 0);
+        var tween = mover.AddComponent<TweenPosition>();
+        Run(1);
+        mgr.DoString("function Go(t, a, b) t.duration = 0.2; t.onDisappear = function(go) Gone = go end; t:SetTweenPosition(a, b) return t.duration end");
+        var r = mgr.CallLuaFunction("Go", tween, mover, target);
+        Assert.Equal(0.2, (double)r[0], 5);
+        Run(10);
+        Assert.True(mover.transform.position.x > 2f);
+        Assert.Same(mover, mgr.DoString("return Gone")[0]);
+    }
+
+    [Fact]
+    public void StandInWrapsRegisterTheirLuaNames()
+    {
+        TransformWrap.Register(L);
+        UnityEngine_UI_Button_ButtonClickedEventWrap.Register(L);
+        UnityEngine_UI_ButtonWrap.Register(L);
+        stringWrap.Register(L);
+        var r = mgr.DoString("return type(UnityEngine.Transform), type(UnityEngine.UI.Button), type(UnityEngine.UI.Button.ButtonClickedEvent), type(System.String)");
+        Assert.Equal(new object[] { "table", "table", "table", "table" }, r);
+    }
 }
