@@ -77,4 +77,21 @@ public class LuaTests : Scene, IDisposable
         var r = mgr.DoString("local sum, n = 0, 0 while e:MoveNext() and n < 5 do n = n + 1 sum = sum + e.Current.Key * e.Current.Value end return sum, n");
         Assert.Equal(new object[] { 50.0, 2.0 }, r);
     }
+
+    [Fact]
+    public void LuaSetsFieldsAndACallbackOfAnOwnComponentThroughItsWrap()
+    {
+        TweenPositionWrap.Register(L);
+        var mover = new GameObject("mover");
+        var target = new GameObject("target");
+        target.transform.position = new Vector3(3, 0, 0);
+        var tween = mover.AddComponent<TweenPosition>();
+        Run(1);
+        mgr.DoString("function Go(t, a, b) t.duration = 0.2; t.onDisappear = function(go) Gone = go end; t:SetTweenPosition(a, b) return t.duration end");
+        var r = mgr.CallLuaFunction("Go", tween, mover, target);
+        Assert.Equal(0.2, (double)r[0], 5);
+        Run(10);
+        Assert.True(mover.transform.position.x > 2f);
+        Assert.Same(mover, mgr.DoString("return Gone")[0]);
+    }
 }

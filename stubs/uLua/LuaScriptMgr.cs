@@ -333,7 +333,9 @@ return ERR, wrap, class, cache, traceback";
         LuaDLL.lua_setfield(L, meta, "__newindex");
         LuaDLL.lua_setfield(L, meta, "__index");
         LuaDLL.lua_pushvalue(L, meta);
-        metatables[t] = LuaDLL.luaL_ref(L, REG);
+        int metaRef = LuaDLL.luaL_ref(L, REG);
+        // Name-only bindings use object as their type: they must not become the class of every object.
+        if (t != typeof(object) || libName == "System.Object") metatables[t] = metaRef;
 
         LuaDLL.lua_newtable(L);
         LuaDLL.lua_newtable(L); int none = LuaDLL.lua_gettop(L);
