@@ -4,6 +4,7 @@ using UnityEngine;
 using Core.Utils;
 using Zero.ZeroEngine.Base;
 using System.Collections.Generic;
+using static Game.DeviceDep.DeviceDepTool;
 
 namespace Game.DeviceDep.Java
 {

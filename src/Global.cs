@@ -1,0 +1,59 @@
+using System.Reflection;
+using LitJson;
+using UnityEngine;
+
+/// <summary>
+/// Process-wide settings shared with Lua: the login and SDK account, display and frame settings, and
+/// what the build gives (update URLs, flags), read from the settings file Resources/Settings/Global.
+/// </summary>
+public class Global
+{
+    public const string ABFilePostfix = ".assetbundle";
+
+    public static string account = "";
+    public static string uname = "";
+    public static string ext = "";
+    public static string sdkPlatform = "";
+    public static string sdkPlatformId = "";
+    public static string rawFNPTag = "";
+    public static string rawFNPid = "";
+    public static string sdkChannel = "";
+    public static string loginMsg = "";
+    public static int loginTimeStamp;
+    public static string loginTokens = "";
+    public static bool showLoginView;
+
+    public static Assembly assembly;
+
+    public static int defaultFrame;
+    public static int lowFrame;
+    public static bool ignorePersistentAssetFiles;
+    public static bool isFitHeight;
+    public static bool isCheckUpdate;
+    public static bool isVersionNameUpdated;
+    public static UrlList urlList;
+
+    public static readonly int GameResolutionWidth;
+    public static readonly int GameResolutionHeight;
+    public static readonly bool isFitWidth;
+    public static readonly bool MIX_FLAG;
+    internal static readonly string verPathName;
+
+    static Global()
+    {
+        TextAsset settings = Resources.Load<TextAsset>("Settings/Global");
+        JsonData json = JsonMapper.ToObject(settings.text);
+        GameResolutionWidth = (int)json["GameResolutionWidth"];
+        GameResolutionHeight = (int)json["GameResolutionHeight"];
+        isFitWidth = (bool)json["isFitWidth"];
+        isFitHeight = (bool)json["isFitHeight"];
+        MIX_FLAG = (bool)json["MIX_FLAG"];
+        defaultFrame = (int)json["defaultFrame"];
+        lowFrame = (int)json["lowFrame"];
+        isCheckUpdate = (bool)json["isCheckUpdate"];
+        verPathName = (string)json["verPathName"];
+        urlList = new UrlList();
+        urlList.updateUrl = (string)json["updateUrl"];
+        urlList.updatePacakgeUrl = (string)json["updatePacakgeUrl"];
+    }
+}

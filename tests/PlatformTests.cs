@@ -1,0 +1,57 @@
+using System.IO;
+using GCloud.Voice;
+using Plugins.XG.Utils;
+using UnityEngine;
+using Xunit;
+
+public class PlatformTests : Scene
+{
+    [Fact]
+    public void DevConfigReadsItsSwitchesFromTheDevFileAndKeepsDefaultsWithoutOne()
+    {
+        string path = Application.persistentDataPath + "/dev";
+        var dev = DevConfigMgr.instance;
+        File.Delete(path);
+        dev.ReadDevConfigFile();
+        Assert.False(dev.isShowFPS);
+        File.WriteAllText(path, "{ not json");
+        dev.ReadDevConfigFile();
+        Assert.False(dev.isShowFPS);
+        Assert.Equal(-1, dev.logLevel);
+        File.WriteAllText(path, "{\"showfps\": true, \"loglevel\": 12, \"channel\": 7, \"sdklog\": false}");
+        dev.ReadDevConfigFile();
+        File.Delete(path);
+        Assert.True(dev.isShowFPS);
+        Assert.True(dev.hasLogLevel);
+        Assert.Equal(12, dev.logLevel);
+        Assert.Equal("7", dev.channel);
+        Assert.False(dev.isOpenSDKLog);
+    }
+
+    [Fact]
+    public void VoiceRoomJoinIsReportedToLua()
+    {
+        var mgr = new LuaScriptMgr();
+        try
+        {
+            mgr.DoString("VoiceModel = {} function VoiceModel.OnJoinRoomComplete(ok, room) Joined = room .. ':' .. ok end");
+            var voice = GCloudVoiceProxy.instance;
+            voice.GetEngine();
+            voice.SetAppInfo("app", "key", "player");
+            voice.JoinTeamRoom("team-1");
+            Assert.Null(mgr.DoString("return Joined")[0]);
+            voice.Poll();
+            Assert.Equal("team-1:1", mgr.DoString("return Joined")[0]);
+        }
+        finally
+        {
+            LuaScriptMgr.TotalDestroy();
+        }
+    }
+
+    [Fact]
+    public void HostNamesResolveToAddresses()
+    {
+        Assert.Equal("127.0.0.1", NetUtils.GetIPAddrStr("localhost"));
+    }
+}
