@@ -1,0 +1,4 @@
+namespace Base.Net
+{
+    public delegate void NetMsgCallback(NetData data);
+}
