@@ -1,4 +1,6 @@
 using System.IO;
+using Core.Utils;
+using Game.DeviceDep.Java;
 using GCloud.Voice;
 using Plugins.XG.Utils;
 using UnityEngine;
@@ -53,5 +55,30 @@ public class PlatformTests : Scene
     public void HostNamesResolveToAddresses()
     {
         Assert.Equal("127.0.0.1", NetUtils.GetIPAddrStr("localhost"));
+    }
+
+    [Fact]
+    public void BatteryAndWifiCallbacksFromJavaReachPhoneUtilAndItsEvent()
+    {
+        var mainCamera = new GameObject("Main Camera");
+        JavaMrg.getInstance();
+        int events = 0;
+        System.Action<object[]> listener = args => events++;
+        EventDispatcher.AddEventListener(GlobalEvents.BATTERY_STATE_CHANGE, listener);
+        try
+        {
+            mainCamera.SendMessage("batteryChange", "87");
+            mainCamera.SendMessage("batteryStateChange", "2");
+            mainCamera.SendMessage("setWifiInfo", "Home:72:3");
+        }
+        finally
+        {
+            EventDispatcher.RemoveEventListener(GlobalEvents.BATTERY_STATE_CHANGE, listener);
+        }
+        Assert.Equal(87, PhoneUtil.Battery);
+        Assert.True(PhoneUtil.IsBatteryCharge());
+        Assert.Equal(1, events);
+        Assert.Equal("Home", PhoneUtil.WifiName);
+        Assert.Equal(3, PhoneUtil.WifiStrength);
     }
 }

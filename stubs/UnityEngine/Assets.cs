@@ -1,4 +1,5 @@
 // Stand-in for Unity's asset types (engine not available): TextAsset, Texture, Texture2D, Sprite.
+using System;
 using System.Text;
 
 namespace UnityEngine
@@ -72,6 +73,32 @@ namespace UnityEngine
             return true;
         }
         static int BigEndian(byte[] d, int i) { return (d[i] << 24) | (d[i + 1] << 16) | (d[i + 2] << 8) | d[i + 3]; }
+
+        byte[] Rgba()
+        {
+            var data = new byte[width * height * 4];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color32 c = pixels[y * width + x];
+                    int i = ((height - 1 - y) * width + x) * 4;
+                    data[i] = c.r; data[i + 1] = c.g; data[i + 2] = c.b; data[i + 3] = c.a;
+                }
+            return data;
+        }
+
+        byte[] Encode(Action<StbImageWriteSharp.ImageWriter, byte[], System.IO.Stream> write)
+        {
+            using (var ms = new System.IO.MemoryStream())
+            {
+                write(new StbImageWriteSharp.ImageWriter(), Rgba(), ms);
+                return ms.ToArray();
+            }
+        }
+
+        public byte[] EncodeToPNG() { return Encode((w, d, s) => w.WritePng(d, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, s)); }
+        public byte[] EncodeToJPG() { return EncodeToJPG(75); }
+        public byte[] EncodeToJPG(int quality) { return Encode((w, d, s) => w.WriteJpg(d, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, s, quality)); }
 
         public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
