@@ -7,11 +7,11 @@ using UnityEngine;
 /// Runs coroutines for code that is not a MonoBehaviour, on a hidden object that lives through
 /// scene changes. Work handed in from other threads starts on the main thread's next frame.
 /// </summary>
-public class CoroutineMgr : MonoBehaviour
+public class CoroutineMgr : MonoBehaviour, IMainLoop
 {
     private static CoroutineMgr _instance;
     private static int _mainThreadId = Thread.CurrentThread.ManagedThreadId;
-    private readonly Queue<IEnumerator> _pending = new Queue<IEnumerator>();
+    private readonly Queue<System.Action> _pending = new Queue<System.Action>();
 
     public static CoroutineMgr instance
     {
@@ -50,20 +50,28 @@ public class CoroutineMgr : MonoBehaviour
     /// </summary>
     public void StartOnMainThread(IEnumerator routine)
     {
+        Post(() => StartCoroutine(routine));
+    }
+
+    public void Post(System.Action action)
+    {
         lock (_pending)
         {
-            _pending.Enqueue(routine);
+            _pending.Enqueue(action);
         }
     }
 
     void Update()
     {
+        System.Action[] actions;
         lock (_pending)
         {
-            while (_pending.Count > 0)
-            {
-                StartCoroutine(_pending.Dequeue());
-            }
+            actions = _pending.ToArray();
+            _pending.Clear();
+        }
+        foreach (System.Action action in actions)
+        {
+            action();
         }
     }
 }

@@ -31,6 +31,8 @@ namespace UnityEngine
             m_Extents = (hi - lo) * 0.5f;
         }
 
+        public void Encapsulate(Bounds bounds) { Encapsulate(bounds.min); Encapsulate(bounds.max); }
+
         // True when the boxes overlap or touch.
         public bool Intersects(Bounds other)
         {
