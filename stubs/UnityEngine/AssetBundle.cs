@@ -60,7 +60,7 @@ namespace UnityEngine
             CheckLoaded();
             foreach (var e in entries.Where(e => Matches(e.Key, name)))
             {
-                var asset = AssetReader.Read(e.Key, e.Value, type);
+                var asset = AssetReader.Read(e.Key, e.Value, type, LoadAsset);
                 if (AssetReader.Fits(asset, type)) return asset;
             }
             return null;
@@ -74,7 +74,7 @@ namespace UnityEngine
         public Object[] LoadAllAssets(Type type)
         {
             CheckLoaded();
-            return entries.Select(e => AssetReader.Read(e.Key, e.Value, type)).Where(a => AssetReader.Fits(a, type)).ToArray();
+            return entries.Select(e => AssetReader.Read(e.Key, e.Value, type, LoadAsset)).Where(a => AssetReader.Fits(a, type)).ToArray();
         }
 
         public void Unload(bool unloadAllLoadedObjects) { unloaded = true; }

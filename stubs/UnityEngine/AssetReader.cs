@@ -1,7 +1,8 @@
 // Part of the Unity engine stand-in: turns a resource file into the asset Unity would give for it.
 // Text files give TextAsset, images Texture2D or Sprite, and a prefab placeholder (.prefab, XML:
 // <GameObject name=".."><Component type="UnityEngine.Canvas" field="value"/><GameObject name="child"/></GameObject>)
-// gives a GameObject asset holding just those children and components.
+// gives a GameObject asset holding just those children and components. In a bundle, a component field that
+// is an array of an asset type names other assets of the same bundle: list="Main.lua,Other.lua".
 using System;
 using System.Globalization;
 using System.IO;
@@ -15,11 +16,11 @@ namespace UnityEngine
     {
         static readonly string[] imageExts = { ".png", ".jpg", ".jpeg", ".tga" };
 
-        internal static Object Read(string fileName, byte[] data, Type type)
+        internal static Object Read(string fileName, byte[] data, Type type, Func<string, Type, Object> loadAsset = null)
         {
             string ext = Path.GetExtension(fileName).ToLowerInvariant();
             string name = Path.GetFileNameWithoutExtension(fileName);
-            if (ext == ".prefab") return ReadPrefab(data);
+            if (ext == ".prefab") return ReadPrefab(data, loadAsset);
             if (imageExts.Contains(ext))
             {
                 var tex = new Texture2D(2, 2) { name = name };
@@ -32,19 +33,19 @@ namespace UnityEngine
 
         internal static bool Fits(Object asset, Type type) { return type == null || type.IsInstanceOfType(asset); }
 
-        static GameObject ReadPrefab(byte[] data)
+        static GameObject ReadPrefab(byte[] data, Func<string, Type, Object> loadAsset)
         {
             using (var ms = new MemoryStream(data))
             {
                 var root = XDocument.Load(ms).Root;
                 var go = new GameObject((string)root.Attribute("name") ?? "Prefab");
                 go.MarkAsset();
-                Fill(go, root);
+                Fill(go, root, loadAsset);
                 return go;
             }
         }
 
-        static void Fill(GameObject go, XElement el)
+        static void Fill(GameObject go, XElement el, Func<string, Type, Object> loadAsset)
         {
             foreach (var child in el.Elements())
             {
@@ -52,13 +53,13 @@ namespace UnityEngine
                 {
                     var c = new GameObject((string)child.Attribute("name") ?? "GameObject");
                     c.transform.SetParent(go.transform, false);
-                    Fill(c, child);
+                    Fill(c, child, loadAsset);
                 }
                 else if (child.Name.LocalName == "Component")
                 {
                     var type = FindType((string)child.Attribute("type"));
                     var comp = go.GetComponent(type) ?? go.AddComponent(type);
-                    foreach (var a in child.Attributes().Where(a => a.Name.LocalName != "type")) Set(comp, a.Name.LocalName, a.Value);
+                    foreach (var a in child.Attributes().Where(a => a.Name.LocalName != "type")) Set(comp, a.Name.LocalName, a.Value, loadAsset);
                 }
             }
             if (el.Attribute("active") != null) go.SetActive((bool)el.Attribute("active"));
@@ -81,20 +82,27 @@ namespace UnityEngine
             throw new TypeLoadException("No component type " + name);
         }
 
-        static void Set(object target, string member, string value)
+        static void Set(object target, string member, string value, Func<string, Type, Object> loadAsset)
         {
             var flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
             for (var t = target.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(member, flags);
-                if (f != null) { f.SetValue(target, Convert(value, f.FieldType)); return; }
+                if (f != null) { f.SetValue(target, Convert(value, f.FieldType, loadAsset)); return; }
                 var p = t.GetProperty(member, flags);
-                if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType), null); return; }
+                if (p != null && p.CanWrite) { p.SetValue(target, Convert(value, p.PropertyType, loadAsset), null); return; }
             }
         }
 
-        static object Convert(string value, Type type)
+        static object Convert(string value, Type type, Func<string, Type, Object> loadAsset)
         {
+            if (loadAsset != null && type.IsArray && typeof(Object).IsAssignableFrom(type.GetElementType()))
+            {
+                var names = value.Split(',');
+                var assets = Array.CreateInstance(type.GetElementType(), names.Length);
+                for (int i = 0; i < names.Length; i++) assets.SetValue(loadAsset(names[i].Trim(), type.GetElementType()), i);
+                return assets;
+            }
             if (type.IsEnum) return Enum.Parse(type, value);
             if (type == typeof(Vector2) || type == typeof(Vector3))
             {

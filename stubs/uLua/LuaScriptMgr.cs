@@ -186,8 +186,7 @@ return ERR, wrap, class, cache, traceback";
 
     static byte[] ReadLuaFile(string name)
     {
-        // The Lua bundle is reached through LuaFileManager, which joins this loader once it is built.
-        return null;
+        return Zero.ZeroEngine.Game.LuaFileManager.Instance.getLuaBytes(Game.GameCommPaths.LuaListPrePath + name);
     }
 
     static void AddMetaDefaults(IntPtr L)

@@ -1,0 +1,3 @@
+-- The entry script: LuaScriptMgr.Start runs it, then calls Main().
+function Main()
+end
