@@ -100,6 +100,14 @@ namespace UnityEngine
         public byte[] EncodeToJPG() { return EncodeToJPG(75); }
         public byte[] EncodeToJPG(int quality) { return Encode((w, d, s) => w.WriteJpg(d, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, s, quality)); }
 
+        /// Copies a region of the screen; nothing is drawn, so the screen is black.
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            for (int y = 0; y < (int)source.height; y++)
+                for (int x = 0; x < (int)source.width; x++)
+                    SetPixel(destX + x, destY + y, new Color(0f, 0f, 0f, 1f));
+        }
+
         public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public Color[] GetPixels() { return (Color[])pixels.Clone(); }

@@ -72,6 +72,7 @@ namespace UnityEngine
         public int bytesDownloaded { get { return bytes.Length; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
+        public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
         public AssetBundle assetBundle { get { return bundle ?? (bundle = error == null ? AssetBundle.FromBytes(bytes, Path.GetFileName(url)) : null); } }
         public void Dispose() { }
     }
