@@ -554,6 +554,8 @@ namespace Base.Net
                 }
                 catch (Exception e)
                 {
+                    // A receive timeout (tcpRecvTimeout) only means the server was quiet: the link is up, so read on.
+                    if (e is System.IO.IOException && tcpClient.Connected) continue;
                     XLogger.Warning("!!!!RecvThread exception: [{0}]", e.Message);
                     break;
                 }
