@@ -30,12 +30,13 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         Color[] pixels;
+        bool mipChain;
         public TextureFormat format { get; private set; }
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, false) { }
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
-            this.width = width; this.height = height; this.format = format;
+            this.width = width; this.height = height; this.format = format; mipChain = mipmap;
             pixels = new Color[width * height];
         }
 
@@ -104,6 +105,26 @@ namespace UnityEngine
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public Color[] GetPixels() { return (Color[])pixels.Clone(); }
         public void SetPixels(Color[] colors) { pixels = (Color[])colors.Clone(); }
+        public void SetPixels32(Color32[] colors) { pixels = Array.ConvertAll(colors, c => (Color)c); }
+
+        // A mip level is the texture halved `miplevel` times (each side at least 1), every pixel the mean of
+        // the block it covers; a texture made without mipmaps has level 0 only.
+        public Color32[] GetPixels32(int miplevel)
+        {
+            int levels = mipChain ? (int)Math.Floor(Math.Log(Math.Max(width, height), 2)) + 1 : 1;
+            if (miplevel < 0 || miplevel >= levels) throw new ArgumentException("Invalid mip level " + miplevel + " (the texture has " + levels + ")");
+            int w = Math.Max(1, width >> miplevel), h = Math.Max(1, height >> miplevel), bw = width / w, bh = height / h;
+            var result = new Color32[w * h];
+            for (int y = 0; y < h; y++)
+                for (int x = 0; x < w; x++)
+                {
+                    float r = 0, g = 0, b = 0, a = 0, n = bw * bh;
+                    for (int j = 0; j < bh; j++)
+                        for (int i = 0; i < bw; i++) { var c = pixels[(y * bh + j) * width + x * bw + i]; r += c.r; g += c.g; b += c.b; a += c.a; }
+                    result[y * w + x] = new Color(r / n, g / n, b / n, a / n);
+                }
+            return result;
+        }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
     }

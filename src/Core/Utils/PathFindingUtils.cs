@@ -209,9 +209,8 @@ namespace Core.Utils
                 }
             }
 
-            // i equals dn only when a break happened at the last step, so the endpoint check runs
-            // only in that case.
-            if (i == dn)
+            // The exact endpoint is checked only when every step was walkable (i ran past dn).
+            if (i > dn)
             {
                 var tPos = targetPos + tempV3;
                 tPos = getOnGroundPos(tPos);

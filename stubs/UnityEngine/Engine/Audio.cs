@@ -1,6 +1,6 @@
 // Stand-in for Unity's audio (engine not available): no sound is made, but playback is timed for real:
-// an AudioSource plays its clip from `time` and stays playing until the clip's length has gone by on
-// the unscaled clock (or forever when looping). An AudioClip is a blank clip with a sample count and rate.
+// an AudioSource plays its clip from `time` at `pitch` times normal speed and stays playing until the
+// clip's length has gone by on the unscaled clock (or forever when looping). An AudioClip is a blank clip with a sample count and rate.
 using System;
 using System.Text;
 
@@ -68,7 +68,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        float pos, anchor, vol = 1f;
+        float pos, anchor, vol = 1f, rate = 1f;
         bool playing, paused, seeked;
 
         static float Now { get { return Time.unscaledTime; } }
@@ -78,6 +78,7 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
+        public float pitch { get { return rate; } set { Sync(); rate = value; } }
         public AudioRolloffMode rolloffMode { get; set; } = AudioRolloffMode.Logarithmic;
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
@@ -91,7 +92,7 @@ namespace UnityEngine
         {
             if (!playing) return;
             float len = Length;
-            float p = pos + Math.Max(0f, Now - anchor);
+            float p = pos + Math.Max(0f, (Now - anchor) * pitch);
             if (loop && len > 0f) p %= len;
             else if (p >= len) { playing = false; p = 0f; }
             pos = p; anchor = Now;

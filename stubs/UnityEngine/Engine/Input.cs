@@ -1,7 +1,7 @@
 // Stand-in for Unity's input (engine not available): there is no device, so Input reads the state that
 // the host or a test puts in InputState (mouse position, keys and mouse buttons, touches, axes, device
 // orientation). A key or button set down (or up) between frames reads as "Down" (or "Up") until the
-// end of the next frame. Event (IMGUI) carries the event the host sets as Event.current; GUIStyle is data only.
+// end of the next frame. Event (IMGUI) carries the event the host sets as Event.current; GUIStyle is data only; GUIUtility keeps the copy buffer.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -110,5 +110,11 @@ namespace UnityEngine
     {
         public string name { get; set; } = "";
         public int fontSize { get; set; }
+    }
+
+    // The system copy buffer: kept in the process (there is no desktop clipboard to reach).
+    public sealed class GUIUtility
+    {
+        public static string systemCopyBuffer { get; set; } = "";
     }
 }

@@ -833,9 +833,7 @@ namespace Zero.Game.Role
 
         /// <summary>
         /// immediate teleports at once and runs the damage callback. Otherwise it locks movement
-        /// for the duration as "doActmove" and animates over time in ActMoveUpdate. In the
-        /// immediate case the returned value and _dest are the previous dash target, not the new
-        /// position.
+        /// for the duration as "doActmove" and animates over time in ActMoveUpdate.
         /// </summary>
         private Vector3 DoActmove(Vector3 dir, float distance, float time, float actPow, bool immediate)
         {
@@ -846,6 +844,7 @@ namespace Zero.Game.Role
             {
                 Vector3 pos = _rr.gameObject.transform.position + actDir * distance;
                 _rr.Pos = pos;
+                _actMovePosDest = pos;
 
                 if (_moveDamageExecEnd != null)
                 {

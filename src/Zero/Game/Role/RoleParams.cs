@@ -30,6 +30,7 @@ namespace Zero.Game.Role
         welcome_move = 3,//欢迎移动（安全区被击溃）
         login_idle = 4,//登录动作循环
         welcome_move_front=5,//欢迎移动前进
+        walk = 6,//行走（移动动画）
         attack_1 = 11,
         attack_2 = 12,
         attack_3 = 13,

@@ -7,8 +7,9 @@ namespace Zero.Game.Utils
     {
         private static UnityEngine.Color32[] GenBarCodePixels32(string content, int width, int height)
         {
-            ZXing.BarcodeWriter writer = new ZXing.BarcodeWriter
+            ZXing.BarcodeWriter<UnityEngine.Color32[]> writer = new ZXing.BarcodeWriter<UnityEngine.Color32[]>
             {
+                Renderer = new ZXing.Rendering.Color32Renderer(),
                 Format = ZXing.BarcodeFormat.QR_CODE,
                 Options = new ZXing.QrCode.QrCodeEncodingOptions
                 {

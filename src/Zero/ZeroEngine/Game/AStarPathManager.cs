@@ -1,3 +1,4 @@
+using Core.Utils;
 using Pathfinding;
 using System.Collections.Generic;
 using UnityEngine;
@@ -93,13 +94,15 @@ namespace Zero.ZeroEngine.Game
         public void SetGraphNone()
         {
             _curMapGG = null;
+            PathFindingUtils.curGG = null;
+            PathFindingUtils.astarReady = false;
         }
 
         //设置寻路数据
         public void SetGraphData(byte[] astarData)
         {
-            // Init must have run first so that an AstarPath component exists and AstarPath.active
-            // is set.
+            // Init makes the AstarPath component (AstarPath.active) on first use.
+            Init();
             XLogger.Assert(AstarPath.active != null, null);
             AstarPath.active.astarData.DeserializeGraphs(astarData);
             AstarPath.active.logPathResults = PathLog.None;
@@ -109,6 +112,8 @@ namespace Zero.ZeroEngine.Game
             // The height mask is set after deserializing, because loading the graphs replaces the
             // graph's settings.
             _curMapGG.collision.heightMask = DefaultHightMask;
+            PathFindingUtils.curGG = _curMapGG;
+            PathFindingUtils.astarReady = true;
         }
 
         public delegate void OnPathVectorDelegate(List<Vector3> p, int index);
