@@ -17,7 +17,15 @@ public class Global
     public static string sdkPlatformId = "";
     public static string rawFNPTag = "";
     public static string rawFNPid = "";
-    public static string sdkChannel = "";
+    /// <summary>
+    /// The SDK channel: one value with LuaUtils.sdkChannel, which the SDK login callback writes.
+    /// </summary>
+    public static string sdkChannel
+    {
+        get { return Zero.Utils.LuaUtils.sdkChannel; }
+        set { Zero.Utils.LuaUtils.sdkChannel = value; }
+    }
+
     public static string loginMsg = "";
     public static int loginTimeStamp;
     public static string loginTokens = "";
