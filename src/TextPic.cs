@@ -126,9 +126,14 @@ public class TextPic : Text, IPointerClickHandler {
             int vertexIndex = picIdx * 4 + 3;
             imageVertexIndex.Add(vertexIndex);
             // The size group becomes the height and the width group is a ratio of it. size=30
-            // width=1.5 gives 30 by 45.
-            imageOrigin.Add(new TextPicData(match.Groups[1].Value, match.Groups[2].Value, float.Parse(match.Groups[3].Value), float.Parse(match.Groups[4].Value)));
+            // width=1.5 gives 30 by 45; a percent size is a share of the font size, so size=50%
+            // at font size 30 gives 15, and width=150% is 1.5.
+            imageOrigin.Add(new TextPicData(match.Groups[1].Value, match.Groups[2].Value, ParseSize(match.Groups[3].Value, fontSize), ParseSize(match.Groups[4].Value, 1f)));
         }
+    }
+
+    private static float ParseSize(string value, float whole) {
+        return value.EndsWith("%") ? float.Parse(value.TrimEnd('%')) / 100f * whole : float.Parse(value);
     }
 
     protected override void OnPopulateMesh(VertexHelper toFill) {

@@ -1,7 +1,35 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using LuaInterface;
 using UnityEngine;
 using UnityEngine.Events;
+
+/// <summary>
+/// The delegate AddListener made for each Lua function on each event, so that RemoveListener given
+/// the same Lua function removes that delegate (a new one would equal nothing the event holds).
+/// Kept only as long as the event lives.
+/// </summary>
+static class LuaEventListeners
+{
+    static readonly ConditionalWeakTable<object, List<KeyValuePair<LuaFunction, Delegate>>> added = new ConditionalWeakTable<object, List<KeyValuePair<LuaFunction, Delegate>>>();
+
+    public static void Add(object evt, LuaFunction func, Delegate call)
+    {
+        added.GetOrCreateValue(evt).Add(new KeyValuePair<LuaFunction, Delegate>(func, call));
+    }
+
+    public static T Take<T>(object evt, LuaFunction func) where T : class
+    {
+        List<KeyValuePair<LuaFunction, Delegate>> calls;
+        if (!added.TryGetValue(evt, out calls)) return null;
+        int i = calls.FindIndex(c => c.Key.Equals(func));
+        if (i < 0) return null;
+        Delegate call = calls[i].Value;
+        calls.RemoveAt(i);
+        return call as T;
+    }
+}
 
 
 /// <summary>
@@ -94,6 +122,7 @@ public class UnityEvent_Vector3Wrap
                 func.PCall(top, 1);
                 func.EndPCall(top);
             };
+            LuaEventListeners.Add(obj, func, arg0);
         }
 
         // The return value of a Lua C function is the number of results it pushed. Zero means the
@@ -115,14 +144,7 @@ public class UnityEvent_Vector3Wrap
         }
         else
         {
-            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-            arg0 = delegate(Vector3 param0)
-            {
-                int top = func.BeginPCall();
-                LuaScriptMgr.Push(L, param0);
-                func.PCall(top, 1);
-                func.EndPCall(top);
-            };
+            arg0 = LuaEventListeners.Take<UnityAction<Vector3>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
         }
 
         obj.RemoveListener(arg0);
@@ -205,6 +227,7 @@ public class UnityEvent_boolWrap
                 func.PCall(top, 1);
                 func.EndPCall(top);
             };
+            LuaEventListeners.Add(obj, func, arg0);
         }
 
         obj.AddListener(arg0);
@@ -224,14 +247,7 @@ public class UnityEvent_boolWrap
         }
         else
         {
-            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-            arg0 = delegate(bool param0)
-            {
-                int top = func.BeginPCall();
-                LuaScriptMgr.Push(L, param0);
-                func.PCall(top, 1);
-                func.EndPCall(top);
-            };
+            arg0 = LuaEventListeners.Take<UnityAction<bool>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
         }
 
         obj.RemoveListener(arg0);
@@ -307,6 +323,7 @@ public class UnityEvent_floatWrap
                 func.PCall(top, 1);
                 func.EndPCall(top);
             };
+            LuaEventListeners.Add(obj, func, arg0);
         }
 
         obj.AddListener(arg0);
@@ -326,14 +343,7 @@ public class UnityEvent_floatWrap
         }
         else
         {
-            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-            arg0 = delegate(float param0)
-            {
-                int top = func.BeginPCall();
-                LuaScriptMgr.Push(L, param0);
-                func.PCall(top, 1);
-                func.EndPCall(top);
-            };
+            arg0 = LuaEventListeners.Take<UnityAction<float>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
         }
 
         obj.RemoveListener(arg0);
@@ -411,6 +421,7 @@ public class UnityEvent_intWrap
                 func.PCall(top, 1);
                 func.EndPCall(top);
             };
+            LuaEventListeners.Add(obj, func, arg0);
         }
 
         obj.AddListener(arg0);
@@ -430,14 +441,7 @@ public class UnityEvent_intWrap
         }
         else
         {
-            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-            arg0 = delegate(int param0)
-            {
-                int top = func.BeginPCall();
-                LuaScriptMgr.Push(L, param0);
-                func.PCall(top, 1);
-                func.EndPCall(top);
-            };
+            arg0 = LuaEventListeners.Take<UnityAction<int>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
         }
 
         obj.RemoveListener(arg0);
@@ -516,6 +520,7 @@ public class UnityEvent_stringWrap
                 func.PCall(top, 1);
                 func.EndPCall(top);
             };
+            LuaEventListeners.Add(obj, func, arg0);
         }
 
         obj.AddListener(arg0);
@@ -535,14 +540,7 @@ public class UnityEvent_stringWrap
         }
         else
         {
-            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-            arg0 = delegate(string param0)
-            {
-                int top = func.BeginPCall();
-                LuaScriptMgr.Push(L, param0);
-                func.PCall(top, 1);
-                func.EndPCall(top);
-            };
+            arg0 = LuaEventListeners.Take<UnityAction<string>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
         }
 
         obj.RemoveListener(arg0);

@@ -1,0 +1,17 @@
+using UnityEngine.UI;
+
+namespace UguiExtensions
+{
+    /// <summary>
+    /// A raw image whose masking Lua can turn off: with Maskable false a parent Mask leaves it
+    /// alone, so it shows outside the masked area (e.g. a badge over the edge of a scroll view).
+    /// </summary>
+    public class NmRawImage : RawImage
+    {
+        public bool Maskable
+        {
+            get { return maskable; }
+            set { maskable = value; }
+        }
+    }
+}
