@@ -66,6 +66,13 @@ static class Program
         var lowLayer = new GameObject("LowLayer", typeof(RectTransform));
         lowLayer.transform.SetParent(canvas.transform, false);
 
+        var driverRoot = new GameObject("UDriverRoot", typeof(RectTransform));
+        driverRoot.AddComponent<Canvas>();
+        var loadingBG = new GameObject("LoadingBG", typeof(RectTransform));
+        loadingBG.transform.SetParent(driverRoot.transform, false);
+        loadingBG.AddComponent<RawImage>();
+        new GameObject("LoadView", typeof(RectTransform)).transform.SetParent(driverRoot.transform, false);
+
         var logger = new GameObject("logger", typeof(RectTransform));
         logger.transform.SetParent(canvas.transform, false);
         var button = new GameObject("Button", typeof(RectTransform));

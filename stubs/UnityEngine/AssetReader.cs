@@ -20,6 +20,7 @@ namespace UnityEngine
         {
             string ext = Path.GetExtension(fileName).ToLowerInvariant();
             string name = Path.GetFileNameWithoutExtension(fileName);
+            if (ext == ".ttf" || ext == ".otf") return new Font(name);
             if (ext == ".prefab") return ReadPrefab(data, loadAsset);
             if (imageExts.Contains(ext))
             {
