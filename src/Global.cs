@@ -4,7 +4,8 @@ using UnityEngine;
 
 /// <summary>
 /// Process-wide settings shared with Lua: the login and SDK account, display and frame settings, and
-/// what the build gives (update URLs, flags), read from the settings file Resources/Settings/Global.
+/// what the build gives (update URLs, flags), read from the settings file Resources/Settings/Global;
+/// the update URLs may name a folder of this machine (the CDN folder), relative to the streaming assets.
 /// </summary>
 public class Global
 {
@@ -61,7 +62,19 @@ public class Global
         isCheckUpdate = (bool)json["isCheckUpdate"];
         verPathName = (string)json["verPathName"];
         urlList = new UrlList();
-        urlList.updateUrl = (string)json["updateUrl"];
-        urlList.updatePacakgeUrl = (string)json["updatePacakgeUrl"];
+        urlList.updateUrl = ToUrl((string)json["updateUrl"]);
+        urlList.updatePacakgeUrl = ToUrl((string)json["updatePacakgeUrl"]);
+    }
+
+    /// <summary>
+    /// A URL as it stands, or a folder of this machine given relative to the game's streaming assets.
+    /// </summary>
+    private static string ToUrl(string setting)
+    {
+        if (setting.Contains("://"))
+        {
+            return setting;
+        }
+        return "file://" + System.IO.Path.GetFullPath(System.IO.Path.Combine(Application.streamingAssetsPath, setting));
     }
 }
