@@ -53,12 +53,9 @@ namespace Base.Public
         {
             if (CheckLoadCompleted()) return;
 
-            // Only the name list is actually loaded. The chat and white-name flags are set here,
-            // so the name list alone decides completion.
-            _bChatFilterStrLoaded = true;
-            _bWhiteNameFilterStrLoaded = true;
-            
+			ResManager.Instance.SimLoadAB(URL, LoadChatFilterComplete);
 			ResManager.Instance.SimLoadAB(URL2, LoadNameFilterComplete);
+			ResManager.Instance.SimLoadAB(URL3, LoadWhiteNameFilterComplete);
         }
 
         /// <summary>
@@ -81,25 +78,48 @@ namespace Base.Public
             return true;
         }
 
+        private static void LoadChatFilterComplete(UnityEngine.Object asset)
+        {
+			chatFilterString = ReadWordList(asset);
+			_bChatFilterStrLoaded = true;
+			CheckLoadCompleted();
+        }
+
         private static void LoadNameFilterComplete(UnityEngine.Object asset)
+        {
+			nameFilterString = ReadWordList(asset);
+			_bNameFilterStrLoaded = true;
+			CheckLoadCompleted();
+        }
+
+        private static void LoadWhiteNameFilterComplete(UnityEngine.Object asset)
+        {
+            XLogger.Assert(asset, "SetUpCallBack asset is null");
+			AssetBundle assetbundle = asset as AssetBundle;
+			whiteNameFilterString = assetbundle.GetMainAsset().ToString();
+			assetbundle.Unload(true);
+			_bWhiteNameFilterStrLoaded = true;
+			CheckLoadCompleted();
+        }
+
+        private static string[] ReadWordList(UnityEngine.Object asset)
         {
             XLogger.Assert(asset, "SetUpCallBack asset is null");
 			AssetBundle assetbundle = asset as AssetBundle;
 			// The list is separated by '、'. Unload(true) is safe next because the text is already
 			// copied into strings.
-			nameFilterString = assetbundle.GetMainAsset().ToString().Split(new char[] { '、' });
+			string[] words = assetbundle.GetMainAsset().ToString().Split(new char[] { '、' });
 			assetbundle.Unload(true);
-			for (int i = 0; i < nameFilterString.Length; i++)
+			for (int i = 0; i < words.Length; i++)
 			{
 				// An empty entry would match every string, and Replace throws on an empty search
 				// value. Empty entries are therefore replaced with a fixed word.
-				if (nameFilterString[i] == null || nameFilterString[i].Length <= 0)
+				if (words[i] == null || words[i].Length <= 0)
 				{
-					nameFilterString[i] = "bitch";
+					words[i] = "bitch";
 				}
 			}
-			_bNameFilterStrLoaded = true;
-			CheckLoadCompleted();
+			return words;
         }
 
         /// <summary>
@@ -110,11 +130,12 @@ namespace Base.Public
         /// <returns></returns>
         public static string ContainWord(string str, FilterType filtertype = FilterType.NAME)
         {
-            for (int i = 0; i < nameFilterString.Length; i++)
+            string[] words = filtertype == FilterType.CHAT ? chatFilterString : nameFilterString;
+            for (int i = 0; i < words.Length; i++)
             {
-                if (str.Contains(nameFilterString[i]))
+                if (str.Contains(words[i]))
                 {
-                    str = str.Replace(nameFilterString[i], "**");
+                    str = str.Replace(words[i], "**");
                 }
             }
             return str;
@@ -125,11 +146,12 @@ namespace Base.Public
         /// </summary>
         public static string FilterContent(string str, FilterType filtertype = FilterType.NAME)
         {
-            for (int i = 0; i < nameFilterString.Length; i++)
+            string[] words = filtertype == FilterType.CHAT ? chatFilterString : nameFilterString;
+            for (int i = 0; i < words.Length; i++)
             {
-                if (str.Contains(nameFilterString[i]))
+                if (str.Contains(words[i]))
                 {
-                    str = str.Replace(nameFilterString[i], "");
+                    str = str.Replace(words[i], "");
                 }
             }
             return str;
@@ -137,9 +159,10 @@ namespace Base.Public
 
         public static bool ContainsFilter(string str, FilterType filtertype = FilterType.NAME)
         {
-            for (int i = 0; i < nameFilterString.Length; i++)
+            string[] words = filtertype == FilterType.CHAT ? chatFilterString : nameFilterString;
+            for (int i = 0; i < words.Length; i++)
             {
-                if (str.Contains(nameFilterString[i]))
+                if (str.Contains(words[i]))
                 {
                     return true;
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using Zero.ZeroEngine.Base;
 
 namespace Base.Public
 {
@@ -15,6 +16,7 @@ namespace Base.Public
 		public static void Init(string language = "zh_cn")
 		{
 			languageType = language;
+			ResManager.Instance.SimLoadRes("XG/Lang/" + language, asset => { if (asset is TextAsset) OnLoadComplete((TextAsset)asset); });
 		}
 
 		/// <summary>
@@ -24,7 +26,7 @@ namespace Base.Public
 		/// </summary>
 		private static void OnLoadComplete(TextAsset text)
 		{
-			string content = Encoding.GetEncoding("UTF_8").GetString(text.bytes);
+			string content = Encoding.GetEncoding("UTF-8").GetString(text.bytes);
 			StringReader sr = new StringReader(content);
 			if (sr == null && sr.Equals(String.Empty))
 			{

@@ -365,12 +365,12 @@ namespace Game.Manager
 		/// <summary>
 		/// This is the DOTween setter for the cross-fade, where _scene_volume runs from 0 to 1. It
 		/// is scaled by maxVolume, and battle gets the complement. For example, at 0.3 normal gets
-		/// 30 and battle gets 70.
+		/// 0.3 and battle gets 0.7.
 		/// </summary>
 		void volumeSetter(float volume)
 		{
 			_scene_volume = volume;
-			float maxVolume = 100;
+			float maxVolume = 1;
 			if (_normalBG != null)
 			{
 				_normalBG.volume = _scene_volume * maxVolume;

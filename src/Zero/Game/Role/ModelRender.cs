@@ -88,7 +88,7 @@ namespace Zero.Game.Role
             }
 
             _reloadTime++;
-            StartLoad(_rd, false);
+            StartLoad(_rd, true);
         }
 
         /// <summary>

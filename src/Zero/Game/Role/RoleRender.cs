@@ -132,8 +132,7 @@ namespace Zero.Game.Role
         /// <returns></returns>
         public override Transform getMount(int mount_type)
         {
-            // Ids follow Mount_Point; unknown ids fall to the root transform, and 7 looks up the
-            // same "Rfoot" as 6.
+            // Ids follow Mount_Point; unknown ids fall to the root transform.
             switch (mount_type)
             {
                 default:
@@ -179,7 +178,7 @@ namespace Zero.Game.Role
                 case 6:
                     return getMount("Rfoot");
                 case 7:
-                    return getMount("Rfoot");
+                    return getMount("weapon");
                 case 8:
                     return getMount("Lshoulder");
                 case 9:
@@ -445,13 +444,12 @@ namespace Zero.Game.Role
         public override void ReLoad(int loadtime = 0)
         {
             // With loadtime 0 the first reload runs and later ones stop once _reloadTime exceeds
-            // loadtime. StartLoad is passed reload=false, which sets the counter back to 0 right
-            // after it is incremented.
+            // loadtime.
             if (_reloadTime > loadtime){
                 return;
             }
             _reloadTime++;
-            StartLoad(_rd,false);
+            StartLoad(_rd,true);
         }
 
         /// <summary>
@@ -683,7 +681,7 @@ namespace Zero.Game.Role
                 return;
             }
             _reloadTime++;
-            StartLoad(_rd, false);
+            StartLoad(_rd, true);
         }
         /// <summary>
         /// 停在逻辑上或是加载失败上 tell true加载失败 false加载中不想改逻辑了（转模型或者部件时）
