@@ -8,6 +8,7 @@ using Game.Manager;
 using Game.UpdateSys;
 using MELRAVO.Game.Res;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 using Zero.Game;
@@ -214,6 +215,40 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Equal(1f, battle.volume, 2);
         Assert.False(music.isPlaying);
         Assert.True(battle.isPlaying);
+    }
+
+    [Fact]
+    public void TextPicMakesSpriteSlotsForQuadsAndCallsBackWithAClickedLinksName()
+    {
+        // An overlay canvas at the screen's centre, so a point on it is its screen point.
+        var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas), typeof(GraphicRaycaster));
+        canvas.transform.position = new Vector3(640, 360, 0);
+        new GameObject("EventSystem").AddComponent<EventSystem>();
+        var label = new GameObject("label", typeof(RectTransform));
+        label.transform.SetParent(canvas.transform, false);
+        ((RectTransform)label.transform).sizeDelta = new Vector2(600, 60);
+        var pic = label.AddComponent<TextPic>();
+        pic.fontSize = 30;
+        pic.text = "hi <quad atlas=emoji name=smile size=30 width=1.5 /> go <link name=shop color=#00ff00 param=7>SHOP</link>";
+        var clicked = new List<string>();
+        pic.onLinkClick = clicked.Add;
+        Run(2);
+        var slot = label.transform.Find("Text_Pic").GetComponent<Image>();
+        Assert.Equal(new Vector2(45, 30), slot.rectTransform.sizeDelta);
+
+        // Clicks along the line from left to right: only the link's letters call back.
+        float firstHit = -1;
+        for (float x = 340; x <= 940 && clicked.Count == 0; x += 5)
+        {
+            InputState.mousePosition = new Vector3(x, 360, 0);
+            InputState.SetMouseButton(0, true);
+            Run(1);
+            InputState.SetMouseButton(0, false);
+            Run(1);
+            firstHit = x;
+        }
+        Assert.Equal(new[] { "shop" }, clicked);
+        Assert.True(firstHit - 640 > slot.rectTransform.anchoredPosition.x, "the link lies right of the sprite");
     }
 
     [Fact]
