@@ -94,4 +94,13 @@ public class LuaTests : Scene, IDisposable
         Assert.True(mover.transform.position.x > 2f);
         Assert.Same(mover, mgr.DoString("return Gone")[0]);
     }
+
+    [Fact]
+    public void LuaImportsABindingByItsKey()
+    {
+        GameGlobal.hasUpdate = false;
+        var r = mgr.DoString("import('GameGlobal') import('XG_Game_Base_CollisionRange') return GameGlobal.GetUpdateResultStr(), type(MELRAVO.Game.Base.CollisionRange.New)");
+        Assert.Equal("没有更新", r[0]);
+        Assert.Equal("function", r[1]);
+    }
 }

@@ -7,6 +7,9 @@ public abstract class Scene
 
     protected Scene()
     {
+        // XLogger opens its log file in the persistent folder the player starts with, before any
+        // test points that folder elsewhere.
+        System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Zero.ZeroEngine.Base.XLogger).TypeHandle);
         EngineLoop.Reset();
         InputState.Reset();
     }

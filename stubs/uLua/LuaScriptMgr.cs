@@ -162,10 +162,7 @@ return ERR, wrap, class, cache, traceback";
     [MonoPInvokeCallback(typeof(LuaCSFunction))]
     static int Import(IntPtr L)
     {
-        string key = GetLuaString(L, 1);
-        var binder = typeof(LuaScriptMgr).Assembly.GetType("LuaBinder");
-        if (binder == null) throw new LuaScriptException("import " + key + ": LuaBinder is not built");
-        binder.GetMethod("Bind").Invoke(null, new object[] { L, key });
+        LuaBinder.Bind(L, GetLuaString(L, 1));
         return 0;
     }
 
@@ -267,6 +264,7 @@ return ERR, wrap, class, cache, traceback";
         objects.Clear();
         objectIds.Clear();
         metatables.Clear();
+        LuaBinder.wrapList.Clear();
     }
 
     // ---- registration ----
