@@ -195,7 +195,7 @@ public class BGEditorControll
 
 		if (power == 0) {
 			targetPos = playerObj.transform.position;
-			return Vector3.zero;
+			return targetPos;
 		}
 
 		// Reach shrinks as the ball grows. The bands meet at scale 10 (2.21) and scale 20 (1.21).

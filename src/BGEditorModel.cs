@@ -67,8 +67,8 @@ public class BGEditorModel
                         if (equipement["facade_id"].ToString() == "[" + facadeData["facade_id"].ToString() + "]")
                         {
                             // Each entry is id, type, res_name, mat_name and item name, in that
-                            // order. The same tempList is added once per matching item, so several
-                            // matches add the same list more than once.
+                            // order, one row per matching item.
+                            tempList = new List<string>();
                             tempList.Add(facadeData["facade_id"].ToString());
                             tempList.Add(facadeData["type"].ToString());
                             tempList.Add(facadeData["res_name"].ToString());

@@ -18,8 +18,9 @@ public class TweenPosition : MonoBehaviour {
 
     void Start()
     {
-        // It stays idle until SetTweenPosition turns it on.
-        this.enabled = false;
+        // It stays idle until SetTweenPosition turns it on. A disabled clone first starts when
+        // SetTweenPosition enables it, and then keeps the tween going.
+        if (null == targetGO) this.enabled = false;
     }
     public void SetTweenPosition(GameObject sObj, GameObject tObj)
     {

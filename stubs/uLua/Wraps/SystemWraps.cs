@@ -11,4 +11,15 @@ public class IEnumeratorWrap { public static void Register(IntPtr L) { LuaScript
 public class System_ObjectWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "System.Object", typeof(object), new LuaMethod[0], new LuaField[0], null); } }
 public class TypeWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "System.Type", typeof(Type), new LuaMethod[0], new LuaField[0], typeof(System.Reflection.MemberInfo)); } }
 public class stringWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "System.String", typeof(string), new LuaMethod[0], new LuaField[0], typeof(object)); } }
-public class Dictionary_int_intWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "Dictionary_int_int", typeof(Dictionary<int, int>), new LuaMethod[0], new LuaField[0], typeof(object)); } }
+// Dictionary_int_int has GetEnumerator, so Lua can copy a dictionary that C# hands it.
+public class Dictionary_int_intWrap
+{
+    public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "Dictionary_int_int", typeof(Dictionary<int, int>), new[] { new LuaMethod("GetEnumerator", GetEnumerator) }, new LuaField[0], typeof(object)); }
+
+    static int GetEnumerator(IntPtr L)
+    {
+        var d = (Dictionary<int, int>)LuaScriptMgr.GetNetObjectSelf(L, 1, "Dictionary_int_int");
+        LuaScriptMgr.PushValue(L, d.GetEnumerator());
+        return 1;
+    }
+}

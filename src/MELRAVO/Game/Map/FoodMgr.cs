@@ -298,9 +298,8 @@ namespace MELRAVO.Game.Map
 				Vector3 foodLocalPos = CalRandomFoodPos(id, _foodZoneList, out fz);
                 if (!fz.foodLoadingDict.ContainsKey(id))
                 {
-                    // The first id that is not marked as loading stops the whole batch, not just
-                    // that id.
-                    return;
+                    // An id that is not marked as loading is skipped; the rest of the batch goes on.
+                    continue;
                 }
                 // Index 0 is always used. The struct is copied into the call, so reusing it is
                 // harmless here.
@@ -329,6 +328,8 @@ namespace MELRAVO.Game.Map
 				RemoveFood(foodID);
 			}
 			Food f = foodGO.GetComponent<Food>();
+			// A clone does not carry the template's tween callback, so each food gets its own.
+			f.AddTweenPosCallback();
             f.id = foodID;
             f.type = FoodType.Small;
 			foodGO.transform.position = foodLocalPos;
@@ -466,14 +467,14 @@ namespace MELRAVO.Game.Map
 		}
 
 		/// <summary>
-		/// Integer division. Ids 1 to interval map to zone 0. Ids above interval*count can exceed
-		/// the array length.
+		/// Integer division. Ids 1 to interval map to zone 0. Ids above interval*count go to the
+		/// last zone.
 		/// </summary>
 		private static int CalRandomFoodZoneID(int foodID, FoodZone[] fzList)
 		{
 			int interval = RandFoodEndID / fzList.Length;
 			int fzID = (foodID - 1) / interval;
-			return fzID;
+			return Mathf.Min(fzID, fzList.Length - 1);
 		}
 
 		public static Vector3 CalRandomFoodPos(int foodID, FoodZone[] fzList, out FoodZone fz)

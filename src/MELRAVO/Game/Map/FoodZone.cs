@@ -129,14 +129,18 @@ namespace MELRAVO.Game.Map
         #region Implementation of IComparable
 
         /// <summary>
-        /// Never returns 0, so equal ids sort as "less". Passing an object that is not a FoodZone
+        /// Orders zones by id, equal ids as equal. Passing an object that is not a FoodZone
         /// throws on the null cast result.
         /// </summary>
         public int CompareTo(object obj)
         {
             FoodZone foodZone = obj as FoodZone;
 
-            if(id <= foodZone.id)
+            if(id == foodZone.id)
+            {
+                return 0;
+            }
+            if(id < foodZone.id)
             {
                 return -1;
             }

@@ -309,7 +309,9 @@ namespace MELRAVO.Game.Role.Player
 				foreach (var kvp in playerDict)
 				{
 					Player player = kvp.Value;
-					CollisionRangeData playerCRD = _tmpPlayerCRDDict[player];
+					CollisionRangeData playerCRD;
+					// Players without a collision range are not in the dictionary.
+					if (!_tmpPlayerCRDDict.TryGetValue(player, out playerCRD)) continue;
 					for (int i = 0; i < _tmpFZList.Count; ++i)
 					{
 						FoodZone fz = _tmpFZList[i];
