@@ -42,7 +42,7 @@ public class ResourceTests : Scene, IDisposable
         Global.urlList.updateUrl = updateUrl;
         Global.urlList.updatePacakgeUrl = packageUrl;
         Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", null);
-        Directory.Delete(persistent, true);
+        if (Directory.Exists(persistent)) Directory.Delete(persistent, true);
     }
 
     [Fact]
@@ -210,7 +210,7 @@ public class ResourceTests : Scene, IDisposable
     [Fact]
     public void UIResMgrHandsOutAUIPrefabCountsItsUsersAndFreesItAfterRelease()
     {
-        const string url = "MELRAVO/UI/Module/JoyStick/JoyStick";
+        const string url = "XG/UI/Module/FirstLoad/UFirstLoadView";
         var ui = UIResMgr.Instance;
         var gos = new List<GameObject>();
         UIResMgr.UIGOLoaded a = go => gos.Add(go), b = go => gos.Add(go), c = go => gos.Add(go);
@@ -220,7 +220,7 @@ public class ResourceTests : Scene, IDisposable
         RunLoads(1);
         Assert.Equal(2, gos.Count);
         Assert.NotSame(gos[0], gos[1]);
-        Assert.NotNull(gos[1].transform.Find("bg/thumb"));
+        Assert.NotNull(gos[1].transform.Find("Progress/Text"));
 
         // One user left: the prefab stays, so a new user is served from the cache.
         ui.ReleaseUIGO(url, a);
