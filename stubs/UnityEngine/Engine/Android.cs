@@ -1,5 +1,6 @@
 // Stand-in for Unity's Android Java bridge (engine not available): there is no Java VM, so every call is
-// logged and gives default(T); only UnityPlayer's static field currentActivity gives an (empty) object.
+// logged and gives default(T); only UnityPlayer's static field currentActivity gives an object, whose calls
+// go to the plain activity and native SDK stand-in of stubs/AndroidSdk/.
 using System;
 using System.Linq;
 
@@ -8,6 +9,7 @@ namespace UnityEngine
     public class AndroidJavaObject : IDisposable
     {
         readonly string className;
+        bool isActivity;
 
         public AndroidJavaObject(string className, params object[] args)
         {
@@ -20,8 +22,8 @@ namespace UnityEngine
             Debug.Log("[AndroidJava] " + className + "." + member + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString()).ToArray()) + ") - no Java VM");
         }
 
-        public void Call(string methodName, params object[] args) { Log(methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
+        public void Call(string methodName, params object[] args) { if (isActivity) AndroidSdk.UnityPlayerActivity.Call(methodName, args); else Log(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { if (isActivity) return AndroidSdk.UnityPlayerActivity.Call<T>(methodName, args); Log(methodName, args); return default(T); }
         public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
         public T Get<T>(string fieldName) { Log(fieldName, null); return default(T); }
@@ -29,7 +31,7 @@ namespace UnityEngine
         public T GetStatic<T>(string fieldName)
         {
             Log(fieldName, null);
-            if (fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("android.app.Activity");
+            if (fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("android.app.Activity") { isActivity = true };
             return default(T);
         }
         public void SetStatic<T>(string fieldName, T val) { Log(fieldName, new object[] { val }); }
