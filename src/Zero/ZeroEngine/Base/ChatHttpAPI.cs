@@ -29,8 +29,8 @@ namespace Zero.ZeroEngine.Base
                 bytes = System.Text.Encoding.UTF8.GetBytes(data);
             }
 
-            UnityEngine.WWW www = new UnityEngine.WWW(path, bytes, head);
-            CoroutineManager.StartCoroutine(SendHttp(www, onDownloaded), isMainThread: true);
+            Func<UnityEngine.WWW> send = () => new UnityEngine.WWW(path, bytes, head);
+            CoroutineManager.StartCoroutine(SendHttp(send(), onDownloaded, resend: send), isMainThread: true);
         }
 
         /// <summary>
@@ -40,13 +40,17 @@ namespace Zero.ZeroEngine.Base
         /// <param name="onDownloaded"></param>
         /// <param name="timeOut"></param>
         /// <param name="retryTimes"></param>
+        /// <param name="resend">builds the request anew for each retry (RequestHttp gives it)</param>
         /// <returns></returns>
-        public static IEnumerator SendHttp(UnityEngine.WWW www, Action<string> onDownloaded, float timeOut = 20f, int retryTimes = 3)
+        public static IEnumerator SendHttp(UnityEngine.WWW www, Action<string> onDownloaded, float timeOut = 20f, int retryTimes = 3, Func<UnityEngine.WWW> resend = null)
         {
             int retryTime = 0;
 
             while (retryTime < retryTimes)
             {
+                // A retry sends the request again as a new WWW; without resend (a WWW passed in alone,
+                // whose body cannot be read back) it waits on the same finished request.
+                if (retryTime > 0 && resend != null) www = resend();
                 SimpleLogger.instance.Info("第{0}次下载: 开始下载文件，实际请求的完整url：{1}", retryTime + 1, www.url);
 
                 bool isDownloadSuc = false;
