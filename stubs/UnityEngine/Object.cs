@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Object (engine not available): names, null semantics of destroyed objects,
-// Instantiate (deep copy of the object tree and its components) and Destroy.
+// Instantiate (deep copy of the object tree and its components; delegates, which the engine does not
+// serialize, are not copied) and Destroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -110,7 +111,8 @@ namespace UnityEngine
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     var v = f.GetValue(target);
-                    if (v is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out var m)) f.SetValue(target, m);
+                    if (v is Delegate) f.SetValue(target, null);
+                    else if (v is Object o && !ReferenceEquals(o, null) && map.TryGetValue(o, out var m)) f.SetValue(target, m);
                     else if (v is Object[] arr)
                     {
                         var copy = (Object[])arr.Clone();
