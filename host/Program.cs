@@ -5,6 +5,7 @@ using System;
 using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 static class Program
@@ -15,21 +16,24 @@ static class Program
     {
         string start = "main";
         int frames = 300;
+        bool drag = false;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
             {
                 case "--frames": frames = int.Parse(args[++i]); break;
                 case "--seconds": frames = (int)Math.Ceiling(float.Parse(args[++i]) / FrameTime); break;
+                case "--drag": drag = true; break;
                 case "--data": Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", args[++i]); break;
                 case "main": case "bgeditor": start = args[i]; break;
                 default:
-                    Console.Error.WriteLine("usage: host [main|bgeditor] [--frames N | --seconds S] [--data DIR]");
+                    Console.Error.WriteLine("usage: host [main|bgeditor] [--frames N | --seconds S] [--data DIR] [--drag]");
                     return 2;
             }
         }
 
         CreateStartScene();
+        if (start == "bgeditor") CreatePreviewScene();
         string typeName = start == "main" ? "UMain" : "BGEditorDriver";
         var startType = Type.GetType(typeName + ", Assembly-CSharp");
         if (startType == null) Console.WriteLine(typeName + " is not built yet: running the frame loop with the start scene only.");
@@ -38,13 +42,88 @@ static class Program
         var clock = Stopwatch.StartNew();
         for (int frame = 1; frame <= frames && !Application.isQuitting; frame++)
         {
+            if (drag) HoldDrag();
             EngineLoop.RunFrame(FrameTime);
             int wait = (int)(frame * FrameTime * 1000 - clock.ElapsedMilliseconds);
             if (wait > 0) Thread.Sleep(wait);
         }
         EngineLoop.Broadcast("OnApplicationQuit");
+        if (start == "bgeditor")
+            Console.WriteLine("preview: " + BGEditorModel.Instance.facadeList.Count + " skins, " + BGEditorModel.Instance.mapList.Count
+                + " maps, ball at " + BGEditorControll.Instance.m_pos + ", camera at " + Camera.main.transform.position
+                + " size " + Camera.main.orthographicSize);
         Console.WriteLine("ran " + Time.frameCount + " frames");
         return 0;
+    }
+
+    static PointerEventData finger;
+
+    // --drag: a finger held on the preview scene's joystick from when it is there, moved right of where it went
+    // down (the device's touch input, given to the joystick's pointer handlers as the event system would).
+    static void HoldDrag()
+    {
+        var stick = UnityEngine.Object.FindObjectOfType<BGEditorJoyStick>();
+        if (stick == null || !stick.isActiveAndEnabled) return;
+        var down = new Vector2(Screen.width / 4f, Screen.height / 4f);
+        if (finger == null)
+        {
+            finger = new PointerEventData(EventSystem.current) { pointerId = 0, position = down };
+            InputState.mousePosition = down;
+            stick.OnPointerDown(finger);
+            Console.WriteLine("drag: finger down on the joystick at " + down);
+            return;
+        }
+        finger.position = down + new Vector2(120, 0);
+        finger.dragging = true;
+        InputState.mousePosition = finger.position;
+        stick.OnDrag(finger);
+    }
+
+    // The preview scene's objects that BGEditorView and BGEditorControll look up: the ball the camera follows,
+    // the message panel, and the view with its panels, texts and its button and message templates.
+    static void CreatePreviewScene()
+    {
+        var hero = new GameObject("hero_followObject");
+        foreach (var path in new[] { "Player/Collision", "Player/Dir/Model/Anchor", "Player/Arrow" }) Child(hero, path);
+        Child(GameObject.Find("URoot/Canvas"), "MessagePanel");
+
+        var view = Child(GameObject.Find("URoot/Canvas"), "BGEditorView");
+        Child(view, "PanelObject/Panel/FacadeConfig/FacadeScrollView/Viewport/Grid");
+        Child(view, "PanelObject/Panel/MapConfig/ScrollView/Viewport/Grid");
+        Child(view, "PanelBtn", typeof(Button));
+        Child(view, "ValueConfig/InputField/Text", typeof(Text));
+        foreach (var text in new[] { "TextScore", "TextScale", "TextPos", "TextCamScale" }) Child(view, "TextShow/" + text, typeof(Text));
+        var viewCom = view.AddComponent<BGEditorView>();
+        viewCom.obj_FacadeBTN = ListButton("FacadeBTN");
+        viewCom.obj_MapBTN = ListButton("MapBTN");
+        viewCom.msgobj = new GameObject("Msg");
+        Child(viewCom.msgobj, "Text", typeof(Text));
+    }
+
+    static GameObject ListButton(string name)
+    {
+        var button = new GameObject(name, typeof(Image), typeof(Button));
+        Child(button, "TextID", typeof(Text));
+        Child(button, "TextName", typeof(Text));
+        return button;
+    }
+
+    // The object at a slash path under parent, made with its parents where missing; the last gets the components.
+    static GameObject Child(GameObject parent, string path, params Type[] components)
+    {
+        var at = parent.transform;
+        foreach (var name in path.Split('/'))
+        {
+            var next = at.Find(name);
+            if (next == null)
+            {
+                next = new GameObject(name).transform;
+                next.SetParent(at, false);
+            }
+            at = next;
+        }
+        foreach (var type in components) if (at.gameObject.GetComponent(type) == null) at.gameObject.AddComponent(type);
+        return at.gameObject;
     }
 
     static void CreateStartScene()

@@ -33,6 +33,9 @@ public class BGEditorDriver : MonoBehaviour
 		GameGlobal.uiCanvas = GameObject.Find("URoot/Canvas").GetComponent<Canvas>();
 		GameGlobal.uiCanvasRT = GameGlobal.uiCanvas.GetComponent<RectTransform>();
 
+		// Mend: bundle loads read ResVersion, which UMain sets from the version check; this scene has none,
+		// so it gets the empty local list (every bundle loads uncached).
+		ResManager.Instance.resVersion.SetInfo(Game.UpdateSys.GameVersionMgr.instance.localResVerDict);
 		//生成global_res.lua
 		GlobalResMgr.Instance.GenGlobalResConfig(LoadUIAtlasFromSpritePacker);
      }
