@@ -1,6 +1,7 @@
 // The start: does the Unity player's part. It creates the start scene's objects that the code looks up,
 // puts the start component (UMain for `host main`, BGEditorDriver for `host bgeditor`) on its object and
-// runs the engine stand-in's frame loop for a number of frames or seconds.
+// runs the engine stand-in's frame loop for a number of frames or seconds. `--server` starts the game-server
+// stand-in (stubs/Servers) in this process and points the settings' game server at it.
 using System;
 using System.Diagnostics;
 using System.Threading;
@@ -15,6 +16,7 @@ static class Program
     {
         string start = "main";
         int frames = 300;
+        bool server = false;
         for (int i = 0; i < args.Length; i++)
         {
             switch (args[i])
@@ -22,11 +24,21 @@ static class Program
                 case "--frames": frames = int.Parse(args[++i]); break;
                 case "--seconds": frames = (int)Math.Ceiling(float.Parse(args[++i]) / FrameTime); break;
                 case "--data": Environment.SetEnvironmentVariable("UNITY_PERSISTENT_DATA_PATH", args[++i]); break;
+                case "--server": server = true; break;
                 case "main": case "bgeditor": start = args[i]; break;
                 default:
-                    Console.Error.WriteLine("usage: host [main|bgeditor] [--frames N | --seconds S] [--data DIR]");
+                    Console.Error.WriteLine("usage: host [main|bgeditor] [--frames N | --seconds S] [--data DIR] [--server]");
                     return 2;
             }
+        }
+
+        if (server)
+        {
+            // The game-server stand-in in this process on 127.0.0.1; the settings point at it.
+            var gameServer = new Servers.GameServer();
+            Global.gameServerHost = "127.0.0.1";
+            Global.gameServerPort = gameServer.TcpPort;
+            Console.WriteLine("game server stand-in on 127.0.0.1:" + gameServer.TcpPort);
         }
 
         CreateStartScene();
@@ -44,6 +56,7 @@ static class Program
         }
         EngineLoop.Broadcast("OnApplicationQuit");
         Console.WriteLine("ran " + Time.frameCount + " frames");
+        EngineLoop.Reset(); // the player unloads the scene on quit: OnDestroy closes the game's links
         return 0;
     }
 

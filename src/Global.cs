@@ -41,6 +41,9 @@ public class Global
     public static bool isCheckUpdate;
     public static bool isVersionNameUpdated;
     public static UrlList urlList;
+    /// <summary>The game server the Lua layer connects to (LoginControl.StartConnetServer).</summary>
+    public static string gameServerHost;
+    public static int gameServerPort;
 
     public static readonly int GameResolutionWidth;
     public static readonly int GameResolutionHeight;
@@ -64,6 +67,8 @@ public class Global
         urlList = new UrlList();
         urlList.updateUrl = ToUrl((string)json["updateUrl"]);
         urlList.updatePacakgeUrl = ToUrl((string)json["updatePacakgeUrl"]);
+        gameServerHost = (string)json["gameServerHost"];
+        gameServerPort = (int)json["gameServerPort"];
     }
 
     /// <summary>

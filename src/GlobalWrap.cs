@@ -44,6 +44,8 @@ public class GlobalWrap
             new LuaField("isVersionNameUpdated", get_isVersionNameUpdated, set_isVersionNameUpdated),
             new LuaField("isFitWidth", get_isFitWidth, null),
             new LuaField("MIX_FLAG", get_MIX_FLAG, null),
+            new LuaField("gameServerHost", get_gameServerHost, null),
+            new LuaField("gameServerPort", get_gameServerPort, null),
         };
 
         // typeof(object) is given as the base type, so Global exposes no members inherited from
@@ -156,6 +158,20 @@ public class GlobalWrap
     static int get_sdkChannel(IntPtr L)
     {
         LuaScriptMgr.Push(L, Global.sdkChannel);
+        return 1;
+    }
+
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static int get_gameServerHost(IntPtr L)
+    {
+        LuaScriptMgr.Push(L, Global.gameServerHost);
+        return 1;
+    }
+
+    [MonoPInvokeCallback(typeof(LuaCSFunction))]
+    static int get_gameServerPort(IntPtr L)
+    {
+        LuaScriptMgr.Push(L, Global.gameServerPort);
         return 1;
     }
 

@@ -58,6 +58,8 @@ public partial class UMain : MonoBehaviour
 
     void Awake()
     {
+        // The pools add their components by type name from Global.assembly (set here as BGEditorDriver does).
+        Global.assembly = System.Reflection.Assembly.Load("Assembly-CSharp");
         GameGlobal.mainCamera = Camera.main;
         GameGlobal.uiCamera = GameObject.Find("URoot/UICamera").GetComponent<Camera>();
         GameGlobal.uiCanvas = GameObject.Find("URoot/Canvas").GetComponent<Canvas>();

@@ -1,0 +1,32 @@
+-- Formulas the C# reads to go on.
+FormulaMgr = {}
+
+-- Socket timeouts in ms: tcp send, tcp receive, connect, DNS lookup.
+function FormulaMgr.GetNetSocketParams()
+    return { 500, 500, 3000, 1000 }
+end
+
+-- Smoothed frame time: enabled (1/0), sample times, sample list length ratio.
+function FormulaMgr.GetSmoothDTMgrParams()
+    return { 0, 10, 3 }
+end
+
+-- Joystick: bg scale, thumb scale, thumb radius scale, minimum drag radius ratio, double-click interval (s).
+function FormulaMgr.GetJoyStickParams()
+    return { 1, 1, 1, 0.1, 0.3 }
+end
+
+-- Follow move: triples of (squared speed bound, move coef, rotation coef), ascending bounds, scaled by 10000.
+function FormulaMgr.GetFollowMoveCoef()
+    return { 1000000000, 10000, 10000 }
+end
+
+-- Grass height and level for its volume.
+function FormulaMgr.FindVolumnToHeightMapping(volumn)
+    return 0, 1
+end
+
+-- The main camera's orthographic size for the area the player covers.
+function FormulaMgr.GetCameraOrthographicSize(xWidth, zWidth, scale, isFollow)
+    return math.max(xWidth, zWidth)
+end
