@@ -1,17 +1,32 @@
--- The game's formulas and tuning values that the C# asks for.
+-- Formulas the C# reads to go on.
 FormulaMgr = {}
 
--- The main camera's orthographic size for the area the ball must show (its widths on x and z).
-function FormulaMgr.GetCameraOrthographicSize(xWidth, zWidth, scale, isSplit)
-    return math.max(xWidth, zWidth) * 5
+-- Socket timeouts in ms: tcp send, tcp receive, connect, DNS lookup.
+function FormulaMgr.GetNetSocketParams()
+    return { 500, 500, 3000, 1000 }
 end
 
--- The follow-move table, in triples scaled by 10000: squared-speed limit, move ease factor, roll ratio.
+-- Smoothed frame time: enabled (1/0), sample times, sample list length ratio.
+function FormulaMgr.GetSmoothDTMgrParams()
+    return { 0, 10, 3 }
+end
+
+-- Joystick: bg scale, thumb scale, thumb radius scale, minimum drag radius ratio, double-click interval (s).
+function FormulaMgr.GetJoyStickParams()
+    return { 1, 1, 1, 0.1, 0.3 }
+end
+
+-- Follow move: triples of (squared speed bound, move coef, rotation coef), ascending bounds, scaled by 10000.
 function FormulaMgr.GetFollowMoveCoef()
     return { 10000000000, 50000, 1000 }
 end
 
--- The joystick: background scale, thumb scale, thumb radius scale, minimum drag ratio, double-click interval.
-function FormulaMgr.GetJoyStickParams()
-    return { 1, 1, 1, 0.1, 0.3 }
+-- Grass height and level for its volume.
+function FormulaMgr.FindVolumnToHeightMapping(volumn)
+    return 0, 1
+end
+
+-- The main camera's orthographic size for the area the player covers.
+function FormulaMgr.GetCameraOrthographicSize(xWidth, zWidth, scale, isFollow)
+    return math.max(xWidth, zWidth) * 5
 end
