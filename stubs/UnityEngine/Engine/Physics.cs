@@ -124,15 +124,17 @@ namespace UnityEngine
             var shapes = new Dictionary<Collider, Shape>();
             foreach (var c in live) { Shape s; if (c.GetShape(out s)) shapes[c] = s; }
             var cols = shapes.Keys.ToList();
+            var actors = cols.ToDictionary(c => c, c => Actor(c));
             var now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
-            for (int i = 0; i < cols.Count; i++)
-                for (int j = i + 1; j < cols.Count; j++)
+            // A pair needs a mover (a Rigidbody or CharacterController) on one side: only movers are paired with the rest.
+            foreach (var a0 in cols.Where(c => actors[c] != null))
+                foreach (var b0 in cols)
                 {
-                    Collider a = cols[i], b = cols[j];
+                    Collider a = a0, b = b0;
+                    GameObject aa = actors[a], ab = actors[b];
+                    if (a == b || (ab != null && b.GetInstanceID() < a.GetInstanceID())) continue;
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    GameObject aa = Actor(a), ab = Actor(b);
-                    if (aa == null && ab == null) continue;
-                    if (aa != null && aa == ab) continue;
+                    if (aa == ab) continue;
                     if (!Shape.Overlap(shapes[a], shapes[b])) continue;
                     if (a.GetInstanceID() > b.GetInstanceID()) { var s = a; a = b; b = s; }
                     now[((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID()] = new KeyValuePair<Collider, Collider>(a, b);
