@@ -123,19 +123,23 @@ namespace UnityEngine
             var live = Collider.Live();
             var shapes = new Dictionary<Collider, Shape>();
             foreach (var c in live) { Shape s; if (c.GetShape(out s)) shapes[c] = s; }
-            var cols = shapes.Keys.ToList();
-            var actors = cols.ToDictionary(c => c, c => Actor(c));
+            // Sweep along x: only colliders whose boxes overlap on x are tested, and a pair needs a mover
+            // (a Rigidbody or CharacterController) on one side.
+            var cols = shapes.Keys.ToArray();
+            var boxes = cols.Select(c => shapes[c].bounds).ToArray();
+            var order = Enumerable.Range(0, cols.Length).OrderBy(i => boxes[i].min.x).ToArray();
+            var actors = cols.Select(Actor).ToArray();
             var now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
-            // A pair needs a mover (a Rigidbody or CharacterController) on one side: only movers are paired with the rest.
-            foreach (var a0 in cols.Where(c => actors[c] != null))
-                foreach (var b0 in cols)
+            for (int oi = 0; oi < order.Length; oi++)
+                for (int oj = oi + 1; oj < order.Length && boxes[order[oj]].min.x <= boxes[order[oi]].max.x; oj++)
                 {
-                    Collider a = a0, b = b0;
-                    GameObject aa = actors[a], ab = actors[b];
-                    if (a == b || (ab != null && b.GetInstanceID() < a.GetInstanceID())) continue;
+                    int i = order[oi], j = order[oj];
+                    Collider a = cols[i], b = cols[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    if (aa == ab) continue;
-                    if (!Shape.Overlap(shapes[a], shapes[b])) continue;
+                    GameObject aa = actors[i], ab = actors[j];
+                    if (aa == null && ab == null) continue;
+                    if (aa != null && aa == ab) continue;
+                    if (!boxes[i].Intersects(boxes[j]) || !Shape.Overlap(shapes[a], shapes[b])) continue;
                     if (a.GetInstanceID() > b.GetInstanceID()) { var s = a; a = b; b = s; }
                     now[((long)a.GetInstanceID() << 32) | (uint)b.GetInstanceID()] = new KeyValuePair<Collider, Collider>(a, b);
                 }
