@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.WWW (engine not available): file:// paths are read from disk, http(s) URLs
+// Stand-in for UnityEngine.WWW (engine not available): file:// URLs are read from disk at their path (a query
+// such as the updater's ?v=<version> is no part of it), http(s) URLs
 // are fetched for real with System.Net in the background; the coroutine waits until isDone.
 using System;
 using System.Collections.Generic;
@@ -23,7 +24,7 @@ namespace UnityEngine
             this.url = url;
             if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) || !url.Contains("://"))
             {
-                var path = url.Contains("://") ? Uri.UnescapeDataString(url.Substring("file://".Length)) : url;
+                var path = url.Contains("://") ? Uri.UnescapeDataString(url.Substring("file://".Length).Split('?')[0]) : url;
                 var src = new TaskCompletionSource<byte[]>();
                 try { src.SetResult(File.ReadAllBytes(path)); }
                 catch (Exception e) { src.SetException(e); }
