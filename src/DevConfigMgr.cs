@@ -52,18 +52,9 @@ public class DevConfigMgr
             if (content != "")
             {
                 XLogger.Warning("Find the dev conf file: {0}", path);
-                // A file that is not JSON leaves every default in place. The key lookups below
-                // expect a JSON object at the top level.
-                JsonData devConfig;
-                try
-                {
-                    devConfig = JsonMapper.ToObject(content);
-                }
-                catch (JsonException e)
-                {
-                    XLogger.Error("The dev conf file is not JSON: {0}", e.Message);
-                    return;
-                }
+                // Throws on malformed JSON. The key lookups below expect a JSON object at the top
+                // level.
+                var devConfig = JsonMapper.ToObject(content);
                 IDictionary configDict = devConfig;
                 if (configDict.Contains("showlogwin"))
                 {

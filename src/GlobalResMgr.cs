@@ -40,19 +40,13 @@ public class GlobalResMgr
 
     private void OnGlobalResConfigLoaded(UnityEngine.Object asset = null, AssetBundle ab = null)
     {
+        // If the bundle is null, configJD stays a string value and the indexing below does not
+        // read any config data.
         JsonData configJD = "";
         if (null != ab) {
             configJD = (JsonMapper.ToObject(ab.GetMainAsset().ToString()));
             // The bundle is unloaded with its loaded objects once the JSON text has been parsed.
             ab.Unload(true);
-        }
-        // Without the config the lists stay as they are and the callback still runs.
-        if (!configJD.IsObject) {
-            XLogger.Error("{0} not loaded", _globalResPath);
-            if (null != _callback) {
-                _callback();
-            }
-            return;
         }
         // 生成预加载图集列表
         JsonData preloadAtlasPathDictValueJD = configJD["UIPreloadAtlasPathDict"][0];

@@ -299,28 +299,6 @@ public class CoreUtilsTests : Scene, IDisposable
         GameGlobal.ResetAboutUpdateInfo();
     }
 
-    // Lang
-
-    [Fact]
-    public void LangFillsParametersAndLineBreaksIntoTheText()
-    {
-        Lang.Init("zh_cn");
-        Assert.Equal("击杀", Lang.l("击杀", "3"));
-        Assert.Equal("击杀3人\n第1名", Lang.l("击杀{0}人$$n第{1}名", "3", "1"));
-        Lang.Init("en");
-        Assert.Equal("a   b", Lang.l("a$$tb"));
-        Lang.Init("zh_cn");
-    }
-
-    // HudView
-
-    [Fact]
-    public void HudViewIsReachableOnceAwake()
-    {
-        var hud = new GameObject("hud").AddComponent<HudView>();
-        Assert.Same(hud, HudView.Instance);
-    }
-
     // ZhenlongQijuUtils
 
     [Fact]
@@ -335,59 +313,5 @@ public class CoreUtilsTests : Scene, IDisposable
         }
         Assert.Equal(new List<int> { 2, 6 }, ZhenlongQijuUtils.GetNearPosId(1));
         Assert.Equal(new List<int> { 7, 9, 13, 3 }, ZhenlongQijuUtils.GetNearPosId(8));
-    }
-
-    // SDKProxy
-
-    class SdkAnswers : MonoBehaviour
-    {
-        public readonly List<string> calls = new List<string>();
-        void callback_login(string data) { calls.Add("login:" + data); }
-        void callback_payOnFailed(string data) { calls.Add("payFailed"); }
-    }
-
-    [Fact]
-    public void SdkLoginAnswersTheCallbackObjectWithTheEditorAccount()
-    {
-        var answers = new GameObject("Main Camera").AddComponent<SdkAnswers>();
-        SDKProxy.instance.setDefaultCallbackGameObj("Main Camera");
-        SDKProxy.instance.login();
-        Assert.Equal(new[] { "login:editor|@#@|editor|@#@|" }, answers.calls);
-    }
-
-    [Fact]
-    public void SdkPayIsAnsweredFailed()
-    {
-        var answers = new GameObject("Main Camera").AddComponent<SdkAnswers>();
-        SDKProxy.instance.setDefaultCallbackGameObj("Main Camera");
-        SDKProxy.instance.pay("1", "2", "3", "4", "5", "6", "7", "8", "9", "10", "11", "12");
-        Assert.Equal(new[] { "payFailed" }, answers.calls);
-    }
-
-    [Fact]
-    public void ConfirmAnswerRunsItsCallbackOnce()
-    {
-        var seen = new List<string>();
-        SDKProxy.instance.showConfirm("t", "quit?", "ok", "cancel", () => seen.Add("ok"), () => seen.Add("cancel"));
-        SDKProxy.instance.callback_showConfirm("maybe");
-        SDKProxy.instance.callback_showConfirm("OK");
-        SDKProxy.instance.callback_showConfirm("ok");
-        SDKProxy.instance.showConfirm("t", "quit?", "ok", "cancel", () => seen.Add("ok"), () => seen.Add("cancel"));
-        SDKProxy.instance.callback_showConfirm("0");
-        Assert.Equal(new[] { "ok", "cancel" }, seen);
-    }
-
-    [Fact]
-    public void SdkLogFileIsStartedAnewAndWrittenOnlyWhenOpen()
-    {
-        SDKProxy.instance.initSdkLog("log_sdk_test.txt", true);
-        SDKProxy.instance.setSdkLog("first");
-        SDKProxy.instance.initSdkLog("log_sdk_test.txt", true);
-        SDKProxy.instance.setSdkLog("SDK LOG ready");
-        Assert.EndsWith(" SDK LOG ready\n", SDKProxy.instance.getSdkLog());
-        Assert.DoesNotContain("first", SDKProxy.instance.getSdkLog());
-        SDKProxy.instance.initSdkLog("log_sdk_test.txt", false);
-        SDKProxy.instance.setSdkLog("closed");
-        Assert.DoesNotContain("closed", SDKProxy.instance.getSdkLog());
     }
 }

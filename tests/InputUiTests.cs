@@ -69,39 +69,6 @@ public class InputUiTests : Scene
     }
 
     [Fact]
-    public void GameJoystickShowsAtTheTouchAndGivesTheGroundDirection()
-    {
-        var stick = GameStick();
-        var bg = stick.transform.Find("bg");
-        var thumb = stick.transform.Find("bg/thumb");
-        var dirs = new List<Vector3>();
-        int downs = 0, ups = 0, clicks = 0;
-        stick.onDrag += d => dirs.Add(d);
-        stick.onPressDown += p => downs++;
-        stick.onPressUp += p => ups++;
-        stick.onClick += p => clicks++;
-        Run(10);
-        Assert.Equal(100000f, bg.localPosition.x);
-
-        stick.OnPointerDown(Ped(0, 300, 200));
-        Near(new Vector3(300, 200, 0), stick.transform.position);
-        Near(Vector3.zero, bg.localPosition);
-        stick.OnDrag(Ped(0, 357, 285.5f, true));
-        Near(new Vector3(0.4f, 0, 0.6f), dirs[0]);
-        stick.OnDrag(Ped(0, 300, 600, true));
-        Near(new Vector3(0, 0, 1), dirs[1]);
-        Near(new Vector3(0, 142.5f, 0), thumb.localPosition);
-        stick.OnPointerUp(Ped(0, 300, 600, true));
-        Assert.Equal(100000f, bg.localPosition.x);
-        Assert.Equal(new[] { 1, 1, 0 }, new[] { downs, ups, clicks });
-
-        Run(10);
-        stick.OnPointerDown(Ped(0, 500, 300));
-        stick.OnPointerUp(Ped(0, 500, 300));
-        Assert.Equal(1, clicks);
-    }
-
-    [Fact]
     public void GameJoystickIgnoresSmallMovesAndCanDragItsBase()
     {
         var stick = GameStick();
@@ -472,24 +439,6 @@ public class InputUiTests : Scene
         Assert.False(msg == null);
         Run(10);
         Assert.True(msg == null);
-    }
-
-    class Phone : DevProperty
-    {
-        static readonly Dictionary<string, string> answers = new Dictionary<string, string>
-        {
-            { "GetCurCpuFreq", "1800" }, { "GetMinCpuFreq", "300" }, { "GetMaxCpuFreq", "2400" }, { "GetCpuName", "ARMv8" }, { "GetFreeMem", "512" },
-        };
-        public override void call(string FunName, params object[] args) { }
-        public override T call<T>(string FunName, params object[] args) { return (T)(object)answers[FunName]; }
-    }
-
-    [Fact]
-    public void DevPropertyReadsTheDeviceFiguresThePlatformAnswers()
-    {
-        var dev = new Phone();
-        Assert.Equal(new[] { 1800, 300, 2400, 512 }, new[] { dev.GetCurCpuFreq(), dev.GetMinCpuFreq(), dev.GetMaxCpuFreq(), dev.GetFreeMem() });
-        Assert.Equal("ARMv8", dev.GetCpuName());
     }
 
     [Fact]

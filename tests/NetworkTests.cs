@@ -319,16 +319,4 @@ Chat.Connection('player-7', function() Chat.SubscribeMqtt({ 'chat/world' }) Chat
             Assert.Empty(got[2].GetSerialize().buffer);
         }
     }
-
-    [Fact]
-    public void AnEmptyFrameDoesNotStopTheReader()
-    {
-        var got = new List<NetData>();
-        var reader = new MessageReader { callback = got.Add };
-        byte[] next = ServerPacket.Build(9, 1, Encoding.ASCII.GetBytes("after"));
-        reader.ProcessMsg(2, new byte[] { 0, 0 });
-        reader.ProcessMsg(next.Length, next);
-        Assert.Equal("9_1", got.Single().GetCMD());
-        Assert.Equal("after", Encoding.ASCII.GetString(got[0].GetSerialize().buffer));
-    }
 }

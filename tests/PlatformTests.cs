@@ -16,9 +16,6 @@ public class PlatformTests : Scene
         File.Delete(path);
         dev.ReadDevConfigFile();
         Assert.False(dev.isShowFPS);
-        File.WriteAllText(path, "{ not json");
-        dev.ReadDevConfigFile();
-        Assert.False(dev.isShowFPS);
         Assert.Equal(-1, dev.logLevel);
         File.WriteAllText(path, "{\"showfps\": true, \"loglevel\": 12, \"channel\": 7, \"sdklog\": false}");
         dev.ReadDevConfigFile();

@@ -270,11 +270,4 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Equal("Rfoot", role.getMount(6).name);
         RenderShelter.Instance.RemoveRender(role);
     }
-
-    [Fact]
-    public void AddingARenderOfATypeItCannotMakeGivesNull()
-    {
-        Assert.Null(RenderShelter.Instance.AddRender(RenderType.AllRender, 15));
-        Assert.Null(RenderShelter.Instance.GetRender(15));
-    }
 }

@@ -65,7 +65,6 @@ namespace Base.Net
                         myBuffer.Clear();
                         state = MsgState.Body;
                         expectSize = msgLen;
-                        if (msgLen == 0) { state = MsgState.Head; expectSize = 2; } // an empty frame carries nothing: skip it, read the next head
                     }
                     else
                     {

@@ -71,7 +71,7 @@ namespace Zero.Game
 
         /// <summary>
         /// Dummy renders return early: they have no mgr and do not go into the type dictionaries.
-        /// An unlisted type such as AllRender creates nothing and returns null.
+        /// An unlisted type such as AllRender leaves br null and throws.
         /// </summary>
         public BaseRender AddRender(RenderType renderType, ulong uid, RenderData renderData = null)
         {
@@ -90,8 +90,6 @@ namespace Zero.Game
                 case RenderType.DummyRender:
                     br = CreateDummy(renderData);
                     return br;
-                default:
-                    return null;
             }
             br.mgr = (int)renderType;                
             br.StartLoad(renderData, false);

@@ -266,106 +266,11 @@ namespace UnityEngine.UI
         protected void SetDirty() { if (IsActive()) LayoutRebuilder.MarkLayoutForRebuild(rectTransform); }
     }
 
+    // Only its name is bound to Lua: it lays nothing out.
     public class GridLayoutGroup : LayoutGroup
     {
-        public enum Corner { UpperLeft = 0, UpperRight = 1, LowerLeft = 2, LowerRight = 3 }
-        public enum Axis { Horizontal = 0, Vertical = 1 }
-        public enum Constraint { Flexible = 0, FixedColumnCount = 1, FixedRowCount = 2 }
-
-        [SerializeField] protected Corner m_StartCorner = Corner.UpperLeft;
-        [SerializeField] protected Axis m_StartAxis = Axis.Horizontal;
-        [SerializeField] protected Vector2 m_CellSize = new Vector2(100f, 100f);
-        [SerializeField] protected Vector2 m_Spacing = Vector2.zero;
-        [SerializeField] protected Constraint m_Constraint = Constraint.Flexible;
-        [SerializeField] protected int m_ConstraintCount = 2;
-
-        public Corner startCorner { get { return m_StartCorner; } set { SetProperty(ref m_StartCorner, value); } }
-        public Axis startAxis { get { return m_StartAxis; } set { SetProperty(ref m_StartAxis, value); } }
-        public Vector2 cellSize { get { return m_CellSize; } set { SetProperty(ref m_CellSize, value); } }
-        public Vector2 spacing { get { return m_Spacing; } set { SetProperty(ref m_Spacing, value); } }
-        public Constraint constraint { get { return m_Constraint; } set { SetProperty(ref m_Constraint, value); } }
-        public int constraintCount { get { return m_ConstraintCount; } set { SetProperty(ref m_ConstraintCount, Mathf.Max(1, value)); } }
-
-        float PadH { get { return m_Padding.left + m_Padding.right; } }
-        float PadV { get { return m_Padding.top + m_Padding.bottom; } }
-        static int CeilDiv(int n, int d) { return Mathf.CeilToInt(n / (float)d - 0.001f); }
-
-        public override void CalculateLayoutInputHorizontal()
-        {
-            base.CalculateLayoutInputHorizontal();
-            int n = rectChildren.Count, minColumns, preferredColumns;
-            if (m_Constraint == Constraint.FixedColumnCount) minColumns = preferredColumns = m_ConstraintCount;
-            else if (m_Constraint == Constraint.FixedRowCount) minColumns = preferredColumns = CeilDiv(n, m_ConstraintCount);
-            else { minColumns = 1; preferredColumns = Mathf.CeilToInt(Mathf.Sqrt(n)); }
-            SetLayoutInputForAxis(PadH + (m_CellSize.x + m_Spacing.x) * minColumns - m_Spacing.x,
-                                  PadH + (m_CellSize.x + m_Spacing.x) * preferredColumns - m_Spacing.x, -1f, 0);
-        }
-
-        public override void CalculateLayoutInputVertical()
-        {
-            int n = rectChildren.Count, minRows;
-            if (m_Constraint == Constraint.FixedColumnCount) minRows = CeilDiv(n, m_ConstraintCount);
-            else if (m_Constraint == Constraint.FixedRowCount) minRows = m_ConstraintCount;
-            else
-            {
-                float width = rectTransform.rect.width;
-                int columns = Mathf.Max(1, Mathf.FloorToInt((width - PadH + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x)));
-                minRows = Mathf.CeilToInt(n / (float)columns);
-            }
-            float min = PadV + (m_CellSize.y + m_Spacing.y) * minRows - m_Spacing.y;
-            SetLayoutInputForAxis(min, min, -1f, 1);
-        }
-
-        public override void SetLayoutHorizontal() { SetCellsAlongAxis(0); }
-        public override void SetLayoutVertical() { SetCellsAlongAxis(1); }
-
-        void SetCellsAlongAxis(int axis)
-        {
-            int n = rectChildren.Count;
-            if (axis == 0)
-            {
-                foreach (var rt in rectChildren)
-                {
-                    rt.anchorMin = new Vector2(0f, 1f);
-                    rt.anchorMax = new Vector2(0f, 1f);
-                    rt.sizeDelta = m_CellSize;
-                }
-                return;
-            }
-            var size = rectTransform.rect.size;
-            int countX, countY;
-            if (m_Constraint == Constraint.FixedColumnCount) { countX = m_ConstraintCount; countY = n > 0 ? CeilDiv(n, countX) : 1; }
-            else if (m_Constraint == Constraint.FixedRowCount) { countY = m_ConstraintCount; countX = n > 0 ? CeilDiv(n, countY) : 1; }
-            else
-            {
-                countX = m_CellSize.x + m_Spacing.x <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.x - PadH + m_Spacing.x + 0.001f) / (m_CellSize.x + m_Spacing.x)));
-                countY = m_CellSize.y + m_Spacing.y <= 0f ? int.MaxValue : Mathf.Max(1, Mathf.FloorToInt((size.y - PadV + m_Spacing.y + 0.001f) / (m_CellSize.y + m_Spacing.y)));
-            }
-            int cornerX = (int)m_StartCorner % 2, cornerY = (int)m_StartCorner / 2;
-            int perMain, actualX, actualY;
-            if (m_StartAxis == Axis.Horizontal)
-            {
-                perMain = countX;
-                actualX = Mathf.Clamp(countX, 1, Mathf.Max(1, n));
-                actualY = Mathf.Clamp(countY, 1, Mathf.Max(1, Mathf.CeilToInt(n / (float)perMain)));
-            }
-            else
-            {
-                perMain = countY;
-                actualY = Mathf.Clamp(countY, 1, Mathf.Max(1, n));
-                actualX = Mathf.Clamp(countX, 1, Mathf.Max(1, Mathf.CeilToInt(n / (float)perMain)));
-            }
-            float startX = GetStartOffset(0, actualX * m_CellSize.x + (actualX - 1) * m_Spacing.x);
-            float startY = GetStartOffset(1, actualY * m_CellSize.y + (actualY - 1) * m_Spacing.y);
-            for (int i = 0; i < n; i++)
-            {
-                int x = m_StartAxis == Axis.Horizontal ? i % perMain : i / perMain;
-                int y = m_StartAxis == Axis.Horizontal ? i / perMain : i % perMain;
-                if (cornerX == 1) x = actualX - 1 - x;
-                if (cornerY == 1) y = actualY - 1 - y;
-                SetChildAlongAxis(rectChildren[i], 0, startX + (m_CellSize.x + m_Spacing.x) * x, m_CellSize.x);
-                SetChildAlongAxis(rectChildren[i], 1, startY + (m_CellSize.y + m_Spacing.y) * y, m_CellSize.y);
-            }
-        }
+        public override void CalculateLayoutInputVertical() { }
+        public override void SetLayoutHorizontal() { }
+        public override void SetLayoutVertical() { }
     }
 }

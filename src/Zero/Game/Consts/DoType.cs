@@ -1,3 +1,4 @@
+using Zero.Game.Skill;
 using Zero;
 using MELRAVO.Game.Base;
 

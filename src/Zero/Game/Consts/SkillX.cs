@@ -1,3 +1,4 @@
+using Zero.Game.Skill;
 using Zero.Game.Consts;
 
 namespace Zero.Game.Consts

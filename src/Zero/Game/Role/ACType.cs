@@ -3,6 +3,7 @@ using Zero.Game.Role;
 using MELRAVO.Game.Utils;
 using Zero.Utils;
 using MELRAVO.Game.Base;
+using Zero.Game.Skill;
 using Zero.Game.Consts;
 
 namespace Zero.Game.Role
