@@ -196,7 +196,7 @@ public class GameplayTests : Scene, IDisposable
     [Fact]
     public void TheJoystickTurnsPressesAndDragsIntoMainPlayerInputHandlerCalls()
     {
-        lua.DoString("FormulaMgr = {} function FormulaMgr.GetJoyStickParams() return {1, 1, 1, 0.2, 0.3} end " +
+        lua.DoString("FormulaMgr = {} function FormulaMgr.GetJoyStickParams() return {1, 1, 1, 0.2, 0.4} end " +
             "MainPlayerInputHandler = {} Calls = {} local function note(n) Calls[#Calls + 1] = n end " +
             "function MainPlayerInputHandler.OnPressDown() note(1) end function MainPlayerInputHandler.OnPressUp() note(2) end " +
             "function MainPlayerInputHandler.OnClick() note(3) end function MainPlayerInputHandler.OnDoubleClick() note(4) end " +
@@ -215,10 +215,11 @@ public class GameplayTests : Scene, IDisposable
         stick.OnPointerDown(Ped(300, 200));
         stick.OnDrag(Ped(357, 285.5f, true));
         stick.OnPointerUp(Ped(357, 285.5f, true));
-        Run(10);
+        Run(15);
         stick.OnPointerDown(Ped(500, 300));
         stick.OnPointerUp(Ped(500, 300));
-        Run(2);
+        // 0.3 s later: within Lua's double-click interval.
+        Run(9);
         stick.OnPointerDown(Ped(500, 300));
         stick.OnPointerUp(Ped(500, 300));
         double[] calls = Numbers("Calls");

@@ -113,9 +113,9 @@ namespace MELRAVO.Game.Control
             _joystickGO.transform.position = GetJoystickTouchPos();
             _dragging = false;
 
-            // A press within 0.15 s of the last release fires onDoubleClick instead of
+            // A press within doubleClickInterval of the last release fires onDoubleClick instead of
             // onPressDown. The matching release still fires onPressUp.
-            if (null != onDoubleClick && Time.time - _lastPointUpTime < 0.15f)
+            if (null != onDoubleClick && Time.time - _lastPointUpTime < doubleClickInterval)
             {
                 onDoubleClick(ped);
                 return;
