@@ -136,7 +136,7 @@ public class ZeroTests : Scene, IDisposable
     }
 
     [Fact]
-    public void FindDestStopsBeforeABlockedLastStep()
+    public void FindDestStopsBeforeABlockedLastStepAndReachesTheFullRangeOnAnOpenLine()
     {
         // Half-unit cells; x in [2.0, 2.5) is blocked. From x = 0.1 towards x = 5 with range 2.4,
         // the steps are 0.6, 1.1, 1.6, 2.1 (blocked) and the end point is 2.5 (walkable again).
@@ -145,5 +145,22 @@ public class ZeroTests : Scene, IDisposable
                  "....#...");
         var dest = PathFindingUtils.findDest(new Vector3(5, 0, 0.25f), new Vector3(0.1f, 0, 0.25f), 2.4f);
         Assert.Equal(1.6f, dest.x, 3);
+        dest = AStarPathManager.Instance.FindDest(new Vector3(5, 0, 0.25f), new Vector3(0.1f, 0, 0.25f), 2.4f);
+        Assert.Equal(1.6f, dest.x, 3);
+        // From x = 2.6 with range 1.2: steps 3.1 and 3.6, then the end point 3.8.
+        dest = AStarPathManager.Instance.FindDest(new Vector3(5, 0, 0.25f), new Vector3(2.6f, 0, 0.25f), 1.2f);
+        Assert.Equal(3.8f, dest.x, 3);
+    }
+
+    [Fact]
+    public void ALineWalkWhoseFirstStepIsBlockedStaysBeforeTheWall()
+    {
+        // 1-unit cells; x in [3, 4) is blocked. From x = 1.5 towards x = 9.5 the first probed step,
+        // 2 units on at 3.5, is in the wall.
+        LoadGrid("grid 10 1 1 5 0 0.5",
+                 "...#......");
+        Vector3 from = new Vector3(1.5f, 0, 0.5f), to = new Vector3(9.5f, 0, 0.5f);
+        Assert.Equal(1.5f, PathFindingUtils.getLineWalkPos(from, to).x, 3);
+        Assert.Equal(1.5f, AStarPathManager.Instance.GetLineWalkPos(from, to).x, 3);
     }
 }

@@ -166,6 +166,7 @@ namespace Core.Utils
                 tPos = getOnGroundPos(tPos);
                 if (!isWalkable(tPos))
                 {
+                    if (i == ignoreIdx) rPos = v1;
                     break;
                 }
                 else

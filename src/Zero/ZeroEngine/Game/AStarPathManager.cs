@@ -343,6 +343,7 @@ namespace Zero.ZeroEngine.Game
                 }
                 else
                 {
+                    if (index == ignoreIdx) ret = v1;
                     break;
                 }
             }
@@ -389,7 +390,7 @@ namespace Zero.ZeroEngine.Game
             }
 
             //最后一个点检查
-            if (loop == indexPos)
+            if (loop > indexPos)
             {
                 Vector3 tempEndPos = targetPos + dltDir;
                 tempEndPos = AStarPathManager.GetOnGroundPos(tempEndPos);
