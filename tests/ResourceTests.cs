@@ -242,6 +242,29 @@ public class ResourceTests : Scene, IDisposable
         ui.ForceDisposeUnusedCaches();
     }
 
+    [Fact]
+    public void UIResMgrAnswersARepeatedRequestForAMissingUIPrefabAndServesItOnceAnUpdateBringsIt()
+    {
+        const string url = "XG/UI/Module/Later/Later";
+        var gos = new List<GameObject>();
+        UIResMgr.UIGOLoaded a = go => gos.Add(go), b = go => gos.Add(go);
+        UIResMgr.Instance.GetUIGO(url, a, false);
+        RunLoads(5);
+        UIResMgr.Instance.GetUIGO(url, a, false);
+        RunLoads(5);
+        Assert.Empty(gos);
+
+        // A hot update writes the bundle under the persistent res folder.
+        string file = Path.Combine(persistent, "res", url + ".assetbundle");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.Copy(Path.Combine(Application.streamingAssetsPath, "XG/UI/Module/FirstLoad/UFirstLoadView.assetbundle"), file);
+        UIResMgr.Instance.GetUIGO(url, b, false);
+        RunLoads(5);
+        Assert.NotNull(Assert.Single(gos).transform.Find("Progress/Text"));
+        UIResMgr.Instance.ReleaseUIGO(url, b);
+        UIResMgr.Instance.ForceDisposeUnusedCaches();
+    }
+
     /// Frames as UMain runs them: the time helper, the resource manager and the UI resources each frame.
     static void RunLoads(int frames)
     {

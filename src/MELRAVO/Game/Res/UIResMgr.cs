@@ -265,7 +265,7 @@ namespace MELRAVO.Game.Res
             string url = lr.param as string;
             ResItem ri = lr.item;
             Object mainAsset = null;
-            AssetBundle ab = ri.basicRes as AssetBundle;
+            AssetBundle ab = null != ri ? ri.basicRes as AssetBundle : null;
             if (null != ab) {
                 mainAsset = ab.GetMainAsset();
                 if (_unloadFlagDict.ContainsKey(url)) {
@@ -273,7 +273,7 @@ namespace MELRAVO.Game.Res
                     _unloadFlagDict.Remove(url);
                 }
             } else {
-                XLogger.Error("{0}的basicRes不是AssetBundle类型, ri.basicRes: {1}", url, ri.basicRes);
+                XLogger.Error("{0}的basicRes不是AssetBundle类型, ri.basicRes: {1}", url, null != ri ? ri.basicRes : null);
             }
 
             Dictionary<UIGOLoaded, bool> callBackDict = null;
@@ -282,7 +282,7 @@ namespace MELRAVO.Game.Res
                 if (_uiGOCallbackDict.TryGetValue(url, out callBackDict)) {
                     callBackDict.Clear();
                 }
-                ResManager.Instance.DelRes(ri);
+                if (null != ri) ResManager.Instance.DelRes(ri);
                 return;
             }
 
