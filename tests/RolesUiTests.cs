@@ -218,6 +218,31 @@ public class RolesUiTests : Scene, IDisposable
     }
 
     [Fact]
+    public void SwitchingTheCommonBackgroundKeepsTheNewTracksOwnFade()
+    {
+        var sounds = SoundFxManager.instance;
+        sounds.clearAudioChannels();
+        sounds.AudioListenerObj = new GameObject("listener");
+        // The 60 s town_A fades out from 5 s to 60 s and starts again.
+        AudioSource music = sounds.doPlayCommonBg("town_A", 0, 0.4f, 55);
+        RunGame(61 * 30);
+        Assert.Equal("town_A", music.clip.name);
+        Assert.Equal(0.4f, music.volume, 3);
+
+        // town_B, after a 1 s fade, fades out only from 59 s.
+        sounds.doPlayCommonBg("town_B", 0, 0.4f, 1);
+        RunGame(45);
+        Assert.Equal("town_B", music.clip.name);
+        float least = 1;
+        for (int i = 0; i < 300; i++)
+        {
+            RunGame(1);
+            least = Mathf.Min(least, music.volume);
+        }
+        Assert.Equal(0.4f, least, 3);
+    }
+
+    [Fact]
     public void TextPicMakesSpriteSlotsForQuadsAndCallsBackWithAClickedLinksName()
     {
         // An overlay canvas at the screen's centre, so a point on it is its screen point.

@@ -147,8 +147,7 @@ namespace Game.Manager
 		}
 
 		/// <summary>
-		/// This polls every frame until playback reaches `time` and then runs the fade. Because the
-		/// loop never ends, it keeps checking for as long as the coroutine is not stopped.
+		/// This polls every frame until playback reaches `time`, then runs the fade and ends.
 		/// </summary>
 		IEnumerator WaitForFadeOut(float time, float deltaTime)
 		{
@@ -158,6 +157,7 @@ namespace Game.Manager
 				{
 					_commonBgState = AUDIO_STATE_FADEOUT;
 					yield return CoroutineMgr.instance.StartCorountine(FadeOutVolume(deltaTime));
+					yield break;
 				}
 
 				yield return null;
