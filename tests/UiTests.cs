@@ -221,6 +221,42 @@ public class UiTests : Scene, IDisposable
     }
 
     [Fact]
+    public void AListOfTwoViewTypesShowsEachRowInItsTypesLayoutAndReusesBoth()
+    {
+        RectTransform content;
+        var list = LuaList(out content);
+        // Every third item is a header, made from its own prefab.
+        mgr.DoString(@"
+            Heads, heads = {}, 0
+            function AddHead(r) Heads[#Heads + 1] = r end
+            adapter.getItemViewTypeAction = function(pos) return pos % 3 == 0 and 1 or 0 end
+            adapter.getViewAction = function(pos, list)
+                local v = BaseItemView.New()
+                if pos % 3 == 0 then heads = heads + 1 v.ItemRectTransform = Heads[heads]
+                else made = made + 1 v.ItemRectTransform = Rows[made] end
+                return v
+            end
+            function Scroll(list, first) list.FirstPosition = first end
+            function Made() return made, heads end");
+        for (int i = 1; i <= 4; i++) { var head = Row(i); head.name = "head" + i; mgr.CallLuaFunction("AddHead", head); }
+        mgr.CallLuaFunction("Show", list);
+        foreach (int first in new[] { 3, 6, 2, 0 })
+        {
+            mgr.CallLuaFunction("Scroll", list, first);
+            Run(1);
+            for (int i = 0; i < content.childCount; i++)
+            {
+                Transform view = content.GetChild(i);
+                if (!view.gameObject.activeSelf) continue;
+                bool header = "adgj".Contains(view.GetComponent<WidgetMgr>().widgets[0].GetComponent<Text>().text);
+                Assert.Equal(header, view.name.StartsWith("head"));
+            }
+        }
+        Assert.Equal(new[] { "a", "b", "c", "d" }, Shown(content));
+        Assert.Equal(new object[] { 3.0, 2.0 }, mgr.CallLuaFunction("Made"));
+    }
+
+    [Fact]
     public void AListenerLuaAddsToAListArrowLuaCanRemoveAgain()
     {
         RectTransform content;

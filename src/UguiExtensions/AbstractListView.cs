@@ -40,6 +40,8 @@ namespace UguiExtensions
         protected bool scrollToTopOnRefresh;
         // The views in view, by position.
         protected readonly Dictionary<int, IItemView> shown = new Dictionary<int, IItemView>();
+        // The view type each shown position was shown as, the pool its view goes back to.
+        private readonly Dictionary<int, int> shownTypes = new Dictionary<int, int>();
         private readonly Dictionary<int, Stack<IItemView>> recycled = new Dictionary<int, Stack<IItemView>>();
         private readonly List<float> sizes = new List<float>();
         private float typicalSize = -1f;
@@ -178,19 +180,21 @@ namespace UguiExtensions
             IItemView view = shown[position];
             shown.Remove(position);
             view.ItemRectTransform.gameObject.SetActive(false);
-            Pool(view.ViewType).Push(view);
+            Pool(shownTypes[position]).Push(view);
         }
 
         // A view for the position, reused or new, filled and measured; false when the adapter gives none.
         private bool Show(int position)
         {
-            Stack<IItemView> pool = Pool(adapter.GetItemViewType(position));
+            int viewType = adapter.GetItemViewType(position);
+            Stack<IItemView> pool = Pool(viewType);
             IItemView view = pool.Count > 0 ? pool.Pop() : adapter.GetView(position, this);
             if (view == null || view.ItemRectTransform == null) return false;
             RectTransform rt = view.ItemRectTransform;
             if (rt.parent != content) rt.SetParent(content, false);
             rt.gameObject.SetActive(true);
             shown[position] = view;
+            shownTypes[position] = viewType;
             adapter.ProcessView(position, view, this);
             Measure(position, view);
             return true;
