@@ -211,7 +211,7 @@ public class GameplayTests : Scene, IDisposable
 
         MainPlayerInput.Instance.Init();
         var stick = GameObject.Find("URoot/Canvas/LowLayer").GetComponentInChildren<CustomJoyStick>();
-        Run(10);
+        Run(15);
         stick.OnPointerDown(Ped(300, 200));
         stick.OnDrag(Ped(357, 285.5f, true));
         stick.OnPointerUp(Ped(357, 285.5f, true));
