@@ -199,8 +199,8 @@ public class XG_Game_Prop_BubbleControllerWrap
         // calls it.
         MELRAVO.Game.Prop.BubbleController obj = (MELRAVO.Game.Prop.BubbleController)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Prop.BubbleController");
         // Fractional numbers are truncated toward zero by the int casts.
-        int ownerRoleID = (int)LuaScriptMgr.GetNumber(L, 2);
-        int bubbleID = (int)LuaScriptMgr.GetNumber(L, 3);
+        int bubbleID = (int)LuaScriptMgr.GetNumber(L, 2);
+        int ownerRoleID = (int)LuaScriptMgr.GetNumber(L, 3);
         obj.SetBubbleID(ownerRoleID, bubbleID);
         return 0;
     }

@@ -33,6 +33,7 @@ end
         mgr = new LuaScriptMgr();
         Zero_ZeroEngine_Base_ChatHttpAPIWrap.Register(mgr.lua.L);
         Zero_Socket_HttpRequestWrap.Register(mgr.lua.L);
+        WWWWrap.Register(mgr.lua.L);
         mgr.DoString(Lua);
         Application.logMessageReceived += OnLog;
     }
@@ -128,11 +129,11 @@ end
     {
         server = new ChatHttpServer();
         mgr.DoString("Zero.Socket.HttpRequest.Instance:RequestByUrl('" + server.Url + "chat/history?uid=player-7&page=2', " +
-                     "function(www) Downloaded = www end, function(url, err) DownloadFailed = err end)");
+                     "function(www) Downloaded = www.text WwwError = www.error end, function(url, err) DownloadFailed = err end)");
         Assert.True(RunUntil(() => LuaValue("Downloaded") != null));
 
-        var www = Assert.IsType<WWW>(LuaValue("Downloaded"));
-        Assert.Equal("{\"code\":0,\"method\":\"GET\",\"path\":\"/chat/history\",\"data\":{\"uid\":\"player-7\",\"page\":\"2\"}}", www.text);
+        Assert.Equal("{\"code\":0,\"method\":\"GET\",\"path\":\"/chat/history\",\"data\":{\"uid\":\"player-7\",\"page\":\"2\"}}", LuaValue("Downloaded"));
+        Assert.Null(LuaValue("WwwError"));
         Assert.Null(LuaValue("DownloadFailed"));
         Assert.Equal("GET", server.Received.Single().Method);
     }

@@ -154,7 +154,7 @@ public class GameplayTests : Scene, IDisposable
         lua.DoString("MapCollisionHandler = {} Hits = {} " +
             "function MapCollisionHandler.HandlePlayers(a, b) Hits[#Hits + 1] = a * 100 + b end " +
             "function MapCollisionHandler.HandlePlayerAndBubble(r, b) Hits[#Hits + 1] = r * 10000 + b end " +
-            "function MakeBubble(b) b:SetBubbleID(9, 42) end");
+            "function MakeBubble(b) b:SetBubbleID(42, 9) end");
         LoadMap();
         Ball(1, 7, new Vector3(5, 0, 0), 1);
         Ball(2, 8, new Vector3(6.5f, 0, 0), 1);

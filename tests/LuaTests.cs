@@ -1,7 +1,9 @@
 using System;
 using LuaInterface;
 using MELRAVO.Game.Base;
+using UguiExtensions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class LuaTests : Scene, IDisposable
@@ -64,6 +66,11 @@ public class LuaTests : Scene, IDisposable
         Assert.Equal(false, r[0]);
         Assert.Contains("CollisionRange", (string)r[1]);
         Assert.Equal(new object[] { 7.0 }, mgr.DoString("return 7"));
+
+        // The wraps' own errors: an argument's Lua type named whole, a field read on the class.
+        r = mgr.DoString("import('XG_Game_Utils_ProtoUtils') import('Base_Net_NetData') local P = MELRAVO.Game.Utils.ProtoUtils " +
+                         "return select(2, pcall(P.Angle2Dir, 'x')), select(2, pcall(P.Angle2Dir, {})), select(2, pcall(function() return Base.Net.NetData._bodyBuffer end))");
+        Assert.Equal(new object[] { "bad argument #1 (number expected, got string)", "bad argument #1 (number expected, got table)", "unknown member name _bodyBuffer" }, r);
     }
 
     [Fact]
@@ -102,5 +109,44 @@ public class LuaTests : Scene, IDisposable
         var r = mgr.DoString("import('GameGlobal') import('XG_Game_Base_CollisionRange') return GameGlobal.GetUpdateResultStr(), type(MELRAVO.Game.Base.CollisionRange.New)");
         Assert.Equal("没有更新", r[0]);
         Assert.Equal("function", r[1]);
+    }
+
+    [Fact]
+    public void TableArgumentsPickTheOverloadOfTheirElementsAndAreLetGoOnceRead()
+    {
+        var a = new GameObject("a");
+        var b = new GameObject("b");
+        b.transform.position = new Vector3(4, 2, -6);
+        mgr.DoString("import('XG_Game_Utils_Toolkit') import('XG_Game_Utils_ProtoUtils') " +
+                     "function Center(gos) local c = MELRAVO.Game.Utils.Toolkit.FindCenterPos(gos) return c.x, c.y, c.z end " +
+                     "function Calls(gos, n) for i = 1, n do MELRAVO.Game.Utils.ProtoUtils.Dir2Angle({ x = 1, y = 0, z = 1 }) Center(gos) end return #debug.getregistry() end");
+        var gos = new[] { a, b };
+        Assert.Equal(new object[] { 2.0, 1.0, -3.0 }, mgr.CallLuaFunction("Center", (object)gos));
+        object[] before = mgr.CallLuaFunction("Calls", gos, 1);
+        Assert.Equal(before, mgr.CallLuaFunction("Calls", gos, 2000));
+    }
+
+    [Fact]
+    public void LuaSetsTheTextOfAnOwnTextAndListensToTheFittersLayout()
+    {
+        var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
+        var fitter = new GameObject("bubble", typeof(RectTransform)).AddComponent<WrapChildrenFitter>();
+        fitter.transform.SetParent(canvas.transform, false);
+        var text = new GameObject("text", typeof(RectTransform)).AddComponent<InlieText>();
+        text.transform.SetParent(fitter.transform, false);
+        Run(1);
+        mgr.DoString("import('UnityEngine_UI_Text') import('InlieText') import('UnityEngine_Events_UnityEvent') import('UguiExtensions_WrapChildrenFitter') Laid = 0 " +
+                     "function OnLaid() Laid = Laid + 1 end " +
+                     "function Say(fitter, text, words) fitter.layoutGroupComplete:AddListener(OnLaid) text.text = words end " +
+                     "function Quiet(fitter, text, words) fitter.layoutGroupComplete:RemoveListener(OnLaid) text.text = words end");
+        mgr.CallLuaFunction("Say", fitter, text, "hello there");
+        Run(1);
+        Assert.Equal("hello there", text.text);
+        Assert.Equal(text.preferredWidth, ((RectTransform)fitter.transform).rect.width);
+        Assert.Equal(1.0, mgr.DoString("return Laid")[0]);
+        mgr.CallLuaFunction("Quiet", fitter, text, "bye");
+        Run(1);
+        Assert.Equal(text.preferredWidth, ((RectTransform)fitter.transform).rect.width);
+        Assert.Equal(1.0, mgr.DoString("return Laid")[0]);
     }
 }

@@ -476,11 +476,15 @@ return ERR, wrap, class, cache, traceback";
         }
     }
 
-    public static object GetLuaObject(IntPtr L, int stackPos) { return GetVarObject(L, stackPos); }
+    /// The object of a userdata, else null (the wraps tell a table from nil themselves).
+    public static object GetLuaObject(IntPtr L, int stackPos)
+    {
+        return LuaDLL.lua_type(L, stackPos) == LuaTypes.LUA_TUSERDATA ? GetVarObject(L, stackPos) : null;
+    }
 
     static Exception ArgError(IntPtr L, int stackPos, string expected)
     {
-        return new LuaScriptException("bad argument #" + stackPos + " (" + expected + " expected, got " + LuaDLL.lua_type(L, stackPos).ToString().Substring(6).ToLower() + ")");
+        return new LuaScriptException("bad argument #" + stackPos + " (" + expected + " expected, got " + LuaDLL.lua_type(L, stackPos).ToString().Substring(5).ToLower() + ")");
     }
 
     public static double GetNumber(IntPtr L, int stackPos)
@@ -556,7 +560,7 @@ return ERR, wrap, class, cache, traceback";
     public static Vector4 GetVector4(IntPtr L, int stackPos) { return (Vector4)ConvertTo(GetLuaTable(L, stackPos), typeof(Vector4)); }
     public static Color GetColor(IntPtr L, int stackPos) { return (Color)ConvertTo(GetLuaTable(L, stackPos), typeof(Color)); }
 
-    public static T[] GetArrayNumber<T>(IntPtr L, int stackPos) { var t = GetLuaTable(L, stackPos); return t == null ? null : t.ToArray<T>(); }
+    public static T[] GetArrayNumber<T>(IntPtr L, int stackPos) { return (T[])ConvertTo(GetLuaTable(L, stackPos), typeof(T[])); }
     public static string[] GetArrayString(IntPtr L, int stackPos) { return GetArrayNumber<string>(L, stackPos); }
     public static bool[] GetArrayBool(IntPtr L, int stackPos) { return GetArrayNumber<bool>(L, stackPos); }
     public static T[] GetArrayObject<T>(IntPtr L, int stackPos) { return GetArrayNumber<T>(L, stackPos); }
@@ -573,22 +577,25 @@ return ERR, wrap, class, cache, traceback";
             if (t.IsPrimitive) return Convert.ChangeType(d, t);
         }
         var table = v as LuaTable;
-        if (table != null)
-        {
-            if (t == typeof(Vector3)) return new Vector3(Field(table, "x"), Field(table, "y"), Field(table, "z"));
-            if (t == typeof(Vector2)) return new Vector2(Field(table, "x"), Field(table, "y"));
-            if (t == typeof(Vector4)) return new Vector4(Field(table, "x"), Field(table, "y"), Field(table, "z"), Field(table, "w"));
-            if (t == typeof(Quaternion)) return new Quaternion(Field(table, "x"), Field(table, "y"), Field(table, "z"), Field(table, "w"));
-            if (t == typeof(Color)) return new Color(Field(table, "r"), Field(table, "g"), Field(table, "b"), table["a"] == null ? 1f : Field(table, "a"));
-            if (t.IsArray)
-            {
-                var elem = t.GetElementType();
-                var result = Array.CreateInstance(elem, table.Count);
-                for (int i = 0; i < result.Length; i++) result.SetValue(ConvertTo(table[i + 1], elem), i);
-                return result;
-            }
-        }
-        return v;
+        var value = table == null ? null : FromTable(table, t);
+        if (value == null) return v;
+        // The table was read into a value: its registry reference is let go.
+        table.Dispose();
+        return value;
+    }
+
+    static object FromTable(LuaTable table, Type t)
+    {
+        if (t == typeof(Vector3)) return new Vector3(Field(table, "x"), Field(table, "y"), Field(table, "z"));
+        if (t == typeof(Vector2)) return new Vector2(Field(table, "x"), Field(table, "y"));
+        if (t == typeof(Vector4)) return new Vector4(Field(table, "x"), Field(table, "y"), Field(table, "z"), Field(table, "w"));
+        if (t == typeof(Quaternion)) return new Quaternion(Field(table, "x"), Field(table, "y"), Field(table, "z"), Field(table, "w"));
+        if (t == typeof(Color)) return new Color(Field(table, "r"), Field(table, "g"), Field(table, "b"), table["a"] == null ? 1f : Field(table, "a"));
+        if (!t.IsArray) return null;
+        var elem = t.GetElementType();
+        var result = Array.CreateInstance(elem, table.Count);
+        for (int i = 0; i < result.Length; i++) result.SetValue(ConvertTo(table[i + 1], elem), i);
+        return result;
     }
 
     /// Whether the arguments from begin on can be read as the types, as the wraps choose among overloads.
@@ -604,11 +611,26 @@ return ERR, wrap, class, cache, traceback";
             else if (t == typeof(bool)) ok = lt == LuaTypes.LUA_TBOOLEAN;
             else if (t.IsPrimitive) ok = lt == LuaTypes.LUA_TNUMBER;
             else if (t == typeof(LuaFunction)) ok = lt == LuaTypes.LUA_TFUNCTION || lt == LuaTypes.LUA_TNIL;
-            else if (t == typeof(LuaTable) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Quaternion) || t == typeof(Color) || t.IsArray)
-                ok = lt == LuaTypes.LUA_TTABLE || (t.IsArray && lt == LuaTypes.LUA_TNIL);
+            else if (t.IsArray) ok = lt == LuaTypes.LUA_TNIL || (lt == LuaTypes.LUA_TTABLE && CheckElements(L, begin + i, t.GetElementType()));
+            else if (t == typeof(LuaTable) || t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Quaternion) || t == typeof(Color))
+                ok = lt == LuaTypes.LUA_TTABLE;
             else if (lt == LuaTypes.LUA_TNIL) ok = !t.IsValueType;
             else if (lt == LuaTypes.LUA_TUSERDATA) { var o = GetVarObject(L, begin + i); ok = o == null || t.IsInstanceOfType(o); }
             else ok = t.IsEnum && lt == LuaTypes.LUA_TNUMBER;
+            if (!ok) return false;
+        }
+        return true;
+    }
+
+    /// Whether every element of the table's array part can be read as the element type.
+    static bool CheckElements(IntPtr L, int table, Type elem)
+    {
+        int n = LuaDLL.lua_objlen_int(L, table);
+        for (int i = 1; i <= n; i++)
+        {
+            LuaDLL.lua_rawgeti(L, table, i);
+            bool ok = CheckTypes(L, LuaDLL.lua_gettop(L), elem);
+            LuaDLL.lua_pop(L, 1);
             if (!ok) return false;
         }
         return true;

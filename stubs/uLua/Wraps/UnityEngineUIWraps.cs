@@ -1,5 +1,6 @@
 // Plain stand-ins for uLua's generated bindings of UGUI types (UnityEngine.UI and UnityEngine.EventSystems):
-// each registers the type under its Lua name and its base, with no methods or fields.
+// each registers the type under its Lua name and its base, with no methods or fields but Text's text,
+// which the own Text subclasses (InlieText, TextEx, NmText...) are given from Lua.
 using System;
 using UnityEngine;
 using UnityEngine.Events;
@@ -29,7 +30,18 @@ public class UnityEngine_UI_ScrollRectWrap { public static void Register(IntPtr 
 public class UnityEngine_UI_SelectableWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.Selectable", typeof(Selectable), new LuaMethod[0], new LuaField[0], typeof(UIBehaviour)); } }
 public class UnityEngine_UI_SliderWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.Slider", typeof(Slider), new LuaMethod[0], new LuaField[0], typeof(Selectable)); } }
 public class UnityEngine_UI_Slider_SliderEventWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.Slider.SliderEvent", typeof(Slider.SliderEvent), new LuaMethod[0], new LuaField[0], typeof(UnityEvent<float>)); } }
-public class UnityEngine_UI_TextWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.Text", typeof(Text), new LuaMethod[0], new LuaField[0], typeof(MaskableGraphic)); } }
+public class UnityEngine_UI_TextWrap
+{
+    public static void Register(IntPtr L)
+    {
+        LuaField[] fields = new LuaField[] { new LuaField("text", get_text, set_text) };
+        LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.Text", typeof(Text), new LuaMethod[0], fields, typeof(MaskableGraphic));
+    }
+
+    static Text Self(IntPtr L) { return (Text)LuaScriptMgr.GetUnityObjectSelf(L, 1, "UnityEngine.UI.Text"); }
+    static int get_text(IntPtr L) { LuaScriptMgr.Push(L, Self(L).text); return 1; }
+    static int set_text(IntPtr L) { Self(L).text = LuaScriptMgr.GetString(L, 3); return 0; }
+}
 public class UnityEngine_UI_ToggleGroupWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.ToggleGroup", typeof(ToggleGroup), new LuaMethod[0], new LuaField[0], typeof(UIBehaviour)); } }
 public class UnityEngine_UI_ToggleWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.Toggle", typeof(Toggle), new LuaMethod[0], new LuaField[0], typeof(Selectable)); } }
 public class UnityEngine_UI_Toggle_ToggleEventWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.UI.Toggle.ToggleEvent", typeof(Toggle.ToggleEvent), new LuaMethod[0], new LuaField[0], typeof(UnityEvent<bool>)); } }

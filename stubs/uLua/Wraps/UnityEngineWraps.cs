@@ -1,8 +1,10 @@
 // Plain stand-ins for uLua's generated bindings of UnityEngine types (the engine's own, not UGUI's):
-// each registers the type under its Lua name and its base, with no methods or fields. The bases are
-// Unity's (Animator's is DirectorPlayer, as in the Unity 5 versions whose bindings name it);
-// value types, enums and interfaces have none, as in uLua.
+// each registers the type under its Lua name and its base, with no methods or fields but the members
+// of WWW and UnityEvent that the project's code hands to Lua. The bases are Unity's (Animator's is
+// DirectorPlayer, as in the Unity 5 versions whose bindings name it); value types, enums and
+// interfaces have none, as in uLua.
 using System;
+using LuaInterface;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -51,9 +53,83 @@ public class Texture2DWrap { public static void Register(IntPtr L) { LuaScriptMg
 public class TimeWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.Time", typeof(Time), new LuaMethod[0], new LuaField[0], typeof(object)); } }
 public class TransformWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.Transform", typeof(Transform), new LuaMethod[0], new LuaField[0], typeof(Component)); } }
 public class Vector3Wrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.Vector3", typeof(Vector3), new LuaMethod[0], new LuaField[0], null); } }
-public class WWWWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.WWW", typeof(WWW), new LuaMethod[0], new LuaField[0], typeof(CustomYieldInstruction)); } }
+// WWW's getters, for the WWW that HttpRequest.RequestByUrl hands its Lua callback.
+public class WWWWrap
+{
+    public static void Register(IntPtr L)
+    {
+        LuaField[] fields = new LuaField[]
+        {
+            new LuaField("text", l => { LuaScriptMgr.Push(l, Self(l).text); return 1; }, null),
+            new LuaField("bytes", l => { LuaScriptMgr.PushArray(l, Self(l).bytes); return 1; }, null),
+            new LuaField("error", l => { LuaScriptMgr.Push(l, Self(l).error); return 1; }, null),
+            new LuaField("isDone", l => { LuaScriptMgr.Push(l, Self(l).isDone); return 1; }, null),
+            new LuaField("url", l => { LuaScriptMgr.Push(l, Self(l).url); return 1; }, null),
+        };
+        LuaScriptMgr.RegisterLib(L, "UnityEngine.WWW", typeof(WWW), new LuaMethod[0], fields, typeof(CustomYieldInstruction));
+    }
+
+    static WWW Self(IntPtr L) { return (WWW)LuaScriptMgr.GetNetObjectSelf(L, 1, "UnityEngine.WWW"); }
+}
 
 public class UnityEngine_Events_UnityEventBaseWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.Events.UnityEventBase", typeof(UnityEventBase), new LuaMethod[0], new LuaField[0], typeof(object)); } }
-public class UnityEngine_Events_UnityEventWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.Events.UnityEvent", typeof(UnityEvent), new LuaMethod[0], new LuaField[0], typeof(UnityEventBase)); } }
+// UnityEvent's listeners from Lua (WrapChildrenFitter.layoutGroupComplete, ListView.LayoutCompeletAction),
+// as UnityEvent_boolWrap does for UnityEvent<bool>: a Lua function or a UnityAction.
+public class UnityEngine_Events_UnityEventWrap
+{
+    public static void Register(IntPtr L)
+    {
+        LuaMethod[] regs = new LuaMethod[]
+        {
+            new LuaMethod("AddListener", AddListener),
+            new LuaMethod("RemoveListener", RemoveListener),
+            new LuaMethod("Invoke", Invoke),
+        };
+        LuaScriptMgr.RegisterLib(L, "UnityEngine.Events.UnityEvent", typeof(UnityEvent), regs, new LuaField[0], typeof(UnityEventBase));
+    }
+
+    static UnityEvent Self(IntPtr L) { return (UnityEvent)LuaScriptMgr.GetNetObjectSelf(L, 1, "UnityEngine.Events.UnityEvent"); }
+
+    static int AddListener(IntPtr L)
+    {
+        UnityEvent obj = Self(L);
+        UnityAction arg0;
+        if (LuaDLL.lua_type(L, 2) != LuaTypes.LUA_TFUNCTION)
+        {
+            arg0 = (UnityAction)LuaScriptMgr.GetNetObject(L, 2, typeof(UnityAction));
+        }
+        else
+        {
+            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
+            arg0 = () =>
+            {
+                int top = func.BeginPCall();
+                func.PCall(top, 0);
+                func.EndPCall(top);
+            };
+            LuaEventListeners.Add(obj, func, arg0);
+        }
+        obj.AddListener(arg0);
+        return 0;
+    }
+
+    static int RemoveListener(IntPtr L)
+    {
+        UnityEvent obj = Self(L);
+        UnityAction arg0;
+        if (LuaDLL.lua_type(L, 2) != LuaTypes.LUA_TFUNCTION)
+            arg0 = (UnityAction)LuaScriptMgr.GetNetObject(L, 2, typeof(UnityAction));
+        else
+            arg0 = LuaEventListeners.Take<UnityAction>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
+        obj.RemoveListener(arg0);
+        return 0;
+    }
+
+    static int Invoke(IntPtr L)
+    {
+        Self(L).Invoke();
+        return 0;
+    }
+}
 public class UnityEvent_Vector2Wrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEvent_Vector2", typeof(UnityEvent<Vector2>), new LuaMethod[0], new LuaField[0], typeof(UnityEventBase)); } }
 public class UnityEngine_Experimental_Director_DirectorPlayerWrap { public static void Register(IntPtr L) { LuaScriptMgr.RegisterLib(L, "UnityEngine.Experimental.Director.DirectorPlayer", typeof(UnityEngine.Experimental.Director.DirectorPlayer), new LuaMethod[0], new LuaField[0], typeof(Behaviour)); } }
