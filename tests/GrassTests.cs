@@ -10,6 +10,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 using Zero.ZeroEngine.Base;
+using Zero.ZeroEngine.Game;
 
 /// Grass spawned by GrassMgr: its skin type from the volume Lua maps to a level, its motion, its
 /// contacts with a player and a bubble reported to Lua; DoTweenM's tweens running to their end;
@@ -31,6 +32,7 @@ public class GrassTests : Scene, IDisposable
         BGEditorModel.Instance.facadeList.Clear();
         BGEditorModel.Instance.mapList.Clear();
         LuaScriptMgr.TotalDestroy();
+        LuaFileManager.Instance.DestroyLuaBytes();
     }
 
     static void Frames(int frames, Func<bool> until)
@@ -81,8 +83,11 @@ public class GrassTests : Scene, IDisposable
         GrassMgr.Instance.Init();
         GrassObjectPool.Instance.Init();
         MapUtils.Instance.HandleAfterMapLoaded(UnityEngine.Object.Instantiate(Resources.Load("XG/Map/Map1004/Map1004")) as GameObject);
-        // Height is a hundredth of the volume, level a tenth.
-        lua.DoString("FormulaMgr = {} function FormulaMgr.FindVolumnToHeightMapping(v) return v / 100, math.floor(v / 10) end " +
+        // The game's FormulaMgr from its Lua bundle: height and level by the volume's row.
+        bool loaded = false;
+        LuaFileManager.Instance.Init((ok, param) => loaded = ok);
+        Frames(20, () => loaded);
+        lua.DoString("require 'FormulaMgr' " +
             "MapCollisionHandler = {} Hits = {} " +
             "function MapCollisionHandler.HandlePlayerAndGrass(r, g) Hits[#Hits + 1] = r * 100 + g end " +
             "function MapCollisionHandler.HandleGrassAndBubble(g, b) Hits[#Hits + 1] = g * 10000 + b end " +
@@ -110,23 +115,24 @@ public class GrassTests : Scene, IDisposable
     {
         LoadMap();
         GrassMgr.Instance.AddGrass(1, new Vector3(-5, 0, 0), 30, 1.5f, 0);
-        GrassMgr.Instance.AddGrass(2, new Vector3(5, 0, 0), 90, 1, 0);
+        GrassMgr.Instance.AddGrass(2, new Vector3(5, 0, 0), 120, 1, 0);
         Grass small = GrassMgr.Instance.GetGrass(1), big = GrassMgr.Instance.GetGrass(2);
 
         Assert.Same(Face(0), FaceOf(small).sprite);
         Assert.Same(Face(1), FaceOf(big).sprite);
         Assert.NotSame(Face(0), Face(1));
-        Assert.Equal(0.3f, small.modelLayer.localPosition.y, 4);
-        Assert.Equal(0.9f, big.modelLayer.localPosition.y, 4);
+        Assert.Equal(0f, small.modelLayer.localPosition.y, 4);
+        Assert.Equal(0.5f, big.modelLayer.localPosition.y, 4);
         Assert.Equal(new Vector3(-5, 0, 0), small.transform.position);
         Assert.Equal(1.5f, small.radius);
         Assert.True(small.gameObject.activeInHierarchy);
 
         // Given back and handed out again for a smaller volume, the big one turns to the first type.
         GrassMgr.Instance.RemoveGrass(2);
-        GrassMgr.Instance.AddGrass(3, new Vector3(0, 0, 5), 20, 1, 0);
+        GrassMgr.Instance.AddGrass(3, new Vector3(0, 0, 5), 60, 1, 0);
         Assert.Same(big, GrassMgr.Instance.GetGrass(3));
         Assert.Same(Face(0), FaceOf(big).sprite);
+        Assert.Equal(0.25f, big.modelLayer.localPosition.y, 4);
     }
 
     [Fact]

@@ -1,10 +1,16 @@
 using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
 using LuaInterface;
 using MELRAVO.Game.Base;
+using Servers;
 using UguiExtensions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using Zero.ZeroEngine.Base;
+using Zero.ZeroEngine.Game;
 
 public class LuaTests : Scene, IDisposable
 {
@@ -18,6 +24,32 @@ public class LuaTests : Scene, IDisposable
     }
 
     public void Dispose() { LuaScriptMgr.TotalDestroy(); }
+
+    /// As UMain's Update: the link, the loads, then the Lua side's time.
+    class UMainDriver : MonoBehaviour
+    {
+        public Launch launch;
+        void Update()
+        {
+            if (launch != null) launch.Update();
+            TimeHelper.Update();
+            ResManager.Instance.Update();
+            if (LuaScriptMgr.isRunStart) LuaScriptMgr.Instance.Update();
+        }
+    }
+
+    /// Runs frames, a millisecond of real time every ten, until done or ms of real time have passed.
+    static bool RunUntil(Func<bool> done, int ms)
+    {
+        var clock = Stopwatch.StartNew();
+        for (int i = 0; !done(); i++)
+        {
+            if (clock.ElapsedMilliseconds > ms) return false;
+            Run(1);
+            if (i % 10 == 0) Thread.Sleep(1);
+        }
+        return true;
+    }
 
     [Fact]
     public void LuaCallsAStaticMethodAndReadsAndSetsStaticFields()
@@ -148,5 +180,42 @@ public class LuaTests : Scene, IDisposable
         Run(1);
         Assert.Equal(text.preferredWidth, ((RectTransform)fitter.transform).rect.width);
         Assert.Equal(1.0, mgr.DoString("return Laid")[0]);
+    }
+
+    [Fact]
+    public void TheLuaLayersLoginKeepsLaunchRelinkingAfterEachOfSixDrops()
+    {
+        using (var server = new GameServer())
+        {
+            // The game's Lua bundle, as UMain loads and starts it.
+            var driver = new GameObject("UMain").AddComponent<UMainDriver>();
+            bool loaded = false;
+            ResManager.Instance.resVersion.SetInfo(Game.UpdateSys.GameVersionMgr.instance.serverResVerDict);
+            LuaFileManager.Instance.Init((ok, param) => loaded = ok);
+            Assert.True(RunUntil(() => loaded, 3000));
+            mgr.Start();
+            Global.gameServerHost = "127.0.0.1";
+            Global.gameServerPort = server.TcpPort;
+            driver.launch = new Launch();
+            driver.launch.NetStart();
+            mgr.CallLuaFunction("GameCourse.OnAppInited");
+            try
+            {
+                for (int links = 1; links <= 7; links++)
+                {
+                    // Each link logs in; a drop is found by the heartbeat within a minute of game time.
+                    Assert.True(RunUntil(() => server.Received.Count(f => f.Frame == 1 && f.Way == 2) == links && Launch.isConnected(), 5000), "link " + links);
+                    if (links < 7) server.DropClients();
+                }
+                Assert.True(Launch.isInGame);
+                Assert.Equal(7, server.FirstPackets.Length);
+            }
+            finally
+            {
+                Base.Net.AppNet.close();
+                Launch.isInGame = false;
+                LuaFileManager.Instance.DestroyLuaBytes();
+            }
+        }
     }
 }

@@ -21,9 +21,21 @@ function FormulaMgr.GetFollowMoveCoef()
     return { 10000000000, 50000, 1000 }
 end
 
--- Grass height and level for its volume.
+-- Grass by volume: rows of the least volume, the model's height and the level (from level 8 on the
+-- second of the two grass skins).
+local GRASS_ROWS = {
+    { 0, 0, 1 },
+    { 50, 0.25, 4 },
+    { 100, 0.5, 8 },
+}
+
+-- Grass height and level for its volume: those of the last row whose volume it reaches.
 function FormulaMgr.FindVolumnToHeightMapping(volumn)
-    return 0, 1
+    local height, level = 0, 1
+    for _, row in ipairs(GRASS_ROWS) do
+        if volumn >= row[1] then height, level = row[2], row[3] end
+    end
+    return height, level
 end
 
 -- The main camera's orthographic size for the area the player covers.

@@ -1,6 +1,7 @@
 -- The link to the game server (host and port from the settings, through Global) and its heartbeat.
 import('Global')
 import('Base_Net_AppNet')
+import('Launch')
 -- Times are the game's unscaled seconds (the clock Launch checks them by), kept by Update in Main.lua.
 LoginControl = { now = 0, heartSentTime = nil, heartReceivedTime = 0 }
 
@@ -17,12 +18,15 @@ function LoginControl.ConnectTransferSocket()
 end
 
 function LoginControl.Login(code)
+    LoginControl.loginCode = code
     Log("LoginControl: login sent")
     Base.Net.AppNet.sendLua(tostring(code), LOGIN_FRAME, LOGIN_WAY)
 end
 
+-- Launch relinked after a drop (in game): the new link logs in again.
 function LoginControl.HandleReconnected()
     LoginControl.SendHeartMsg()
+    LoginControl.Login(LoginControl.loginCode)
 end
 
 function LoginControl.HandleConnectedAlert(reconnectNum)
@@ -58,4 +62,6 @@ end
 
 NetProtoMgr.handlers[LOGIN_FRAME .. "_" .. LOGIN_WAY] = function(netData)
     Log("LoginControl: login answered")
+    -- In game: Launch takes a later link as a relink.
+    Launch.isInGame = true
 end
