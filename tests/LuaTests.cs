@@ -1,8 +1,16 @@
 using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Threading;
 using LuaInterface;
 using MELRAVO.Game.Base;
+using Servers;
+using UguiExtensions;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
+using Zero.ZeroEngine.Base;
+using Zero.ZeroEngine.Game;
 
 public class LuaTests : Scene, IDisposable
 {
@@ -16,6 +24,32 @@ public class LuaTests : Scene, IDisposable
     }
 
     public void Dispose() { LuaScriptMgr.TotalDestroy(); }
+
+    /// As UMain's Update: the link, the loads, then the Lua side's time.
+    class UMainDriver : MonoBehaviour
+    {
+        public Launch launch;
+        void Update()
+        {
+            if (launch != null) launch.Update();
+            TimeHelper.Update();
+            ResManager.Instance.Update();
+            if (LuaScriptMgr.isRunStart) LuaScriptMgr.Instance.Update();
+        }
+    }
+
+    /// Runs frames, a millisecond of real time every ten, until done or ms of real time have passed.
+    static bool RunUntil(Func<bool> done, int ms)
+    {
+        var clock = Stopwatch.StartNew();
+        for (int i = 0; !done(); i++)
+        {
+            if (clock.ElapsedMilliseconds > ms) return false;
+            Run(1);
+            if (i % 10 == 0) Thread.Sleep(1);
+        }
+        return true;
+    }
 
     [Fact]
     public void LuaCallsAStaticMethodAndReadsAndSetsStaticFields()
@@ -64,6 +98,11 @@ public class LuaTests : Scene, IDisposable
         Assert.Equal(false, r[0]);
         Assert.Contains("CollisionRange", (string)r[1]);
         Assert.Equal(new object[] { 7.0 }, mgr.DoString("return 7"));
+
+        // The wraps' own errors: an argument's Lua type named whole, a field read on the class.
+        r = mgr.DoString("import('XG_Game_Utils_ProtoUtils') import('Base_Net_NetData') local P = MELRAVO.Game.Utils.ProtoUtils " +
+                         "return select(2, pcall(P.Angle2Dir, 'x')), select(2, pcall(P.Angle2Dir, {})), select(2, pcall(function() return Base.Net.NetData._bodyBuffer end))");
+        Assert.Equal(new object[] { "bad argument #1 (number expected, got string)", "bad argument #1 (number expected, got table)", "unknown member name _bodyBuffer" }, r);
     }
 
     [Fact]
@@ -102,5 +141,81 @@ public class LuaTests : Scene, IDisposable
         var r = mgr.DoString("import('GameGlobal') import('XG_Game_Base_CollisionRange') return GameGlobal.GetUpdateResultStr(), type(MELRAVO.Game.Base.CollisionRange.New)");
         Assert.Equal("没有更新", r[0]);
         Assert.Equal("function", r[1]);
+    }
+
+    [Fact]
+    public void TableArgumentsPickTheOverloadOfTheirElementsAndAreLetGoOnceRead()
+    {
+        var a = new GameObject("a");
+        var b = new GameObject("b");
+        b.transform.position = new Vector3(4, 2, -6);
+        mgr.DoString("import('XG_Game_Utils_Toolkit') import('XG_Game_Utils_ProtoUtils') " +
+                     "function Center(gos) local c = MELRAVO.Game.Utils.Toolkit.FindCenterPos(gos) return c.x, c.y, c.z end " +
+                     "function Calls(gos, n) for i = 1, n do MELRAVO.Game.Utils.ProtoUtils.Dir2Angle({ x = 1, y = 0, z = 1 }) Center(gos) end return #debug.getregistry() end");
+        var gos = new[] { a, b };
+        Assert.Equal(new object[] { 2.0, 1.0, -3.0 }, mgr.CallLuaFunction("Center", (object)gos));
+        object[] before = mgr.CallLuaFunction("Calls", gos, 1);
+        Assert.Equal(before, mgr.CallLuaFunction("Calls", gos, 2000));
+    }
+
+    [Fact]
+    public void LuaSetsTheTextOfAnOwnTextAndListensToTheFittersLayout()
+    {
+        var canvas = new GameObject("Canvas", typeof(RectTransform), typeof(Canvas));
+        var fitter = new GameObject("bubble", typeof(RectTransform)).AddComponent<WrapChildrenFitter>();
+        fitter.transform.SetParent(canvas.transform, false);
+        var text = new GameObject("text", typeof(RectTransform)).AddComponent<InlieText>();
+        text.transform.SetParent(fitter.transform, false);
+        Run(1);
+        mgr.DoString("import('UnityEngine_UI_Text') import('InlieText') import('UnityEngine_Events_UnityEvent') import('UguiExtensions_WrapChildrenFitter') Laid = 0 " +
+                     "function OnLaid() Laid = Laid + 1 end " +
+                     "function Say(fitter, text, words) fitter.layoutGroupComplete:AddListener(OnLaid) text.text = words end " +
+                     "function Quiet(fitter, text, words) fitter.layoutGroupComplete:RemoveListener(OnLaid) text.text = words end");
+        mgr.CallLuaFunction("Say", fitter, text, "hello there");
+        Run(1);
+        Assert.Equal("hello there", text.text);
+        Assert.Equal(text.preferredWidth, ((RectTransform)fitter.transform).rect.width);
+        Assert.Equal(1.0, mgr.DoString("return Laid")[0]);
+        mgr.CallLuaFunction("Quiet", fitter, text, "bye");
+        Run(1);
+        Assert.Equal(text.preferredWidth, ((RectTransform)fitter.transform).rect.width);
+        Assert.Equal(1.0, mgr.DoString("return Laid")[0]);
+    }
+
+    [Fact]
+    public void TheLuaLayersLoginKeepsLaunchRelinkingAfterEachOfSixDrops()
+    {
+        using (var server = new GameServer())
+        {
+            // The game's Lua bundle, as UMain loads and starts it.
+            var driver = new GameObject("UMain").AddComponent<UMainDriver>();
+            bool loaded = false;
+            ResManager.Instance.resVersion.SetInfo(Game.UpdateSys.GameVersionMgr.instance.serverResVerDict);
+            LuaFileManager.Instance.Init((ok, param) => loaded = ok);
+            Assert.True(RunUntil(() => loaded, 3000));
+            mgr.Start();
+            Global.gameServerHost = "127.0.0.1";
+            Global.gameServerPort = server.TcpPort;
+            driver.launch = new Launch();
+            driver.launch.NetStart();
+            mgr.CallLuaFunction("GameCourse.OnAppInited");
+            try
+            {
+                for (int links = 1; links <= 7; links++)
+                {
+                    // Each link logs in; a drop is found by the heartbeat within a minute of game time.
+                    Assert.True(RunUntil(() => server.Received.Count(f => f.Frame == 1 && f.Way == 2) == links && Launch.isConnected(), 5000), "link " + links);
+                    if (links < 7) server.DropClients();
+                }
+                Assert.True(Launch.isInGame);
+                Assert.Equal(7, server.FirstPackets.Length);
+            }
+            finally
+            {
+                Base.Net.AppNet.close();
+                Launch.isInGame = false;
+                LuaFileManager.Instance.DestroyLuaBytes();
+            }
+        }
     }
 }
