@@ -262,12 +262,29 @@ public class RolesUiTests : Scene, IDisposable
     }
 
     [Fact]
-    public void TheWeaponMountIsTheWeaponBone()
+    public void TheWeaponMountIsTheWeaponBoneAtItsPlaceUnderTheTurnedRootAndTheCapsuleHasTheBodysSize()
     {
         var role = (RoleRender)RenderShelter.Instance.AddRender(RenderType.RoleRender, 14, Hero());
         RunGame(5);
         Assert.Equal("weapon", role.getMount(7).name);
         Assert.Equal("Rfoot", role.getMount(6).name);
+
+        // A model of a 1.2 x 1.8 x 1.2 body and a weapon bone at x -0.3, under the root BaseRender turns half round.
+        var model = new GameObject("hero", typeof(Animator));
+        var body = GameObject.CreatePrimitive(PrimitiveType.Cube);
+        body.name = "body";
+        body.transform.SetParent(model.transform);
+        body.transform.localScale = new Vector3(1.2f, 1.8f, 1.2f);
+        new GameObject("weapon").transform.SetParent(model.transform);
+        model.transform.Find("weapon").localPosition = new Vector3(-0.3f, 1, 0);
+        role.Pos = new Vector3(2, 0, 3);
+        role.SetModel(model);
+        Vector3 weapon = role.getMount(7).position;
+        Assert.Equal(2.3f, weapon.x, 3);
+        Assert.Equal(1f, weapon.y, 3);
+        Assert.Equal(3f, weapon.z, 3);
+        Assert.Equal(0.6f, role.Radius, 3);
+        Assert.Equal(1.8f, role.Height, 3);
         RenderShelter.Instance.RemoveRender(role);
     }
 

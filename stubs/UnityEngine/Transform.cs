@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Transform (engine not available): the hierarchy with local and world position,
-// rotation and scale, Find by path, sibling order.
+// rotation (kept normalized) and scale, Find by path, sibling order.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -11,8 +11,9 @@ namespace UnityEngine
     {
         internal List<Transform> children = new List<Transform>();
         Transform parentTf;
+        Quaternion localRot = Quaternion.identity;
         public Vector3 localPosition { get; set; } = Vector3.zero;
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        public Quaternion localRotation { get { return localRot; } set { localRot = Quaternion.Normalize(value); } }
         public Vector3 localScale { get; set; } = Vector3.one;
 
         internal override void OnCloned() { children = new List<Transform>(); parentTf = null; }
