@@ -114,7 +114,7 @@ public class UiTests : Scene, IDisposable
         UnityEngine_UI_Extensions_ScrollSnapWrap.Register(L);
         var go = UI("pages", canvasGO.transform, new Vector2(300, 200), Vector2.zero, typeof(Image), typeof(ScrollRect));
         var content = UI("content", go.transform, new Vector2(300, 200), Vector2.zero);
-        for (int i = 0; i < 3; i++) UI("page" + i, content.transform, Vector2.zero, Vector2.zero);
+        for (int i = 0; i < 4; i++) UI("page" + i, content.transform, Vector2.zero, Vector2.zero);
         var scroll = go.GetComponent<ScrollRect>();
         scroll.content = (RectTransform)content.transform;
         scroll.vertical = false;
@@ -123,19 +123,24 @@ public class UiTests : Scene, IDisposable
         mgr.DoString("function Page(s, how) if how == 'reset' then s:ResetPage() elseif how == 'next' then s:NextScreen() end return s:CurrentPage() end");
         Run(1);
         Assert.Equal(0.0, mgr.CallLuaFunction("Page", snap, "reset")[0]);
-        Assert.Equal("1/3", snap.pageTipText.text);
+        Assert.Equal("1/4", snap.pageTipText.text);
         float first = scroll.content.anchoredPosition.x;
 
         Drag(640, 360, -200, 0, 20);
         Run(60);
         Assert.Equal(1.0, mgr.CallLuaFunction("Page", snap, "")[0]);
         Assert.Equal(first - 300f, scroll.content.anchoredPosition.x, 1);
-        Assert.Equal("2/3", snap.pageTipText.text);
+        Assert.Equal("2/4", snap.pageTipText.text);
 
-        mgr.CallLuaFunction("Page", snap, "next");
-        Run(60);
-        Assert.Equal(2.0, mgr.CallLuaFunction("Page", snap, "")[0]);
-        Assert.Equal("3/3", snap.pageTipText.text);
+        // The centred content grew to its four pages: each page still lands a whole page on.
+        for (int page = 2; page < 4; page++)
+        {
+            mgr.CallLuaFunction("Page", snap, "next");
+            Run(60);
+            Assert.Equal((double)page, mgr.CallLuaFunction("Page", snap, "")[0]);
+            Assert.Equal(first - 300f * page, scroll.content.anchoredPosition.x, 1);
+        }
+        Assert.Equal("4/4", snap.pageTipText.text);
     }
 
     // A list row as the Lua side makes it from its prefab: a WidgetMgr whose widget 0 is its text.

@@ -1,4 +1,5 @@
-// Stand-in for UnityEngine.RectTransform (engine not available): anchors, pivot, size and the rect they give.
+// Stand-in for UnityEngine.RectTransform (engine not available): anchors, pivot, size, the rect they give and the
+// anchored position, from which the local position follows.
 namespace UnityEngine
 {
     public sealed class RectTransform : Transform
@@ -35,15 +36,23 @@ namespace UnityEngine
             }
         }
 
+        // As in Unity, the anchored position (with the local z) is what is kept, so the local position follows
+        // the parent's rect when that changes.
+        Vector3 anchored;
+        public override Vector3 localPosition
+        {
+            get { var r = AnchorReference; return new Vector3(anchored.x + r.x, anchored.y + r.y, anchored.z); }
+            set { var r = AnchorReference; anchored = new Vector3(value.x - r.x, value.y - r.y, value.z); }
+        }
         public Vector2 anchoredPosition
         {
-            get { return (Vector2)localPosition - AnchorReference; }
-            set { var r = AnchorReference; localPosition = new Vector3(value.x + r.x, value.y + r.y, localPosition.z); }
+            get { return anchored; }
+            set { anchored = new Vector3(value.x, value.y, anchored.z); }
         }
         public Vector3 anchoredPosition3D
         {
-            get { var a = anchoredPosition; return new Vector3(a.x, a.y, localPosition.z); }
-            set { anchoredPosition = value; localPosition = new Vector3(localPosition.x, localPosition.y, value.z); }
+            get { return anchored; }
+            set { anchored = value; }
         }
         public Vector2 offsetMin
         {

@@ -12,7 +12,7 @@ namespace UnityEngine
         internal List<Transform> children = new List<Transform>();
         Transform parentTf;
         Quaternion localRot = Quaternion.identity;
-        public Vector3 localPosition { get; set; } = Vector3.zero;
+        public virtual Vector3 localPosition { get; set; } = Vector3.zero;
         public Quaternion localRotation { get { return localRot; } set { localRot = Quaternion.Normalize(value); } }
         public Vector3 localScale { get; set; } = Vector3.one;
 
@@ -20,8 +20,8 @@ namespace UnityEngine
 
         internal void CopyTransform(Transform src)
         {
-            localPosition = src.localPosition; localRotation = src.localRotation; localScale = src.localScale;
             parentTf = src.parentTf; children = src.children;
+            localPosition = src.localPosition; localRotation = src.localRotation; localScale = src.localScale;
             if (parentTf != null) parentTf.children[parentTf.children.IndexOf(src)] = this;
             foreach (var c in children) c.parentTf = this;
         }
