@@ -192,7 +192,7 @@ public class RolesUiTests : Scene, IDisposable
         sounds.clearAudioChannels();
         sounds.AudioListenerObj = new GameObject("listener");
         sounds.changeSceneBG("town");
-        RunGame(3);
+        RunGame(4);
         var music = sounds.AudioListenerObj.transform.GetChild(0).GetComponent<AudioSource>();
         Assert.Equal("town_A", music.clip.name);
         Assert.True(music.isPlaying);

@@ -7,6 +7,8 @@ using LuaInterface;
 using Pathfinding;
 using UnityEngine;
 using Xunit;
+using Zero.Game.AI;
+using Zero.Game.Skill;
 using Zero.Game.Utils;
 using Zero.ZeroEngine.Base;
 using Zero.ZeroEngine.Game;
@@ -133,6 +135,23 @@ public class ZeroTests : Scene, IDisposable
         {
             LuaScriptMgr.TotalDestroy();
         }
+    }
+
+    [Fact]
+    public void SkillUtilAndAIUtilCallEachLoadsOwnCallback()
+    {
+        // A file:// load is done at once; its callback, stored after the load starts, still comes a frame later.
+        ResManager.Instance.resVersion.SetInfo(Game.UpdateSys.GameVersionMgr.instance.serverResVerDict);
+        var calls = new List<string>();
+        SkillUtil.LoadSkill("XG/Lang/zh_cn", () => calls.Add("skill 1"));
+        Run(1);
+        SkillUtil.LoadSkill("XG/Lang/en", () => calls.Add("skill 2"));
+        Run(1);
+        AIUtil.LoadAI("XG/Lang/zh_cn", () => calls.Add("ai 1"));
+        Run(1);
+        AIUtil.LoadAI("XG/Lang/en", () => calls.Add("ai 2"));
+        Run(1);
+        Assert.Equal(new[] { "skill 1", "skill 2", "ai 1", "ai 2" }, calls);
     }
 
     [Fact]

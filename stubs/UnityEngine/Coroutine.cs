@@ -1,4 +1,5 @@
-// Stand-in for Unity's coroutine types (engine not available): nested enumerators and the yield instructions.
+// Stand-in for Unity's coroutine types (engine not available): nested enumerators and the yield instructions;
+// as in Unity, a yielded WWW resumes on a later frame at the earliest, even when it is already done.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -14,7 +15,7 @@ namespace UnityEngine
         internal bool done;
         internal string methodName;
         object waitFor;
-        int waitFrame;
+        int waitFrame = -1;
         float waitUntil;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); Root = routine; }
@@ -28,6 +29,7 @@ namespace UnityEngine
                 case WaitForSeconds w: return Time.frameCount <= waitFrame || Time.time < waitUntil;
                 case WaitForEndOfFrame w: return !endOfFrame && Time.frameCount <= waitFrame;
                 case Coroutine c: return !c.done;
+                case WWW w: return Time.frameCount <= waitFrame || !w.isDone;
                 case CustomYieldInstruction c: return c.keepWaiting;
                 case AsyncOperation a: return !a.isDone;
                 default: return Time.frameCount <= waitFrame;
@@ -51,7 +53,7 @@ namespace UnityEngine
                     continue;
                 }
                 var y = top.Current;
-                if (y is IEnumerator nested) { stack.Push(nested); continue; }
+                if (y is IEnumerator nested && !(y is WWW)) { stack.Push(nested); continue; }
                 waitFor = y;
                 waitFrame = Time.frameCount;
                 if (y is WaitForSeconds ws) waitUntil = Time.time + ws.seconds;
