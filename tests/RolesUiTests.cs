@@ -13,6 +13,7 @@ using UnityEngine.UI;
 using Xunit;
 using Zero.Game;
 using Zero.Game.Role;
+using Zero.UI;
 using Zero.ZeroEngine.Base;
 using Zero.ZeroEngine.Game;
 
@@ -78,6 +79,19 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Null(RenderShelter.Instance.GetRender(11));
         Assert.True(role.isDispose);
         Assert.True(role.gameObject == null);
+    }
+
+    [Fact]
+    public void AModelCamerasBattleRolePlaysAnAttack()
+    {
+        var camera = new UTextureCamera(1, new GameObject("UTextureRoot"));
+        RoleRender role = camera.createModel(Hero(), 1);
+        RunGame(5);
+        Assert.True(role._isLoad);
+        role.playAnimDirect(RoleAnimState.attack_1);
+        RunGame(1);
+        Assert.Equal(RoleAnimState.attack_1, role.getCurrentState());
+        camera.destory();
     }
 
     [Fact]
