@@ -95,8 +95,13 @@ public class GameplayTests : Scene, IDisposable
     }
 
     [Fact]
-    public void RandomAndFixedFoodsArePlacedInTheirZonesAndAGivenBackFoodIsHandedOutAgain()
+    public void RandomAndFixedFoodsArePlacedInTheirZonesWithAFoodSpriteAndAGivenBackFoodIsHandedOutAgain()
     {
+        // The config and its preloaded atlases, as the start loads them.
+        bool atlases = false;
+        GlobalResMgr.Instance.GenGlobalResConfig(() => USpriteMgr.Instance.PreloadAtlas(ok => atlases = true));
+        Run(5);
+        Assert.True(atlases);
         LoadMap();
         FoodMgr.Instance.AddRandomFoodsByIDRangeWithinTime(1, 3, 0);
         FoodMgr.Instance.AddRandFoodsByIDList(lua.DoString("return {181501, 181502}")[0] as LuaTable);
@@ -110,6 +115,7 @@ public class GameplayTests : Scene, IDisposable
         Assert.InRange(FoodMgr.Instance.GetFood(181501).transform.position.x, 0f, 20f);
         Assert.NotEqual(at, FoodMgr.Instance.GetFood(3).transform.position);
         Assert.Equal(new Vector3(3, 0.5f, 2), GameObject.Find("Food(5)").transform.position);
+        Assert.Matches("^food0[1-7]$", two.GetComponent<Food>().sprRenderer.sprite.name);
 
         FoodMgr.Instance.RemoveFood(2);
         Assert.Null(FoodMgr.Instance.GetFood(2));
