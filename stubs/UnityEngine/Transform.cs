@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine.Transform (engine not available): the hierarchy with local and world position,
-// rotation and scale, Find by path, sibling order.
+// rotation (kept normalized) and scale, Find by path, sibling order.
 using System.Collections;
 using System.Collections.Generic;
 
@@ -11,16 +11,17 @@ namespace UnityEngine
     {
         internal List<Transform> children = new List<Transform>();
         Transform parentTf;
-        public Vector3 localPosition { get; set; } = Vector3.zero;
-        public Quaternion localRotation { get; set; } = Quaternion.identity;
+        Quaternion localRot = Quaternion.identity;
+        public virtual Vector3 localPosition { get; set; } = Vector3.zero;
+        public Quaternion localRotation { get { return localRot; } set { localRot = Quaternion.Normalize(value); } }
         public Vector3 localScale { get; set; } = Vector3.one;
 
         internal override void OnCloned() { children = new List<Transform>(); parentTf = null; }
 
         internal void CopyTransform(Transform src)
         {
-            localPosition = src.localPosition; localRotation = src.localRotation; localScale = src.localScale;
             parentTf = src.parentTf; children = src.children;
+            localPosition = src.localPosition; localRotation = src.localRotation; localScale = src.localScale;
             if (parentTf != null) parentTf.children[parentTf.children.IndexOf(src)] = this;
             foreach (var c in children) c.parentTf = this;
         }
