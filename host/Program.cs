@@ -69,27 +69,21 @@ static class Program
         return 0;
     }
 
-    static PointerEventData finger;
-
-    // --drag: a finger held on the preview scene's joystick from when it is there, moved right of where it went
-    // down (the device's touch input, given to the joystick's pointer handlers as the event system would).
+    // --drag: a finger held on the device from when the preview scene's joystick is there, moved right of where it
+    // went down; the event system delivers it to the joystick.
     static void HoldDrag()
     {
         var stick = UnityEngine.Object.FindObjectOfType<BGEditorJoyStick>();
         if (stick == null || !stick.isActiveAndEnabled) return;
         var down = new Vector2(Screen.width / 4f, Screen.height / 4f);
-        if (finger == null)
+        if (Input.touchCount == 0)
         {
-            finger = new PointerEventData(EventSystem.current) { pointerId = 0, position = down };
-            InputState.mousePosition = down;
-            stick.OnPointerDown(finger);
-            Console.WriteLine("drag: finger down on the joystick at " + down);
+            InputState.SetTouches(new Touch { fingerId = 0, position = down, phase = TouchPhase.Began });
+            Console.WriteLine("drag: finger down at " + down);
             return;
         }
-        finger.position = down + new Vector2(120, 0);
-        finger.dragging = true;
-        InputState.mousePosition = finger.position;
-        stick.OnDrag(finger);
+        var at = down + new Vector2(120, 0);
+        InputState.SetTouches(new Touch { fingerId = 0, position = at, phase = Input.GetTouch(0).position == at ? TouchPhase.Stationary : TouchPhase.Moved });
     }
 
     // The preview scene's objects that BGEditorView and BGEditorControll look up: the ball the camera follows,
@@ -104,12 +98,18 @@ static class Program
         Child(view, "PanelObject/Panel/FacadeConfig/FacadeScrollView/Viewport/Grid");
         Child(view, "PanelObject/Panel/MapConfig/ScrollView/Viewport/Grid");
         Child(view, "PanelBtn", typeof(Button));
-        Child(view, "ValueConfig/InputField/Text", typeof(Text));
+        var field = Child(view, "ValueConfig/InputField", typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        field.textComponent = Child(field.gameObject, "Text", typeof(Text)).GetComponent<Text>();
         foreach (var text in new[] { "TextScore", "TextScale", "TextPos", "TextCamScale" }) Child(view, "TextShow/" + text, typeof(Text));
         var viewCom = view.AddComponent<BGEditorView>();
+        field.onEndEdit.AddListener(score => viewCom.ChangeScore());
         viewCom.obj_FacadeBTN = ListButton("FacadeBTN");
         viewCom.obj_MapBTN = ListButton("MapBTN");
-        viewCom.msgobj = new GameObject("Msg");
+        // The message template sits in an inactive holder; its copies under MessagePanel play its animation and go.
+        var templates = Child(view, "Templates");
+        templates.SetActive(false);
+        viewCom.msgobj = Child(templates, "Msg", typeof(RectTransform), typeof(Animator), typeof(BGEditorMsgAni));
+        viewCom.msgobj.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController(new AnimationClip { name = "MsgShow", length = 1.5f });
         Child(viewCom.msgobj, "Text", typeof(Text));
     }
 
@@ -155,8 +155,11 @@ static class Program
         canvas.AddComponent<Canvas>();
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
 
+        canvas.AddComponent<GraphicRaycaster>();
         var lowLayer = new GameObject("LowLayer", typeof(RectTransform));
         lowLayer.transform.SetParent(canvas.transform, false);
+        Stretch(lowLayer);
+        new GameObject("EventSystem").AddComponent<EventSystem>();
 
         var driverRoot = new GameObject("UDriverRoot", typeof(RectTransform));
         driverRoot.AddComponent<Canvas>();
@@ -167,8 +170,19 @@ static class Program
 
         var logger = new GameObject("logger", typeof(RectTransform));
         logger.transform.SetParent(canvas.transform, false);
+        var loggerRT = (RectTransform)logger.transform;
+        loggerRT.anchorMin = loggerRT.anchorMax = loggerRT.pivot = new Vector2(0, 1);
         var button = new GameObject("Button", typeof(RectTransform));
         button.transform.SetParent(logger.transform, false);
+        button.AddComponent<Image>();
         button.AddComponent<Button>();
+    }
+
+    static void Stretch(GameObject go)
+    {
+        var rt = (RectTransform)go.transform;
+        rt.anchorMin = Vector2.zero;
+        rt.anchorMax = new Vector2(1, 1);
+        rt.sizeDelta = Vector2.zero;
     }
 }
