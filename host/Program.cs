@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     const float FrameTime = 1f / 30f;
 
@@ -88,7 +88,7 @@ static class Program
 
     // The preview scene's objects that BGEditorView and BGEditorControll look up: the ball the camera follows,
     // the message panel, and the view with its panels, texts and its button and message templates.
-    static void CreatePreviewScene()
+    public static void CreatePreviewScene()
     {
         var hero = new GameObject("hero_followObject");
         foreach (var path in new[] { "Player/Collision", "Player/Dir/Model/Anchor", "Player/Arrow" }) Child(hero, path);
@@ -139,7 +139,7 @@ static class Program
         return at.gameObject;
     }
 
-    static void CreateStartScene()
+    public static void CreateStartScene()
     {
         var mainCamera = new GameObject("Main Camera");
         mainCamera.tag = "MainCamera";
@@ -154,11 +154,15 @@ static class Program
         canvas.transform.SetParent(root.transform, false);
         canvas.AddComponent<Canvas>();
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+        canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0); // an overlay canvas: world is screen
 
         canvas.AddComponent<GraphicRaycaster>();
         var lowLayer = new GameObject("LowLayer", typeof(RectTransform));
         lowLayer.transform.SetParent(canvas.transform, false);
-        Stretch(lowLayer);
+        var lowLayerRT = (RectTransform)lowLayer.transform;
+        lowLayerRT.anchorMin = Vector2.zero;
+        lowLayerRT.anchorMax = new Vector2(1, 1);
+        lowLayerRT.sizeDelta = Vector2.zero; // over the whole canvas
         new GameObject("EventSystem").AddComponent<EventSystem>();
 
         var driverRoot = new GameObject("UDriverRoot", typeof(RectTransform));
@@ -172,17 +176,11 @@ static class Program
         logger.transform.SetParent(canvas.transform, false);
         var loggerRT = (RectTransform)logger.transform;
         loggerRT.anchorMin = loggerRT.anchorMax = loggerRT.pivot = new Vector2(0, 1);
+        loggerRT.anchoredPosition = Vector2.zero; // the top left corner
         var button = new GameObject("Button", typeof(RectTransform));
         button.transform.SetParent(logger.transform, false);
+        ((RectTransform)button.transform).anchoredPosition = Vector2.zero;
         button.AddComponent<Image>();
         button.AddComponent<Button>();
-    }
-
-    static void Stretch(GameObject go)
-    {
-        var rt = (RectTransform)go.transform;
-        rt.anchorMin = Vector2.zero;
-        rt.anchorMax = new Vector2(1, 1);
-        rt.sizeDelta = Vector2.zero;
     }
 }

@@ -2,12 +2,13 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The in-game log window: keeps the latest log lines while the game runs; SetVisible switches the
-/// window on and off.
+/// The in-game log window: keeps the latest log lines while the game runs and, while visible, draws the
+/// latest that fit the screen; SetVisible switches the window on and off.
 /// </summary>
 public class TestConsole : MonoBehaviour
 {
     private const int MaxLines = 200;
+    private const float LineHeight = 20f;
 
     private static TestConsole _instance;
     private readonly List<string> _lines = new List<string>();
@@ -30,6 +31,19 @@ public class TestConsole : MonoBehaviour
     void OnDestroy()
     {
         Application.logMessageReceived -= OnLog;
+    }
+
+    void OnGUI()
+    {
+        if (!_visible)
+        {
+            return;
+        }
+        int shown = Mathf.Min(_lines.Count, (int)(Screen.height / LineHeight));
+        for (int i = 0; i < shown; i++)
+        {
+            GUI.Label(new Rect(0, i * LineHeight, Screen.width, LineHeight), _lines[_lines.Count - shown + i]);
+        }
     }
 
     private void OnLog(string condition, string stackTrace, LogType type)

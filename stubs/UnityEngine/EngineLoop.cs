@@ -1,5 +1,5 @@
 // Part of the Unity engine stand-in: the player's frame loop. The host (and tests) call RunFrame to advance
-// time and send Start/FixedUpdate/Update/LateUpdate, step coroutines and Invokes, and carry out Destroy.
+// time and send Start/FixedUpdate/Update/LateUpdate/OnGUI, step coroutines and Invokes, and carry out Destroy.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -64,6 +64,8 @@ namespace UnityEngine
                 }
             }
             foreach (var b in now) if (Running(b) && b.started) Send(b, "LateUpdate");
+            GUI.BeginPass();
+            foreach (var b in now) if (Running(b) && b.started) Send(b, "OnGUI");
             foreach (var b in now)
                 if (!b.destroyed && b.gameObject.activeInHierarchy)
                     foreach (var c in b.coroutines.ToArray()) c.Step(true);

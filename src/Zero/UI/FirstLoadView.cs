@@ -1,14 +1,18 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Xml.Linq;
+using Game;
 using UnityEngine;
 using UnityEngine.UI;
+using Zero.ZeroEngine.Base;
 
 namespace Zero.UI
 {
     /// <summary>
     /// The first-load view (the UFirstLoadView prefab): a status line, a progress bar with its text,
     /// and a notice panel that asks before a large update. While resources initialise, the progress
-    /// is the weighted sum of the loading tasks' progress, which arrives through EventDispatcher.
+    /// is the weighted sum of the loading tasks' progress, which arrives through EventDispatcher. The
+    /// status lines and the tips come from the first-load texts file.
     /// </summary>
     public class FirstLoadView
     {
@@ -18,6 +22,7 @@ namespace Zero.UI
         private Text _statusText;
         private Slider _progress;
         private Text _progressText;
+        private Text _tipsText;
         private GameObject _noticePanel;
         private bool _isConfirmToUpdate;
         private GameLoadViewStatus _status = GameLoadViewStatus.None;
@@ -36,6 +41,7 @@ namespace Zero.UI
             _statusText = go.transform.Find("Status").GetComponent<Text>();
             _progress = go.transform.Find("Progress").GetComponent<Slider>();
             _progressText = go.transform.Find("Progress/Text").GetComponent<Text>();
+            _tipsText = go.transform.Find("Tips").GetComponent<Text>();
             _noticePanel = go.transform.Find("NoticePanel").gameObject;
             _noticePanel.transform.Find("ConfirmButton").GetComponent<Button>().onClick.AddListener(() => SetIsConfirmToUpdate(true));
             _noticePanel.SetActive(false);
@@ -44,14 +50,25 @@ namespace Zero.UI
         }
 
         /// <summary>
-        /// The status line's text of each stage.
+        /// Reads the status line's text of each stage and the tips from the first-load texts file
+        /// (<GameLoadingTexts><Status name="GameUpdate">..</Status>..<Tip>..</Tip>..</GameLoadingTexts>) and shows one tip.
         /// </summary>
         public void GenGameLoadingTextList()
         {
             _statusTexts[GameLoadViewStatus.None] = "";
-            _statusTexts[GameLoadViewStatus.GameUpdate] = "检查更新";
-            _statusTexts[GameLoadViewStatus.GameResInit] = "加载资源";
-            _statusTexts[GameLoadViewStatus.Finish] = "加载完成";
+            ResManager.Instance.SimLoadAB(GameCommPaths.FirstLoadTextsFilePath, OnGameLoadingTextsLoaded);
+        }
+
+        private void OnGameLoadingTextsLoaded(Object asset, AssetBundle ab)
+        {
+            XElement texts = XElement.Parse(((TextAsset)asset).text);
+            ab.Unload(true);
+            foreach (XElement status in texts.Elements("Status"))
+            {
+                _statusTexts[(GameLoadViewStatus)System.Enum.Parse(typeof(GameLoadViewStatus), (string)status.Attribute("name"))] = status.Value;
+            }
+            List<XElement> tips = new List<XElement>(texts.Elements("Tip"));
+            _tipsText.text = tips[Random.Range(0, tips.Count)].Value;
         }
 
         public void SetStatus(GameLoadViewStatus status)

@@ -5,14 +5,17 @@ DataBase = {}
 
 local sysfacade = {
     { facade_id = 1001, type = 1, res_name = "Ball1001", mat_name = "Ball1001" },
+    { facade_id = 1002, type = 1, res_name = "Ball1002", mat_name = "Ball1002" },
 }
 
 local sysitems = {
     { id = 1, name = "Ball 1001", facade_id = "[1001]" },
+    { id = 2, name = "Ball 1002", facade_id = "[1002]" },
 }
 
 local sysmap = {
     { id = 1004, name = "Map 1004", lightmaps = "" },
+    { id = 1005, name = "Map 1005", lightmaps = "" },
 }
 
 function DataBase.GetSysfacade() return sysfacade end

@@ -7,6 +7,7 @@ require "LoginControl"
 require "GameCourse"
 require "UserCenterModel"
 require "GameConfig"
+require "VoiceModel"
 
 -- The Lua side's log line (print, flushed so it keeps its place among the C# log lines).
 function Log(msg)
