@@ -50,8 +50,8 @@ namespace Zero.UI
         }
 
         /// <summary>
-        /// Reads the status line's text of each stage and the tips from the first-load texts file
-        /// (<GameLoadingTexts><Status name="GameUpdate">..</Status>..<Tip>..</Tip>..</GameLoadingTexts>) and shows one tip.
+        /// Reads the status line's text of each stage and the tips from the first-load texts file (XML:
+        /// Status elements named after the stages, Tip elements) and shows one tip.
         /// </summary>
         public void GenGameLoadingTextList()
         {
