@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
-static class Program
+public static class Program
 {
     const float FrameTime = 1f / 30f;
 
@@ -69,32 +69,26 @@ static class Program
         return 0;
     }
 
-    static PointerEventData finger;
-
-    // --drag: a finger held on the preview scene's joystick from when it is there, moved right of where it went
-    // down (the device's touch input, given to the joystick's pointer handlers as the event system would).
+    // --drag: a finger held on the device from when the preview scene's joystick is there, moved right of where it
+    // went down; the event system delivers it to the joystick.
     static void HoldDrag()
     {
         var stick = UnityEngine.Object.FindObjectOfType<BGEditorJoyStick>();
         if (stick == null || !stick.isActiveAndEnabled) return;
         var down = new Vector2(Screen.width / 4f, Screen.height / 4f);
-        if (finger == null)
+        if (Input.touchCount == 0)
         {
-            finger = new PointerEventData(EventSystem.current) { pointerId = 0, position = down };
-            InputState.mousePosition = down;
-            stick.OnPointerDown(finger);
-            Console.WriteLine("drag: finger down on the joystick at " + down);
+            InputState.SetTouches(new Touch { fingerId = 0, position = down, phase = TouchPhase.Began });
+            Console.WriteLine("drag: finger down at " + down);
             return;
         }
-        finger.position = down + new Vector2(120, 0);
-        finger.dragging = true;
-        InputState.mousePosition = finger.position;
-        stick.OnDrag(finger);
+        var at = down + new Vector2(120, 0);
+        InputState.SetTouches(new Touch { fingerId = 0, position = at, phase = Input.GetTouch(0).position == at ? TouchPhase.Stationary : TouchPhase.Moved });
     }
 
     // The preview scene's objects that BGEditorView and BGEditorControll look up: the ball the camera follows,
     // the message panel, and the view with its panels, texts and its button and message templates.
-    static void CreatePreviewScene()
+    public static void CreatePreviewScene()
     {
         var hero = new GameObject("hero_followObject");
         foreach (var path in new[] { "Player/Collision", "Player/Dir/Model/Anchor", "Player/Arrow" }) Child(hero, path);
@@ -104,12 +98,18 @@ static class Program
         Child(view, "PanelObject/Panel/FacadeConfig/FacadeScrollView/Viewport/Grid");
         Child(view, "PanelObject/Panel/MapConfig/ScrollView/Viewport/Grid");
         Child(view, "PanelBtn", typeof(Button));
-        Child(view, "ValueConfig/InputField/Text", typeof(Text));
+        var field = Child(view, "ValueConfig/InputField", typeof(Image), typeof(InputField)).GetComponent<InputField>();
+        field.textComponent = Child(field.gameObject, "Text", typeof(Text)).GetComponent<Text>();
         foreach (var text in new[] { "TextScore", "TextScale", "TextPos", "TextCamScale" }) Child(view, "TextShow/" + text, typeof(Text));
         var viewCom = view.AddComponent<BGEditorView>();
+        field.onEndEdit.AddListener(score => viewCom.ChangeScore());
         viewCom.obj_FacadeBTN = ListButton("FacadeBTN");
         viewCom.obj_MapBTN = ListButton("MapBTN");
-        viewCom.msgobj = new GameObject("Msg");
+        // The message template sits in an inactive holder; its copies under MessagePanel play its animation and go.
+        var templates = Child(view, "Templates");
+        templates.SetActive(false);
+        viewCom.msgobj = Child(templates, "Msg", typeof(RectTransform), typeof(Animator), typeof(BGEditorMsgAni));
+        viewCom.msgobj.GetComponent<Animator>().runtimeAnimatorController = new RuntimeAnimatorController(new AnimationClip { name = "MsgShow", length = 1.5f });
         Child(viewCom.msgobj, "Text", typeof(Text));
     }
 
@@ -139,7 +139,7 @@ static class Program
         return at.gameObject;
     }
 
-    static void CreateStartScene()
+    public static void CreateStartScene()
     {
         var mainCamera = new GameObject("Main Camera");
         mainCamera.tag = "MainCamera";
@@ -154,9 +154,16 @@ static class Program
         canvas.transform.SetParent(root.transform, false);
         canvas.AddComponent<Canvas>();
         ((RectTransform)canvas.transform).sizeDelta = new Vector2(Screen.width, Screen.height);
+        canvas.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0); // an overlay canvas: world is screen
 
+        canvas.AddComponent<GraphicRaycaster>();
         var lowLayer = new GameObject("LowLayer", typeof(RectTransform));
         lowLayer.transform.SetParent(canvas.transform, false);
+        var lowLayerRT = (RectTransform)lowLayer.transform;
+        lowLayerRT.anchorMin = Vector2.zero;
+        lowLayerRT.anchorMax = new Vector2(1, 1);
+        lowLayerRT.sizeDelta = Vector2.zero; // over the whole canvas
+        new GameObject("EventSystem").AddComponent<EventSystem>();
 
         var driverRoot = new GameObject("UDriverRoot", typeof(RectTransform));
         driverRoot.AddComponent<Canvas>();
@@ -167,8 +174,13 @@ static class Program
 
         var logger = new GameObject("logger", typeof(RectTransform));
         logger.transform.SetParent(canvas.transform, false);
+        var loggerRT = (RectTransform)logger.transform;
+        loggerRT.anchorMin = loggerRT.anchorMax = loggerRT.pivot = new Vector2(0, 1);
+        loggerRT.anchoredPosition = Vector2.zero; // the top left corner
         var button = new GameObject("Button", typeof(RectTransform));
         button.transform.SetParent(logger.transform, false);
+        ((RectTransform)button.transform).anchoredPosition = Vector2.zero;
+        button.AddComponent<Image>();
         button.AddComponent<Button>();
     }
 }
