@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using Game.UpdateSys;
 using MELRAVO.Game.Control;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using Zero.Game.BallRole.Ball;
 using Zero.UI;
+using Zero.ZeroEngine.Base;
 
 /// Joysticks, drag and click-through UI pieces, and the small UI/platform helpers.
 public class InputUiTests : Scene
@@ -445,5 +448,28 @@ public class InputUiTests : Scene
     public void UniWebViewHelperPointsStreamingAssetsIntoTheApk()
     {
         Assert.Equal("file:///android_asset/web/index.html", UniWebViewHelper.streamingAssetURLForPath("web/index.html"));
+    }
+
+    [Fact]
+    public void EasyTouchControlBuildsItsJoystickFromTheBundle()
+    {
+        ResManager.Instance.resVersion.SetInfo(GameVersionMgr.instance.localResVerDict);
+        var control = EasyTouchControl.Instance;
+        control.Init();
+        for (int i = 0; i < 5; i++)
+        {
+            Run(1);
+            ResManager.Instance.Update();
+        }
+        try
+        {
+            Assert.NotNull(control.JoyStick);
+            Assert.Equal("JoyStickLayer", control.JoyStickGo.name);
+            Assert.Same(canvasGO.transform, control.JoyStickGo.transform.parent);
+            Assert.Equal("thumb", control.JoyStick.thumb.name);
+            Assert.Same(control.JoyStickGo.transform, control.JoyStick.thumb.parent);
+            Assert.NotNull(control.JoyStick.thumb.GetComponent<Image>());
+        }
+        finally { control.Dispose(); }
     }
 }

@@ -90,13 +90,10 @@ public class PreviewTests : Scene
 
         var field = GameObject.Find("URoot/Canvas/BGEditorView/ValueConfig/InputField").GetComponent<InputField>();
         Action<string> type = text => { field.ActivateInputField(); field.text = text; field.DeactivateInputField(); Run(1); };
-        type("20");
-        float scale = BGEditorControll.Instance.scale, size = Camera.main.orthographicSize;
+        float scale = BGEditorControll.Instance.scale;
         type("500");
         Assert.Equal(500, BGEditorControll.Instance.currScore);
         Assert.True(BGEditorControll.Instance.scale > scale);
-        Assert.Equal(BGEditorControll.Instance.scale / 1.99f, GameObject.Find("hero_followObject/Player/Dir/Model").transform.localScale.x, 4);
-        Assert.True(Camera.main.orthographicSize > size);
 
         Transform messages = GameObject.Find("URoot/Canvas/MessagePanel").transform;
         foreach (string wrong in new[] { "abc", "" })

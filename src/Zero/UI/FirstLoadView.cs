@@ -69,13 +69,21 @@ namespace Zero.UI
             }
             List<XElement> tips = new List<XElement>(texts.Elements("Tip"));
             _tipsText.text = tips[Random.Range(0, tips.Count)].Value;
+            ShowStatusText();
         }
 
         public void SetStatus(GameLoadViewStatus status)
         {
             _status = status;
-            _statusText.text = _statusTexts[status];
+            ShowStatusText();
             SetProgress(0f, "");
+        }
+
+        // The stage's text, once the texts file has been read.
+        private void ShowStatusText()
+        {
+            string text;
+            _statusText.text = _statusTexts.TryGetValue(_status, out text) ? text : "";
         }
 
         public void SetGameUpdateProgress(float progress, string extraText)

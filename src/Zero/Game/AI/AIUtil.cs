@@ -123,6 +123,8 @@ namespace Zero.Game.AI{
         public static void LoadAI(string path, Action callBack)
         {
             Zero.ZeroEngine.Base.ResManager.Instance.SimLoadRes(path, AIOk);
+            // The callback is stored after starting the load, so a load that completes
+            // synchronously fires AIOk before it is set.
             _callback = callBack;
         }
 
