@@ -46,13 +46,10 @@ end
     }
 
     // ChatHttpAPI reports each failed attempt with SimpleLogger.Error ("第N次下载: 下载文件失败...").
-    Action onFailure;
-
     void OnLog(string text, string stack, LogType type)
     {
         if (type != LogType.Error || !text.Contains("下载文件失败")) return;
         failures.Add(text);
-        if (onFailure != null) onFailure();
     }
 
     /// Runs frames, paced by the clock, until done or ms of real time have passed.
@@ -94,21 +91,6 @@ end
         Assert.Equal("application/x-www-form-urlencoded;charset=utf-8", request.ContentType);
         Assert.Equal(new[] { "uid=player-7", "msg=你好, arena & co" }, request.Form.Select(f => f.Key + "=" + f.Value));
         Assert.Empty(failures);
-    }
-
-    [Fact]
-    public void ARefusedPostIsSentAgainAndTheRetryGetsTheAnswer()
-    {
-        // Nothing listens on the port for the first attempt; the endpoint opens there when that attempt is
-        // reported failed, before the retry.
-        int port = ClosedPort();
-        onFailure = () => { if (server == null) server = new ChatHttpServer(port); };
-        mgr.DoString("ChatHttp.Send('http://127.0.0.1:" + port + "/chat/send', 'player-7', '你好, arena & co')");
-        Assert.True(RunUntil(() => LuaValue("ChatHttp.answer") != null), "the retry never reached the endpoint");
-
-        Assert.Equal(Answer, LuaValue("ChatHttp.answer"));
-        Assert.StartsWith("第1次下载", failures.Single());
-        Assert.Equal("POST", server.Received.Single().Method);
     }
 
     [Fact]

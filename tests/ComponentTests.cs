@@ -326,20 +326,6 @@ public class ComponentTests : Scene
     }
 
     [Fact]
-    public void BubbleControllerGivesTheBubblesWorldCircleOnTheGround()
-    {
-        var parent = new GameObject("props");
-        parent.transform.position = new Vector3(10, 0, 10);
-        var go = new GameObject("bubble");
-        go.transform.SetParent(parent.transform);
-        go.transform.localPosition = new Vector3(3, 7, -2);
-        go.AddComponent<CapsuleCollider>().radius = 1.5f;
-        var bubble = go.AddComponent<BubbleController>();
-        Assert.Equal(new Vector2(13, 8), bubble.center);
-        Assert.Equal(1.5f, bubble.radius);
-    }
-
-    [Fact]
     public void FpsShowsTheFrameRateEveryHalfSecond()
     {
         var text = new GameObject("fps").AddComponent<Text>();

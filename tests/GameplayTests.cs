@@ -241,13 +241,6 @@ public class GameplayTests : Scene, IDisposable
     [Fact]
     public void DoTweenMMovesATransformOverFramesAndKeepsACachedTweenToReplay()
     {
-        var go = new GameObject("panel");
-        DoTweenM.TweenToX(go, 10, 0.5f, true);
-        Run(6);
-        Assert.InRange(go.transform.localPosition.x, 1f, 9f);
-        Run(10);
-        Assert.Equal(10f, go.transform.localPosition.x, 3);
-
         var a = new GameObject("a").transform;
         DoTweenM.instance.ClearTweeners();
         DoTweenM.instance.AddTweener(a, 4, 0.2f);

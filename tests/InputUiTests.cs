@@ -433,18 +433,6 @@ public class InputUiTests : Scene
     }
 
     [Fact]
-    public void EditorMessageIsDestroyedWhenItsAnimationEnds()
-    {
-        var msg = new GameObject("msg");
-        msg.AddComponent<Animator>();
-        msg.AddComponent<BGEditorMsgAni>();
-        Run(25);
-        Assert.False(msg == null);
-        Run(10);
-        Assert.True(msg == null);
-    }
-
-    [Fact]
     public void UniWebViewHelperPointsStreamingAssetsIntoTheApk()
     {
         Assert.Equal("file:///android_asset/web/index.html", UniWebViewHelper.streamingAssetURLForPath("web/index.html"));

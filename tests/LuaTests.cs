@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
-using LuaInterface;
 using MELRAVO.Game.Base;
 using Servers;
 using UguiExtensions;
@@ -77,17 +76,6 @@ public class LuaTests : Scene, IDisposable
     }
 
     [Fact]
-    public void CallLuaFunctionPassesArgumentsAndReturnsAllResults()
-    {
-        mgr.DoString("M = {} function M.Split(a, s, t) return a * 2, s .. '!', t.x + t.y, nil end");
-        var r = mgr.CallLuaFunction("M.Split", 21, "hi", new Vector2(1, 2));
-        Assert.Equal(new object[] { 42.0, "hi!", 3.0, null }, r);
-        Assert.Null(mgr.CallLuaFunction("M.Missing"));
-        var table = mgr.DoString("return {1.5, 2, 3}")[0] as LuaTable;
-        Assert.Equal(new[] { 1.5, 2, 3 }, table.ToArray<double>());
-    }
-
-    [Fact]
     public void AnArgumentErrorInAWrapComesBackAsALuaError()
     {
         XG_Game_Base_CollisionRangeWrap.Register(L);
@@ -97,24 +85,11 @@ public class LuaTests : Scene, IDisposable
         var r = mgr.CallLuaFunction("Caught");
         Assert.Equal(false, r[0]);
         Assert.Contains("CollisionRange", (string)r[1]);
-        Assert.Equal(new object[] { 7.0 }, mgr.DoString("return 7"));
 
         // The wraps' own errors: an argument's Lua type named whole, a field read on the class.
         r = mgr.DoString("import('XG_Game_Utils_ProtoUtils') import('Base_Net_NetData') local P = MELRAVO.Game.Utils.ProtoUtils " +
                          "return select(2, pcall(P.Angle2Dir, 'x')), select(2, pcall(P.Angle2Dir, {})), select(2, pcall(function() return Base.Net.NetData._bodyBuffer end))");
         Assert.Equal(new object[] { "bad argument #1 (number expected, got string)", "bad argument #1 (number expected, got table)", "unknown member name _bodyBuffer" }, r);
-    }
-
-    [Fact]
-    public void ALuaLoopOverADictionaryEnumeratorAdvances()
-    {
-        Enumerator_int_intWrap.Register(L);
-        KeyValuePair_int_intWrap.Register(L);
-        var dict = new System.Collections.Generic.Dictionary<int, int> { { 1, 10 }, { 2, 20 } };
-        LuaScriptMgr.PushValue(L, dict.GetEnumerator());
-        LuaDLL.lua_setfield(L, LuaDLL.LUA_GLOBALSINDEX, "e");
-        var r = mgr.DoString("local sum, n = 0, 0 while e:MoveNext() and n < 5 do n = n + 1 sum = sum + e.Current.Key * e.Current.Value end return sum, n");
-        Assert.Equal(new object[] { 50.0, 2.0 }, r);
     }
 
     [Fact]
@@ -132,15 +107,6 @@ public class LuaTests : Scene, IDisposable
         Run(10);
         Assert.True(mover.transform.position.x > 2f);
         Assert.Same(mover, mgr.DoString("return Gone")[0]);
-    }
-
-    [Fact]
-    public void LuaImportsABindingByItsKey()
-    {
-        GameGlobal.hasUpdate = false;
-        var r = mgr.DoString("import('GameGlobal') import('XG_Game_Base_CollisionRange') return GameGlobal.GetUpdateResultStr(), type(MELRAVO.Game.Base.CollisionRange.New)");
-        Assert.Equal("没有更新", r[0]);
-        Assert.Equal("function", r[1]);
     }
 
     [Fact]

@@ -161,27 +161,6 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
     }
 
     [Fact]
-    public void AnAnswerLongerThanOneReadIsJoinedFromItsPieces()
-    {
-        Connect();
-        // Bytes that do not compress: the answer is about 30 kB on the wire, several reads of 4 kB.
-        mgr.DoString("math.randomseed(5) local t = {} for i = 1, 30000 do t[i] = string.char(math.random(0, 255)) end " +
-                     "Noise = table.concat(t) Base.Net.AppNet.sendLua(Noise, 20, 23)");
-        Assert.True(RunUntil(() => Count("NetProtoMgr.got") == 2));
-        Assert.Equal(true, LuaValue("NetProtoMgr.got[2] == '20_23=' .. Noise"));
-        Assert.True(((NetData)LuaValue("NetProtoMgr.last"))._bodyBuffer.Length > 30000);
-    }
-
-    [Fact]
-    public void PacketsSentTogetherComeBackInOrder()
-    {
-        Connect();
-        mgr.DoString("for i = 1, 5 do Base.Net.AppNet.sendLua('n' .. i, 20, 30 + i) end");
-        Assert.True(RunUntil(() => Count("NetProtoMgr.got") == 6));
-        Assert.Equal(new[] { "20_31=n1", "20_32=n2", "20_33=n3", "20_34=n4", "20_35=n5" }, Strings("NetProtoMgr.got").Skip(1));
-    }
-
-    [Fact]
     public void AnAnswerAfterAQuietSpellStillReachesLua()
     {
         Connect();

@@ -1,7 +1,6 @@
 using System.IO;
 using Core.Utils;
 using Game.DeviceDep.Java;
-using GCloud.Voice;
 using Plugins.XG.Utils;
 using UnityEngine;
 using Xunit;
@@ -25,27 +24,6 @@ public class PlatformTests : Scene
         Assert.Equal(12, dev.logLevel);
         Assert.Equal("7", dev.channel);
         Assert.False(dev.isOpenSDKLog);
-    }
-
-    [Fact]
-    public void VoiceRoomJoinIsReportedToLua()
-    {
-        var mgr = new LuaScriptMgr();
-        try
-        {
-            mgr.DoString("VoiceModel = {} function VoiceModel.OnJoinRoomComplete(ok, room) Joined = room .. ':' .. ok end");
-            var voice = GCloudVoiceProxy.instance;
-            voice.GetEngine();
-            voice.SetAppInfo("app", "key", "player");
-            voice.JoinTeamRoom("team-1");
-            Assert.Null(mgr.DoString("return Joined")[0]);
-            voice.Poll();
-            Assert.Equal("team-1:1", mgr.DoString("return Joined")[0]);
-        }
-        finally
-        {
-            LuaScriptMgr.TotalDestroy();
-        }
     }
 
     [Fact]

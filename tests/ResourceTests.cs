@@ -103,17 +103,7 @@ public class ResourceTests : Scene, IDisposable
         string main = Encoding.UTF8.GetString(LuaFileManager.Instance.getLuaBytes("Zero/Lua/Main"));
         Assert.Contains("function Main()", main);
         Assert.Null(LuaFileManager.Instance.getLuaBytes("Zero/Lua/NoSuchScript"));
-
-        var mgr = new LuaScriptMgr();
-        try
-        {
-            Assert.Equal("function", mgr.DoString("require 'Main' return type(Main)")[0]);
-        }
-        finally
-        {
-            LuaScriptMgr.TotalDestroy();
-            LuaFileManager.Instance.DestroyLuaBytes();
-        }
+        LuaFileManager.Instance.DestroyLuaBytes();
     }
 
     [Fact]

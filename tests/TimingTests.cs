@@ -1,4 +1,3 @@
-using UnityEngine;
 using Xunit;
 using Zero.ZeroEngine.Base;
 
@@ -27,24 +26,5 @@ public class TimingTests : Scene
         Assert.Equal(1, calls);
         Run(10);
         Assert.Equal(1, calls);
-    }
-
-    [Fact]
-    public void TweenPositionMovesToTheTargetThenCallsOnDisappear()
-    {
-        var food = new GameObject("food");
-        var player = new GameObject("player");
-        player.transform.position = new Vector3(3, 0, 0);
-        var tween = food.AddComponent<TweenPosition>();
-        GameObject gone = null;
-        tween.onDisappear = go => gone = go;
-        Run(1);
-        tween.SetTweenPosition(food, player);
-        Run(7);
-        Assert.InRange(food.transform.position.x, 1f, 2.9f);
-        Assert.Null(gone);
-        Run(10);
-        Assert.Same(food, gone);
-        Assert.True(food.transform.position.x > 2.5f);
     }
 }

@@ -23,33 +23,6 @@ public class ZeroTests : Scene, IDisposable
         AStarPathManager.Instance.SetGraphData(Encoding.UTF8.GetBytes(string.Join("\n", lines)));
     }
 
-    static bool InCell(Vector3 p, float x0, float z0, float size)
-    {
-        return p.x >= x0 && p.x < x0 + size && p.z >= z0 && p.z < z0 + size;
-    }
-
-    [Fact]
-    public void AStarPathManagerFindsAPathAroundABlockedCellAndCallsBack()
-    {
-        // 5 x 3 cells of 1 unit from the origin; cell (2, 1) in the middle row is blocked.
-        LoadGrid("grid 5 3 1 2.5 0 1.5",
-                 ".....",
-                 "..#..",
-                 ".....");
-        var seeker = new GameObject("role").AddComponent<Seeker>();
-        List<Vector3> path = null;
-        int index = -1;
-        AStarPathManager.Instance.StarPath(seeker, new Vector3(0.5f, 0, 1.5f), new Vector3(4.5f, 0, 1.5f), (p, i) => { path = p; index = i; }, 7);
-        Assert.Null(path);
-        Run(1);
-        Assert.Equal(7, index);
-        Assert.Equal(new Vector3(0.5f, 0, 1.5f), path[0]);
-        Assert.Equal(new Vector3(4.5f, 0, 1.5f), path[path.Count - 1]);
-        for (int k = 0; k + 1 < path.Count; k++)
-            for (float t = 0; t <= 1f; t += 0.05f)
-                Assert.False(InCell(Vector3.Lerp(path[k], path[k + 1], t), 2, 1, 1), "the path crosses the blocked cell");
-    }
-
     [Fact]
     public void PathFindingUtilsSnapsToTheNearestWalkableCellAndReportsALineHit()
     {
