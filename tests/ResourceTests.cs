@@ -94,7 +94,7 @@ public class ResourceTests : Scene, IDisposable
     }
 
     [Fact]
-    public void LuaFileManagerLoadsTheLuaBundleAndGivesAScriptsBytesToLua()
+    public void LuaFileManagerLoadsTheLuaBundleAndGivesAScriptsBytes()
     {
         bool? loaded = null;
         LuaFileManager.Instance.Init((ok, param) => loaded = ok);
