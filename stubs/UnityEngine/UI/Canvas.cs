@@ -111,10 +111,9 @@ namespace UnityEngine
         public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return blocksRaycasts; }
     }
 
-    // Holds what a Graphic hands over for drawing: color, material, texture and the built vertices.
+    // Holds what a Graphic hands over for drawing: material, texture and the built vertices.
     public sealed class CanvasRenderer : Component
     {
-        Color color = new Color(1f, 1f, 1f, 1f);
         Material mat;
         Texture tex;
         List<UIVertex> verts = new List<UIVertex>();
@@ -122,10 +121,6 @@ namespace UnityEngine
         internal override void OnCloned() { verts = new List<UIVertex>(verts); }
 
 
-        public void SetColor(Color c) { color = c; }
-        public Color GetColor() { return color; }
-        public void SetAlpha(float alpha) { color.a = alpha; }
-        public float GetAlpha() { return color.a; }
         public void SetMaterial(Material material, Texture texture) { mat = material; tex = texture; }
         public Material GetMaterial() { return mat; }
         internal Texture texture { get { return tex; } }

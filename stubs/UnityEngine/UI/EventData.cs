@@ -1,11 +1,9 @@
 // Stand-in for the UnityEngine.EventSystems event data (engine not available): BaseEventData,
-// PointerEventData, AxisEventData and RaycastResult, plain state that the EventSystem or a test fills in.
+// PointerEventData and RaycastResult, plain state that the EventSystem or a test fills in.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
-    public enum MoveDirection { Left, Up, Right, Down, None }
-
     public class BaseEventData
     {
         readonly EventSystem system;
@@ -22,13 +20,6 @@ namespace UnityEngine.EventSystems
             get { return system != null ? system.currentSelectedGameObject : null; }
             set { if (system != null) system.SetSelectedGameObject(value, this); }
         }
-    }
-
-    public class AxisEventData : BaseEventData
-    {
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { moveVector = Vector2.zero; moveDir = MoveDirection.None; }
     }
 
     public struct RaycastResult

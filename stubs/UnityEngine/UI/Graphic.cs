@@ -3,7 +3,6 @@
 // VertexHelper (by default from OnFillVBO, by default the rect as one quad) and the result is handed
 // to the CanvasRenderer. Nothing is drawn.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -32,9 +31,6 @@ namespace UnityEngine.UI
         [SerializeField] Color m_Color = new Color(1f, 1f, 1f, 1f);
         [SerializeField] bool m_RaycastTarget = true;
         bool vertsDirty, materialDirty;
-        Coroutine fade;
-
-        internal override void OnCloned() { base.OnCloned(); fade = null; }
 
         public virtual Color color
         {
@@ -195,36 +191,6 @@ namespace UnityEngine.UI
                 t = goOn ? t.parent : null;
             }
             return true;
-        }
-
-        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha)
-        {
-            CrossFadeColor(targetColor, duration, ignoreTimeScale, useAlpha, true);
-        }
-        public virtual void CrossFadeColor(Color targetColor, float duration, bool ignoreTimeScale, bool useAlpha, bool useRGB)
-        {
-            var cr = canvasRenderer;
-            if (cr == null || (!useRGB && !useAlpha)) return;
-            var from = cr.GetColor();
-            var to = useRGB ? targetColor : new Color(from.r, from.g, from.b, targetColor.a);
-            if (!useAlpha) to.a = from.a;
-            if (fade != null) { StopCoroutine(fade); fade = null; }
-            if (duration <= 0f || !isActiveAndEnabled) { cr.SetColor(to); return; }
-            fade = StartCoroutine(Fade(cr, from, to, duration, ignoreTimeScale));
-        }
-        public virtual void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale)
-        {
-            CrossFadeColor(new Color(1f, 1f, 1f, alpha), duration, ignoreTimeScale, true, false);
-        }
-        IEnumerator Fade(CanvasRenderer cr, Color from, Color to, float duration, bool ignoreTimeScale)
-        {
-            for (float t = 0f; t < duration;)
-            {
-                yield return null;
-                t += ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-                cr.SetColor(Color.Lerp(from, to, t / duration));
-            }
-            fade = null;
         }
     }
 

@@ -1,53 +1,15 @@
-// Stand-in for UnityEngine.UI.Selectable, ColorBlock and Button (engine not available): pointer and
-// selection state, interactable (also off under a non-interactable CanvasGroup), color tint of the
-// target graphic per state; a Button's onClick fires on a left click while it is interactable.
+// Stand-in for UnityEngine.UI.Selectable and Button (engine not available): selection on a left press,
+// interactable (also off under a non-interactable CanvasGroup); a Button's onClick fires on a left click
+// while it is interactable.
 using System;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    [Serializable]
-    public struct ColorBlock
+    public class Selectable : UIBehaviour, IPointerDownHandler, ISelectHandler, IDeselectHandler
     {
-        public Color normalColor { get; set; }
-        public Color highlightedColor { get; set; }
-        public Color pressedColor { get; set; }
-        public Color disabledColor { get; set; }
-        public float colorMultiplier { get; set; }
-        public float fadeDuration { get; set; }
-
-        public static ColorBlock defaultColorBlock
-        {
-            get
-            {
-                return new ColorBlock
-                {
-                    normalColor = new Color(1f, 1f, 1f, 1f),
-                    highlightedColor = new Color(245f / 255f, 245f / 255f, 245f / 255f, 1f),
-                    pressedColor = new Color(200f / 255f, 200f / 255f, 200f / 255f, 1f),
-                    disabledColor = new Color(200f / 255f, 200f / 255f, 200f / 255f, 128f / 255f),
-                    colorMultiplier = 1f,
-                    fadeDuration = 0.1f,
-                };
-            }
-        }
-    }
-
-    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
-    {
-        public enum Transition { None, ColorTint, SpriteSwap, Animation }
-        protected enum SelectionState { Normal, Highlighted, Pressed, Disabled }
-
         [SerializeField] bool m_Interactable = true;
-        [SerializeField] Graphic m_TargetGraphic;
-        Transition m_Transition = Transition.ColorTint;
-        ColorBlock m_Colors = ColorBlock.defaultColorBlock;
-        bool pointerInside, pointerDown, hasSelection;
-
-        public Transition transition { get { return m_Transition; } set { if (m_Transition != value) { m_Transition = value; OnSetProperty(); } } }
-        public ColorBlock colors { get { return m_Colors; } set { m_Colors = value; OnSetProperty(); } }
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { if (m_TargetGraphic != value) { m_TargetGraphic = value; OnSetProperty(); } } }
 
         public bool interactable
         {
@@ -58,7 +20,6 @@ namespace UnityEngine.UI
                 m_Interactable = value;
                 var es = EventSystem.current;
                 if (!value && es != null && es.currentSelectedGameObject == gameObject) es.SetSelectedGameObject(null);
-                OnSetProperty();
             }
         }
 
@@ -81,77 +42,17 @@ namespace UnityEngine.UI
             return true;
         }
 
-        protected SelectionState currentSelectionState
-        {
-            get
-            {
-                if (!IsInteractable()) return SelectionState.Disabled;
-                if (pointerDown && pointerInside) return SelectionState.Pressed;
-                if (hasSelection || pointerInside) return SelectionState.Highlighted;
-                return SelectionState.Normal;
-            }
-        }
-
-        internal override void OnCloned() { base.OnCloned(); pointerInside = pointerDown = hasSelection = false; }
-
-        protected override void Awake()
-        {
-            base.Awake();
-            if (m_TargetGraphic == null) m_TargetGraphic = GetComponent<Graphic>();
-        }
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            var es = EventSystem.current;
-            hasSelection = es != null && es.currentSelectedGameObject == gameObject;
-            DoStateTransition(currentSelectionState, true);
-        }
-        protected override void OnDisable()
-        {
-            pointerInside = pointerDown = hasSelection = false;
-            DoStateTransition(SelectionState.Normal, true);
-            base.OnDisable();
-        }
-
-        void OnSetProperty() { if (isActiveAndEnabled) DoStateTransition(currentSelectionState, false); }
-        void Evaluate() { if (IsActive()) DoStateTransition(currentSelectionState, false); }
-
-        protected virtual void DoStateTransition(SelectionState state, bool instant)
-        {
-            if (m_Transition != Transition.ColorTint || m_TargetGraphic == null) return;
-            Color c;
-            switch (state)
-            {
-                case SelectionState.Highlighted: c = m_Colors.highlightedColor; break;
-                case SelectionState.Pressed: c = m_Colors.pressedColor; break;
-                case SelectionState.Disabled: c = m_Colors.disabledColor; break;
-                default: c = m_Colors.normalColor; break;
-            }
-            float k = m_Colors.colorMultiplier;
-            m_TargetGraphic.CrossFadeColor(new Color(c.r * k, c.g * k, c.b * k, c.a * k), instant ? 0f : m_Colors.fadeDuration, true, true);
-        }
-
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;
             var es = EventSystem.current;
             if (IsInteractable() && es != null) es.SetSelectedGameObject(gameObject, eventData);
-            pointerDown = true;
-            Evaluate();
         }
-        public virtual void OnPointerUp(PointerEventData eventData)
-        {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
-            pointerDown = false;
-            Evaluate();
-        }
-        public virtual void OnPointerEnter(PointerEventData eventData) { pointerInside = true; Evaluate(); }
-        public virtual void OnPointerExit(PointerEventData eventData) { pointerInside = false; Evaluate(); }
-        public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; Evaluate(); }
-        public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; Evaluate(); }
+        public virtual void OnSelect(BaseEventData eventData) { }
+        public virtual void OnDeselect(BaseEventData eventData) { }
     }
 
-    public class Button : Selectable, IPointerClickHandler, ISubmitHandler
+    public class Button : Selectable, IPointerClickHandler
     {
         [Serializable]
         public class ButtonClickedEvent : UnityEvent { }
@@ -170,6 +71,5 @@ namespace UnityEngine.UI
         {
             if (eventData.button == PointerEventData.InputButton.Left) Press();
         }
-        public virtual void OnSubmit(BaseEventData eventData) { Press(); }
     }
 }
