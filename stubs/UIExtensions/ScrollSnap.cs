@@ -110,8 +110,6 @@ namespace UnityEngine.UI.Extensions
                 pages[p] = c.anchoredPosition + (axis == 0 ? new Vector2(move, 0f) : new Vector2(0f, move));
             }
 
-            var bar = axis == 0 ? scroll.horizontalScrollbar : scroll.verticalScrollbar;
-            if (linkScrolbarSteps && bar != null) bar.numberOfSteps = pages.Length;
             if (linkScrolrectScrollSensitivity) scroll.scrollSensitivity = size;
         }
 

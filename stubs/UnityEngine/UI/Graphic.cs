@@ -108,7 +108,6 @@ namespace UnityEngine.UI
             if (rectTransform != null) LayoutRebuilder.MarkLayoutForRebuild(rectTransform);
             base.OnDisable();
         }
-        protected override void OnRectTransformDimensionsChange() { if (IsActive()) { SetLayoutDirty(); SetVerticesDirty(); } }
 
         public virtual void Rebuild(CanvasUpdate update)
         {

@@ -43,25 +43,13 @@ namespace UnityEngine.UI
 
     public static class LayoutUtility
     {
-        public static float GetMinSize(RectTransform rect, int axis) { return axis == 0 ? GetMinWidth(rect) : GetMinHeight(rect); }
         public static float GetPreferredSize(RectTransform rect, int axis) { return axis == 0 ? GetPreferredWidth(rect) : GetPreferredHeight(rect); }
-        public static float GetFlexibleSize(RectTransform rect, int axis) { return axis == 0 ? GetFlexibleWidth(rect) : GetFlexibleHeight(rect); }
-        public static float GetMinWidth(RectTransform rect) { return GetLayoutProperty(rect, e => e.minWidth, 0f); }
         public static float GetPreferredWidth(RectTransform rect) { return Mathf.Max(GetLayoutProperty(rect, e => e.minWidth, 0f), GetLayoutProperty(rect, e => e.preferredWidth, 0f)); }
-        public static float GetFlexibleWidth(RectTransform rect) { return GetLayoutProperty(rect, e => e.flexibleWidth, 0f); }
-        public static float GetMinHeight(RectTransform rect) { return GetLayoutProperty(rect, e => e.minHeight, 0f); }
         public static float GetPreferredHeight(RectTransform rect) { return Mathf.Max(GetLayoutProperty(rect, e => e.minHeight, 0f), GetLayoutProperty(rect, e => e.preferredHeight, 0f)); }
-        public static float GetFlexibleHeight(RectTransform rect) { return GetLayoutProperty(rect, e => e.flexibleHeight, 0f); }
 
+        // The value of the highest-priority element that sets it (not negative); the largest on a tie.
         public static float GetLayoutProperty(RectTransform rect, Func<ILayoutElement, float> property, float defaultValue)
         {
-            ILayoutElement source;
-            return GetLayoutProperty(rect, property, defaultValue, out source);
-        }
-        // The value of the highest-priority element that sets it (not negative); the largest on a tie.
-        public static float GetLayoutProperty(RectTransform rect, Func<ILayoutElement, float> property, float defaultValue, out ILayoutElement source)
-        {
-            source = null;
             if (rect == null) return 0f;
             float result = defaultValue;
             int best = int.MinValue;
@@ -71,8 +59,8 @@ namespace UnityEngine.UI
                 if (priority < best) continue;
                 float v = property(e);
                 if (v < 0f) continue;
-                if (priority > best) { result = v; best = priority; source = e; }
-                else if (v > result) { result = v; source = e; }
+                if (priority > best) { result = v; best = priority; }
+                else if (v > result) result = v;
             }
             return result;
         }
@@ -169,7 +157,6 @@ namespace UnityEngine.UI
     public abstract class LayoutGroup : UIBehaviour, ILayoutElement, ILayoutGroup
     {
         [SerializeField] protected RectOffset m_Padding = new RectOffset();
-        [SerializeField] protected TextAnchor m_ChildAlignment = TextAnchor.UpperLeft;
         List<RectTransform> m_RectChildren = new List<RectTransform>();
         Vector2 totalMin, totalPreferred, totalFlexible;
 
@@ -181,7 +168,6 @@ namespace UnityEngine.UI
         }
 
         public RectOffset padding { get { return m_Padding; } set { SetProperty(ref m_Padding, value); } }
-        public TextAnchor childAlignment { get { return m_ChildAlignment; } set { SetProperty(ref m_ChildAlignment, value); } }
         protected RectTransform rectTransform { get { return transform as RectTransform; } }
         protected List<RectTransform> rectChildren { get { return m_RectChildren; } }
 
@@ -220,22 +206,7 @@ namespace UnityEngine.UI
             this.totalFlexible = AxisUtil.With(this.totalFlexible, axis, totalFlexible);
         }
 
-        // Where the children start along the axis: after the padding, shifted by the alignment share
-        // of the space left over.
-        protected float GetStartOffset(int axis, float requiredSpaceWithoutPadding)
-        {
-            float required = requiredSpaceWithoutPadding + (axis == 0 ? m_Padding.left + m_Padding.right : m_Padding.top + m_Padding.bottom);
-            float surplus = AxisUtil.Get(rectTransform.rect.size, axis) - required;
-            int a = (int)m_ChildAlignment;
-            float align = axis == 0 ? (a % 3) * 0.5f : (a / 3) * 0.5f;
-            return (axis == 0 ? m_Padding.left : m_Padding.top) + surplus * align;
-        }
-
         // Places a child from the parent's left (axis 0) or top (axis 1) edge, anchored there.
-        protected void SetChildAlongAxis(RectTransform rect, int axis, float pos)
-        {
-            if (rect != null) SetChildAlongAxis(rect, axis, pos, AxisUtil.Get(rect.sizeDelta, axis));
-        }
         protected void SetChildAlongAxis(RectTransform rect, int axis, float pos, float size)
         {
             if (rect == null) return;
@@ -247,15 +218,8 @@ namespace UnityEngine.UI
             rect.anchoredPosition = AxisUtil.With(rect.anchoredPosition, axis, p);
         }
 
-        bool isRootLayoutGroup
-        {
-            get { var p = transform.parent; return p == null || LayoutParts.Enabled<ILayoutGroup>(p).Count == 0; }
-        }
         protected override void OnEnable() { base.OnEnable(); SetDirty(); }
         protected override void OnDisable() { LayoutRebuilder.MarkLayoutForRebuild(rectTransform); base.OnDisable(); }
-        protected override void OnDidApplyAnimationProperties() { SetDirty(); }
-        protected override void OnRectTransformDimensionsChange() { base.OnRectTransformDimensionsChange(); if (isRootLayoutGroup) SetDirty(); }
-        protected virtual void OnTransformChildrenChanged() { SetDirty(); }
 
         protected void SetProperty<T>(ref T currentValue, T newValue)
         {

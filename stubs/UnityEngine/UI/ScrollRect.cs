@@ -21,7 +21,6 @@ namespace UnityEngine.UI
         [SerializeField] bool m_Inertia = true;
         [SerializeField] float m_DecelerationRate = 0.135f;
         [SerializeField] float m_ScrollSensitivity = 1f;
-        [SerializeField] Scrollbar m_HorizontalScrollbar, m_VerticalScrollbar;
         ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
 
         Vector2 velocityValue, pointerStart, contentStart, prevPosition;
@@ -35,35 +34,14 @@ namespace UnityEngine.UI
         public bool horizontal { get { return m_Horizontal; } set { m_Horizontal = value; } }
         public bool vertical { get { return m_Vertical; } set { m_Vertical = value; } }
         public MovementType movementType { get { return m_MovementType; } set { m_MovementType = value; } }
-        public float elasticity { get { return m_Elasticity; } set { m_Elasticity = value; } }
         public bool inertia { get { return m_Inertia; } set { m_Inertia = value; } }
-        public float decelerationRate { get { return m_DecelerationRate; } set { m_DecelerationRate = value; } }
         public float scrollSensitivity { get { return m_ScrollSensitivity; } set { m_ScrollSensitivity = value; } }
-        public Scrollbar horizontalScrollbar { get { return m_HorizontalScrollbar; } set { Listen(m_HorizontalScrollbar, false, SetHorizontalFromBar); m_HorizontalScrollbar = value; Listen(value, true, SetHorizontalFromBar); } }
-        public Scrollbar verticalScrollbar { get { return m_VerticalScrollbar; } set { Listen(m_VerticalScrollbar, false, SetVerticalFromBar); m_VerticalScrollbar = value; Listen(value, true, SetVerticalFromBar); } }
         public ScrollRectEvent onValueChanged { get { return m_OnValueChanged; } set { m_OnValueChanged = value; } }
-        public Vector2 velocity { get { return velocityValue; } set { velocityValue = value; } }
 
         protected RectTransform viewRect { get { return m_Viewport != null ? m_Viewport : (RectTransform)transform; } }
 
-        void Listen(Scrollbar bar, bool add, UnityAction<float> call)
-        {
-            if (bar == null || !IsActive()) return;
-            if (add) bar.onValueChanged.AddListener(call); else bar.onValueChanged.RemoveListener(call);
-        }
-        void SetHorizontalFromBar(float v) { SetNormalizedPosition(v, 0); }
-        void SetVerticalFromBar(float v) { SetNormalizedPosition(v, 1); }
-
-        protected override void OnEnable()
-        {
-            base.OnEnable();
-            if (m_HorizontalScrollbar != null) m_HorizontalScrollbar.onValueChanged.AddListener(SetHorizontalFromBar);
-            if (m_VerticalScrollbar != null) m_VerticalScrollbar.onValueChanged.AddListener(SetVerticalFromBar);
-        }
         protected override void OnDisable()
         {
-            if (m_HorizontalScrollbar != null) m_HorizontalScrollbar.onValueChanged.RemoveListener(SetHorizontalFromBar);
-            if (m_VerticalScrollbar != null) m_VerticalScrollbar.onValueChanged.RemoveListener(SetVerticalFromBar);
             dragging = false;
             velocityValue = Vector2.zero;
             base.OnDisable();
@@ -89,11 +67,7 @@ namespace UnityEngine.UI
             contentBounds = b;
         }
 
-        public Vector2 normalizedPosition
-        {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set { SetNormalizedPosition(value.x, 0); SetNormalizedPosition(value.y, 1); }
-        }
+        public Vector2 normalizedPosition { get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); } }
         public float horizontalNormalizedPosition { get { return GetNormalizedPosition(0); } set { SetNormalizedPosition(value, 0); } }
         public float verticalNormalizedPosition { get { return GetNormalizedPosition(1); } set { SetNormalizedPosition(value, 1); } }
 
@@ -234,7 +208,6 @@ namespace UnityEngine.UI
         {
             if (hasPrev && m_Content.anchoredPosition == prevPosition && SameBounds(viewBounds, prevViewBounds) && SameBounds(contentBounds, prevContentBounds)) return;
             Remember();
-            UpdateScrollbars();
             m_OnValueChanged.Invoke(normalizedPosition);
         }
         void Remember()
@@ -247,21 +220,6 @@ namespace UnityEngine.UI
         // The state that a first change is measured from.
         void EnsurePrev() { if (!hasPrev && m_Content != null) { UpdateBounds(); Remember(); } }
         static bool SameBounds(Bounds a, Bounds b) { return a.center == b.center && a.size == b.size; }
-
-        void UpdateScrollbars()
-        {
-            var offset = CalculateOffset(Vector2.zero);
-            if (m_HorizontalScrollbar != null)
-            {
-                m_HorizontalScrollbar.size = contentBounds.size.x > 0f ? Mathf.Clamp01((viewBounds.size.x - Mathf.Abs(offset.x)) / contentBounds.size.x) : 1f;
-                m_HorizontalScrollbar.value = horizontalNormalizedPosition;
-            }
-            if (m_VerticalScrollbar != null)
-            {
-                m_VerticalScrollbar.size = contentBounds.size.y > 0f ? Mathf.Clamp01((viewBounds.size.y - Mathf.Abs(offset.y)) / contentBounds.size.y) : 1f;
-                m_VerticalScrollbar.value = verticalNormalizedPosition;
-            }
-        }
 
         static float SmoothDamp(float current, float target, ref float velocity, float smoothTime, float dt)
         {
