@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
-    public enum SystemLanguage { Chinese = 6, English = 10, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
 
     public static class Application
     {
@@ -30,7 +29,6 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Folder("UNITY_PERSISTENT_DATA_PATH", "persistent"); } }
         public static string temporaryCachePath { get { return Folder("UNITY_TEMPORARY_CACHE_PATH", "cache"); } }
         public static string streamingAssetsPath { get { return Folder("UNITY_STREAMING_ASSETS_PATH", "StreamingAssets"); } }
-        public static string dataPath { get { return Folder("UNITY_DATA_PATH", "Data"); } }
         internal static string resourcesPath { get { return Folder("UNITY_RESOURCES_PATH", "Resources"); } }
 
         public static RuntimePlatform platform
@@ -41,15 +39,10 @@ namespace UnityEngine
                 return Enum.TryParse(Environment.GetEnvironmentVariable("UNITY_PLATFORM") ?? "", out p) ? p : RuntimePlatform.LinuxPlayer;
             }
         }
-        public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static SystemLanguage systemLanguage { get { return SystemLanguage.ChineseSimplified; } }
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static string version { get { return "1.0"; } }
-        public static string unityVersion { get { return "5.6.0f3"; } }
         public static bool isQuitting { get; private set; }
         public static void Quit() { isQuitting = true; }
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }

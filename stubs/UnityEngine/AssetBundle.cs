@@ -34,11 +34,7 @@ namespace UnityEngine
             catch (InvalidDataException) { Debug.LogError("Failed to decompress data for the AssetBundle '" + name + "'."); return null; }
         }
 
-        public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? FromBytes(File.ReadAllBytes(path), Path.GetFileName(path)) : null; }
         public static AssetBundle LoadFromMemory(byte[] binary) { return FromBytes(binary, ""); }
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) { return FromBytes(binary, ""); }
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest { assetBundle = FromBytes(binary, "") }; }
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) { return new AssetBundleCreateRequest { assetBundle = LoadFromFile(path) }; }
 
         static bool Matches(string entry, string name)
         {
@@ -80,10 +76,8 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects) { unloaded = true; }
     }
 
-    public class AssetBundleCreateRequest : AsyncOperation { public AssetBundle assetBundle { get; internal set; } }
     public class AssetBundleRequest : AsyncOperation
     {
         public Object asset { get; internal set; }
-        public Object[] allAssets { get { return asset == null ? new Object[0] : new[] { asset }; } }
     }
 }

@@ -97,6 +97,5 @@ namespace UnityEngine
         public virtual bool isDone { get; internal set; } = true;
         public virtual float progress { get { return isDone ? 1f : 0f; } }
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
     }
 }

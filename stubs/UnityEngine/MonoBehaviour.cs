@@ -55,8 +55,6 @@ namespace UnityEngine
             EngineLoop.Unregister(this);
         }
 
-        public bool useGUILayout { get; set; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");

@@ -49,11 +49,6 @@ namespace UnityEngine
             get { return anchored; }
             set { anchored = new Vector3(value.x, value.y, anchored.z); }
         }
-        public Vector3 anchoredPosition3D
-        {
-            get { return anchored; }
-            set { anchored = value; }
-        }
         public Vector2 offsetMin
         {
             get { return anchoredPosition - Mul(sizeDelta, pivot); }
@@ -81,12 +76,6 @@ namespace UnityEngine
             corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax, 0));
             corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax, 0));
             corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin, 0));
-        }
-        public void GetLocalCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = new Vector3(r.xMin, r.yMin, 0); corners[1] = new Vector3(r.xMin, r.yMax, 0);
-            corners[2] = new Vector3(r.xMax, r.yMax, 0); corners[3] = new Vector3(r.xMax, r.yMin, 0);
         }
     }
 }

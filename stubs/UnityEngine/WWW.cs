@@ -54,8 +54,6 @@ namespace UnityEngine
         }
 
         public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
 
         public override bool keepWaiting { get { return !isDone; } }
         public bool isDone { get { return task.IsCompleted; } }
@@ -70,7 +68,6 @@ namespace UnityEngine
             }
         }
         public byte[] bytes { get { return task.Status == TaskStatus.RanToCompletion ? task.Result : new byte[0]; } }
-        public int bytesDownloaded { get { return bytes.Length; } }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public Texture2D texture { get { var t = new Texture2D(2, 2); t.LoadImage(bytes); return t; } }
         public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }

@@ -35,7 +35,6 @@ namespace UnityEngine
             return default(T);
         }
         public void SetStatic<T>(string fieldName, T val) { Log(fieldName, new object[] { val }); }
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
         public void Dispose() { }
     }
 

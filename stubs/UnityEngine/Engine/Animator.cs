@@ -14,7 +14,6 @@ namespace UnityEngine
     public class AnimationClip : Object
     {
         public float length { get; set; } = 1f;
-        public float frameRate { get; set; } = 60f;
     }
 
     public class RuntimeAnimatorController : Object
@@ -29,14 +28,11 @@ namespace UnityEngine
         public int fullPathHash { get; internal set; }
         public int shortNameHash { get; internal set; }
         public int nameHash { get { return fullPathHash; } }
-        public int tagHash { get; internal set; }
         public float normalizedTime { get; internal set; }
         public float length { get; internal set; }
         public float speed { get; internal set; }
-        public float speedMultiplier { get { return 1f; } }
         public bool loop { get; internal set; }
         public bool IsName(string name) { int h = Animator.StringToHash(name); return h == fullPathHash || h == shortNameHash; }
-        public bool IsTag(string tag) { return Animator.StringToHash(tag) == tagHash; }
     }
 
     public class Animator : Behaviour
@@ -96,9 +92,7 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { ints[name] = value; }
         public int GetInteger(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
         public void SetBool(string name, bool value) { bools[name] = value; }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
         public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
 
         public bool IsInTransition(int layerIndex) { return false; }
 

@@ -75,7 +75,6 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
         public float pitch { get { return rate; } set { Sync(); rate = value; } }
@@ -114,7 +113,6 @@ namespace UnityEngine
             playing = true; paused = seeked = false; anchor = Now;
         }
         public void Pause() { Sync(); if (playing) { playing = false; paused = true; } }
-        public void UnPause() { if (paused) { paused = false; playing = true; anchor = Now; } }
         public void Stop() { playing = paused = seeked = false; pos = 0f; }
     }
 

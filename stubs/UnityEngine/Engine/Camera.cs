@@ -82,10 +82,6 @@ namespace UnityEngine
             var v = WorldToViewportPoint(position);
             return new Vector3(v.x * pixelWidth, v.y * pixelHeight, v.z);
         }
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(new Vector3(position.x / Math.Max(pixelWidth, 1), position.y / Math.Max(pixelHeight, 1), position.z));
-        }
         public Ray ViewportPointToRay(Vector3 position)
         {
             var origin = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));

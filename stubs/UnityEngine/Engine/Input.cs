@@ -17,7 +17,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -80,7 +79,6 @@ namespace UnityEngine
         public static bool anyKeyDown { get { return InputState.keys.Values.Any(k => k.held && Recent(k)); } }
 
         public static float GetAxis(string axisName) { float v; return InputState.axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         public static int touchCount { get { return InputState.touchList.Length; } }
         public static Touch[] touches { get { return (Touch[])InputState.touchList.Clone(); } }

@@ -10,8 +10,6 @@ namespace UnityEngine
     public sealed class Shader : Object
     {
         static readonly Dictionary<string, Shader> known = new Dictionary<string, Shader>();
-        static readonly Dictionary<string, int> ids = new Dictionary<string, int>();
-        internal static readonly List<string> idNames = new List<string>();
         static readonly string[] builtin =
         {
             "Standard", "Standard (Specular setup)", "Diffuse", "Specular", "Legacy Shaders/Diffuse", "Mobile/Diffuse",
@@ -38,15 +36,7 @@ namespace UnityEngine
             return Array.IndexOf(builtin, name) >= 0 ? Register(name) : null;
         }
 
-        public static int PropertyToID(string name)
-        {
-            int id;
-            if (!ids.TryGetValue(name, out id)) { id = idNames.Count; ids[name] = id; idNames.Add(name); }
-            return id;
-        }
-
         public static void WarmupAllShaders() { }
-        public bool isSupported { get { return true; } }
         public int renderQueue { get { return name.IndexOf("Transparent", StringComparison.OrdinalIgnoreCase) >= 0 || name.StartsWith("Particles/") || name.StartsWith("UI/") || name.StartsWith("Sprites/") ? 3000 : 2000; } }
     }
 
@@ -91,33 +81,22 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        static string N(int id) { return id >= 0 && id < Shader.idNames.Count ? Shader.idNames[id] : "#" + id; }
-
         public bool HasProperty(string name) { var p = P; return p.vectors.ContainsKey(name) || p.floats.ContainsKey(name) || p.textures.ContainsKey(name); }
-        public bool HasProperty(int nameID) { return HasProperty(N(nameID)); }
 
         public void SetColor(string name, Color value) { P.vectors[name] = new Vector4(value.r, value.g, value.b, value.a); }
-        public void SetColor(int nameID, Color value) { SetColor(N(nameID), value); }
         public Color GetColor(string name) { Vector4 v; return P.vectors.TryGetValue(name, out v) ? new Color(v.x, v.y, v.z, v.w) : new Color(0f, 0f, 0f, 0f); }
-        public Color GetColor(int nameID) { return GetColor(N(nameID)); }
 
         public void SetVector(string name, Vector4 value) { P.vectors[name] = value; }
-        public void SetVector(int nameID, Vector4 value) { SetVector(N(nameID), value); }
         public Vector4 GetVector(string name) { Vector4 v; return P.vectors.TryGetValue(name, out v) ? v : new Vector4(0f, 0f, 0f, 0f); }
-        public Vector4 GetVector(int nameID) { return GetVector(N(nameID)); }
 
         public void SetFloat(string name, float value) { P.floats[name] = value; }
-        public void SetFloat(int nameID, float value) { SetFloat(N(nameID), value); }
         public float GetFloat(string name) { float f; return P.floats.TryGetValue(name, out f) ? f : 0f; }
-        public float GetFloat(int nameID) { return GetFloat(N(nameID)); }
 
         public void SetInt(string name, int value) { SetFloat(name, value); }
         public int GetInt(string name) { return (int)GetFloat(name); }
 
         public void SetTexture(string name, Texture value) { P.textures[name] = value; }
-        public void SetTexture(int nameID, Texture value) { SetTexture(N(nameID), value); }
         public Texture GetTexture(string name) { Texture t; return P.textures.TryGetValue(name, out t) ? t : null; }
-        public Texture GetTexture(int nameID) { return GetTexture(N(nameID)); }
     }
 
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Shadowmap = 3, RGB565 = 4, ARGB4444 = 5, ARGB1555 = 6, Default = 7, ARGB2101010 = 8, DefaultHDR = 9 }
@@ -139,7 +118,6 @@ namespace UnityEngine
 
         public bool Create() { created = true; return true; }
         public void Release() { created = false; }
-        public bool IsCreated() { return created; }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0, RenderTextureFormat format = RenderTextureFormat.Default)
         {

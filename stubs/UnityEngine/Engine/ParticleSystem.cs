@@ -38,7 +38,6 @@ namespace UnityEngine
                 return Time.time < EmissionEnd(start) + startLifetime;
             }
         }
-        public bool isStopped { get { return !isPlaying && !IsAliveSelf(); } }
         public float time
         {
             get

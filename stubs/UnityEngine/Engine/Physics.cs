@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Physics (engine not available): ray casts, sphere casts and overlap tests
+// Stand-in for UnityEngine.Physics (engine not available): ray casts and sphere casts
 // against the sphere, capsule, box (and mesh-bounds) colliders in the scene, honouring layer masks
 // and triggers; and, once per frame (in FixedUpdate), the trigger messages OnTriggerEnter/Stay/Exit
 // between overlapping colliders when one is a trigger and one has a Rigidbody or is a CharacterController.
@@ -14,7 +14,6 @@ namespace UnityEngine
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; dir = direction.normalized; }
         public Vector3 origin { get; set; }
         public Vector3 direction { get { return dir; } set { dir = value.normalized; } }
-        public Vector3 GetPoint(float distance) { return origin + dir * distance; }
         public override string ToString() { return "Origin: " + origin + ", Dir: " + dir; }
     }
 
@@ -25,7 +24,6 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; internal set; }
         public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
@@ -34,7 +32,6 @@ namespace UnityEngine
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = ~0;
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
@@ -100,10 +97,6 @@ namespace UnityEngine
         public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             return Cast(ray.origin, ray.direction, Math.Max(radius, 0f), maxDistance, layerMask, queryTriggerInteraction).ToArray();
-        }
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Candidates(layerMask, queryTriggerInteraction).Where(p => p.Value.Sdf(position) <= radius).Select(p => p.Key).ToArray();
         }
 
         // ---- trigger messages, run by PhysicsStepper once per frame ----

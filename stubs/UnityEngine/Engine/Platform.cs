@@ -27,7 +27,6 @@ namespace UnityEngine
 
         public static int width { get { return w ?? Env("SCREEN_WIDTH", 1280); } }
         public static int height { get { return h ?? Env("SCREEN_HEIGHT", 720); } }
-        public static float dpi { get { return Env("SCREEN_DPI", 96); } }
         public static bool fullScreen { get; set; }
         public static void SetResolution(int width, int height, bool fullscreen) { w = width; h = height; fullScreen = fullscreen; }
 
@@ -91,7 +90,6 @@ namespace UnityEngine
                 return Environment.MachineName;
             }
         }
-        public static string deviceName { get { return Environment.MachineName; } }
 
         public static DeviceType deviceType { get { return Application.isMobilePlatform ? DeviceType.Handheld : DeviceType.Desktop; } }
 

@@ -16,7 +16,6 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public int sortingLayerID { get; set; }
-        public int lightmapIndex { get; set; } = -1;
 
         public Material sharedMaterial
         {
@@ -89,8 +88,6 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
         internal override Bounds LocalBounds { get { return sprite != null ? sprite.bounds : base.LocalBounds; } }
     }
 
@@ -104,7 +101,6 @@ namespace UnityEngine
     {
         Vector3[] verts = new Vector3[0];
         public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = value == null ? new Vector3[0] : (Vector3[])value.Clone(); RecalculateBounds(); } }
-        public int[] triangles { get; set; } = new int[0];
         public int vertexCount { get { return verts.Length; } }
         public Bounds bounds { get; set; }
         public void RecalculateBounds()
@@ -147,8 +143,6 @@ namespace UnityEngine
     public class LightmapData
     {
         public Texture2D lightmapLight { get; set; }
-        public Texture2D lightmapColor { get { return lightmapLight; } set { lightmapLight = value; } }
-        public Texture2D lightmapDir { get; set; }
     }
 
     public static class LightmapSettings

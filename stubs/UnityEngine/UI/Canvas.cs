@@ -120,9 +120,7 @@ namespace UnityEngine
 
         internal override void OnCloned() { verts = new List<UIVertex>(verts); }
 
-
         public void SetMaterial(Material material, Texture texture) { mat = material; tex = texture; }
-        public Material GetMaterial() { return mat; }
         internal Texture texture { get { return tex; } }
         public void SetVertices(List<UIVertex> vertices, int size)
         {

@@ -36,8 +36,6 @@ namespace UnityEngine.UI
             layoutQueue.Remove(element);
             graphicQueue.Remove(element);
         }
-        public static bool IsRebuildingLayout() { return performingLayout; }
-        public static bool IsRebuildingGraphics() { return performingGraphics; }
 
         static bool Valid(ICanvasElement e) { return e != null && !e.IsDestroyed(); }
         static int Depth(ICanvasElement e)

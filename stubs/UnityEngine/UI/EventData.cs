@@ -15,11 +15,6 @@ namespace UnityEngine.EventSystems
         public virtual void Use() { isUsed = true; }
         public virtual void Reset() { isUsed = false; }
 
-        public GameObject selectedObject
-        {
-            get { return system != null ? system.currentSelectedGameObject : null; }
-            set { if (system != null) system.SetSelectedGameObject(value, this); }
-        }
     }
 
     public struct RaycastResult
@@ -86,7 +81,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.module != null ? pointerCurrentRaycast.module.eventCamera : null; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.module != null ? pointerPressRaycast.module.eventCamera : null; } }
 
         public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }

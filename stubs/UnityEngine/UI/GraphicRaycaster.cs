@@ -11,8 +11,6 @@ namespace UnityEngine.UI
     {
         [SerializeField] bool m_IgnoreReversedGraphics = true;
 
-        public bool ignoreReversedGraphics { get { return m_IgnoreReversedGraphics; } set { m_IgnoreReversedGraphics = value; } }
-
         Canvas canvas { get { return GetComponent<Canvas>(); } }
 
         public override Camera eventCamera

@@ -17,7 +17,6 @@ namespace UnityEngine.UI
             set { if (m_ShowMaskGraphic == value) return; m_ShowMaskGraphic = value; var g = graphic; if (g != null) g.SetMaterialDirty(); }
         }
 
-        public virtual bool MaskEnabled() { return IsActive() && graphic != null; }
         public virtual bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera)
         {
             return !isActiveAndEnabled || RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);

@@ -24,7 +24,6 @@ namespace UnityEngine
         public IList<UICharInfo> characters { get { return charList.AsReadOnly(); } }
         public IList<UILineInfo> lines { get { return lineList.AsReadOnly(); } }
         public int vertexCount { get { return vertList.Count; } }
-        public int characterCount { get { return charList.Count; } }
         public int lineCount { get { return lineList.Count; } }
         public Rect rectExtents { get; private set; }
 

@@ -26,8 +26,6 @@ namespace UnityEngine
         public Color32 color;
         public Vector2 uv0;
         public Vector2 uv1;
-        public Vector2 uv2;
-        public Vector2 uv3;
 
         public static UIVertex simpleVert = new UIVertex
         {
@@ -73,6 +71,5 @@ namespace UnityEngine
         public HorizontalWrapMode horizontalOverflow;
         public Vector2 generationExtents;
         public Vector2 pivot;
-        public bool generateOutOfBounds;
     }
 }

@@ -25,7 +25,6 @@ namespace UnityEngine.Events
         // A snapshot, so listeners may add or remove listeners while the event runs.
         protected Delegate[] Calls { get { return calls.ToArray(); } }
 
-        public void RemoveAllListeners() { calls.Clear(); }
     }
 
     [Serializable]

@@ -11,7 +11,6 @@ namespace UnityEngine.UI
         readonly List<int> indices = new List<int>();
 
         public int currentVertCount { get { return vertices.Count; } }
-        public int currentIndexCount { get { return indices.Count; } }
 
         internal List<UIVertex> Vertices { get { return vertices; } }
 
