@@ -55,13 +55,6 @@ public class KCP
         return 0;
     }
 
-    public int WndSize(int sndwnd, int rcvwnd)
-    {
-        if (sndwnd > 0) sndWnd = (uint)sndwnd;
-        if (rcvwnd > 0) rcvWnd = (uint)Math.Max(rcvwnd, WND_RCV);
-        return 0;
-    }
-
     // Queues one message; 0 on success, -2 when it needs more fragments than a receive window holds.
     public int Send(byte[] data)
     {

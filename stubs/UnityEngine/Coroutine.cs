@@ -96,6 +96,5 @@ namespace UnityEngine
     {
         public virtual bool isDone { get; internal set; } = true;
         public virtual float progress { get { return isDone ? 1f : 0f; } }
-        public int priority { get; set; }
     }
 }

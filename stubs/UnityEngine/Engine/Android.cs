@@ -26,15 +26,12 @@ namespace UnityEngine
         public T Call<T>(string methodName, params object[] args) { if (isActivity) return AndroidSdk.UnityPlayerActivity.Call<T>(methodName, args); Log(methodName, args); return default(T); }
         public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
-        public T Get<T>(string fieldName) { Log(fieldName, null); return default(T); }
-        public void Set<T>(string fieldName, T val) { Log(fieldName, new object[] { val }); }
         public T GetStatic<T>(string fieldName)
         {
             Log(fieldName, null);
             if (fieldName == "currentActivity" && typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject("android.app.Activity") { isActivity = true };
             return default(T);
         }
-        public void SetStatic<T>(string fieldName, T val) { Log(fieldName, new object[] { val }); }
         public void Dispose() { }
     }
 

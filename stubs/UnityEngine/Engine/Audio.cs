@@ -120,6 +120,5 @@ namespace UnityEngine
     {
         static float vol = 1f;
         public static float volume { get { return vol; } set { vol = Mathf.Clamp01(value); } }
-        public static bool pause { get; set; }
     }
 }

@@ -15,7 +15,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
         public TouchPhase phase { get; set; }
     }
@@ -95,13 +94,11 @@ namespace UnityEngine
     {
         EventType typeValue, raw;
         public static Event current { get; set; }
-        // Setting the type sets the raw type too; Use() marks the event used but keeps its raw type.
+        // Setting the type sets the raw type too.
         public EventType type { get { return typeValue; } set { typeValue = raw = value; } }
         public EventType rawType { get { return raw; } }
         public KeyCode keyCode { get; set; }
-        public char character { get; set; }
         public Vector2 mousePosition { get; set; }
-        public void Use() { typeValue = EventType.Used; }
     }
 
     public sealed class GUIStyle

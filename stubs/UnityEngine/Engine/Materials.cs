@@ -87,13 +87,9 @@ namespace UnityEngine
         public Color GetColor(string name) { Vector4 v; return P.vectors.TryGetValue(name, out v) ? new Color(v.x, v.y, v.z, v.w) : new Color(0f, 0f, 0f, 0f); }
 
         public void SetVector(string name, Vector4 value) { P.vectors[name] = value; }
-        public Vector4 GetVector(string name) { Vector4 v; return P.vectors.TryGetValue(name, out v) ? v : new Vector4(0f, 0f, 0f, 0f); }
 
         public void SetFloat(string name, float value) { P.floats[name] = value; }
         public float GetFloat(string name) { float f; return P.floats.TryGetValue(name, out f) ? f : 0f; }
-
-        public void SetInt(string name, int value) { SetFloat(name, value); }
-        public int GetInt(string name) { return (int)GetFloat(name); }
 
         public void SetTexture(string name, Texture value) { P.textures[name] = value; }
         public Texture GetTexture(string name) { Texture t; return P.textures.TryGetValue(name, out t) ? t : null; }

@@ -1,5 +1,5 @@
 // Stand-in for Unity's platform classes (engine not available): Screen (1280x720 unless SCREEN_WIDTH /
-// SCREEN_HEIGHT / SCREEN_DPI say otherwise, or SetResolution), SystemInfo read from this machine
+// SCREEN_HEIGHT say otherwise), SystemInfo read from this machine
 // (/proc, /sys, /etc on Linux), Handheld (no device: nothing vibrates), Caching, and Network.player
 // with this machine's address.
 using System;
@@ -22,13 +22,10 @@ namespace UnityEngine
 
     public static class Screen
     {
-        static int? w, h;
         static int Env(string name, int fallback) { int v; return int.TryParse(Environment.GetEnvironmentVariable(name), out v) && v > 0 ? v : fallback; }
 
-        public static int width { get { return w ?? Env("SCREEN_WIDTH", 1280); } }
-        public static int height { get { return h ?? Env("SCREEN_HEIGHT", 720); } }
-        public static bool fullScreen { get; set; }
-        public static void SetResolution(int width, int height, bool fullscreen) { w = width; h = height; fullScreen = fullscreen; }
+        public static int width { get { return Env("SCREEN_WIDTH", 1280); } }
+        public static int height { get { return Env("SCREEN_HEIGHT", 720); } }
 
         static ScreenOrientation? orient;
         public static ScreenOrientation orientation

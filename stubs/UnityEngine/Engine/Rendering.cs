@@ -101,7 +101,6 @@ namespace UnityEngine
     {
         Vector3[] verts = new Vector3[0];
         public Vector3[] vertices { get { return (Vector3[])verts.Clone(); } set { verts = value == null ? new Vector3[0] : (Vector3[])value.Clone(); RecalculateBounds(); } }
-        public int vertexCount { get { return verts.Length; } }
         public Bounds bounds { get; set; }
         public void RecalculateBounds()
         {

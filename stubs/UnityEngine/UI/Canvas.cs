@@ -92,13 +92,6 @@ namespace UnityEngine
 
         void OnEnable() { FitScreen(); }
         void LateUpdate() { FitScreen(); CanvasUpdateRegistry.PerformUpdate(); }
-
-        public static void ForceUpdateCanvases()
-        {
-            foreach (var root in GameObject.AllRoots())
-                foreach (var c in root.GetComponentsInChildren<Canvas>()) c.FitScreen();
-            CanvasUpdateRegistry.PerformUpdate();
-        }
     }
 
     public sealed class CanvasGroup : Behaviour, ICanvasRaycastFilter

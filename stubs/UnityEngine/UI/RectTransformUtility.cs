@@ -31,11 +31,6 @@ namespace UnityEngine
             return new Ray(t.TransformPoint(new Vector3(local.x, local.y, 0f)), t.TransformDirection(Vector3.forward));
         }
 
-        public static Ray ScreenPointToRay(Camera cam, Vector2 screenPos)
-        {
-            return cam != null ? cam.ScreenPointToRay(screenPos) : OverlayRay(DefaultCanvas(), screenPos);
-        }
-
         public static bool ScreenPointToWorldPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector3 worldPoint)
         {
             worldPoint = Vector3.zero;

@@ -50,12 +50,10 @@ namespace UnityEngine.UI
         public int resizeTextMinSize { get { return m_MinSize; } set { if (m_MinSize != value) { m_MinSize = value; Changed(); } } }
         public int resizeTextMaxSize { get { return m_MaxSize; } set { if (m_MaxSize != value) { m_MaxSize = value; Changed(); } } }
         public TextAnchor alignment { get { return m_Alignment; } set { if (m_Alignment != value) { m_Alignment = value; Changed(); } } }
-        public bool alignByGeometry { get { return m_AlignByGeometry; } set { if (m_AlignByGeometry != value) { m_AlignByGeometry = value; SetVerticesDirty(); } } }
         public int fontSize { get { return m_FontSize; } set { if (m_FontSize != value) { m_FontSize = value; Changed(); } } }
         public HorizontalWrapMode horizontalOverflow { get { return m_HorizontalOverflow; } set { if (m_HorizontalOverflow != value) { m_HorizontalOverflow = value; Changed(); } } }
         public VerticalWrapMode verticalOverflow { get { return m_VerticalOverflow; } set { if (m_VerticalOverflow != value) { m_VerticalOverflow = value; Changed(); } } }
         public float lineSpacing { get { return m_LineSpacing; } set { if (m_LineSpacing != value) { m_LineSpacing = value; Changed(); } } }
-        public FontStyle fontStyle { get { return m_FontStyle; } set { if (m_FontStyle != value) { m_FontStyle = value; Changed(); } } }
 
         public float pixelsPerUnit
         {

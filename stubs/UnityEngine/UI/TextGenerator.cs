@@ -23,8 +23,6 @@ namespace UnityEngine
         public IList<UIVertex> verts { get { return vertList.AsReadOnly(); } }
         public IList<UICharInfo> characters { get { return charList.AsReadOnly(); } }
         public IList<UILineInfo> lines { get { return lineList.AsReadOnly(); } }
-        public int vertexCount { get { return vertList.Count; } }
-        public int lineCount { get { return lineList.Count; } }
         public Rect rectExtents { get; private set; }
 
         public bool Populate(string str, TextGenerationSettings settings)

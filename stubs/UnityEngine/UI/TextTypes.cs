@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         public Font() { }
         public Font(string name) { this.name = name; }
-        public bool dynamic { get { return true; } }
     }
 
     [Serializable]
