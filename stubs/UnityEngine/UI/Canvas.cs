@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Canvas, CanvasGroup, CanvasRenderer and ICanvasRaycastFilter (engine not
 // available). A root screen-space canvas keeps its rect at the Screen size (divided by scaleFactor),
-// and once a frame (LateUpdate) or on ForceUpdateCanvases rebuilds the dirty layouts and graphics.
+// and once a frame (LateUpdate) rebuilds the dirty layouts and graphics.
 using System.Collections.Generic;
 using UnityEngine.UI;
 

@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.UI.CanvasUpdateRegistry and ICanvasElement (engine not available): the queues
-// of elements whose layout or graphic is dirty, rebuilt together by Canvas (each frame, or on
-// Canvas.ForceUpdateCanvases): layouts first, shallowest first, then graphics.
+// of elements whose layout or graphic is dirty, rebuilt together by Canvas each frame:
+// layouts first, shallowest first, then graphics.
 using System;
 using System.Collections.Generic;
 
