@@ -15,9 +15,7 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -80,7 +78,6 @@ namespace UnityEngine
         public static bool anyKeyDown { get { return InputState.keys.Values.Any(k => k.held && Recent(k)); } }
 
         public static float GetAxis(string axisName) { float v; return InputState.axes.TryGetValue(axisName, out v) ? v : 0f; }
-        public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 
         public static int touchCount { get { return InputState.touchList.Length; } }
         public static Touch[] touches { get { return (Touch[])InputState.touchList.Clone(); } }
@@ -97,13 +94,11 @@ namespace UnityEngine
     {
         EventType typeValue, raw;
         public static Event current { get; set; }
-        // Setting the type sets the raw type too; Use() marks the event used but keeps its raw type.
+        // Setting the type sets the raw type too.
         public EventType type { get { return typeValue; } set { typeValue = raw = value; } }
         public EventType rawType { get { return raw; } }
         public KeyCode keyCode { get; set; }
-        public char character { get; set; }
         public Vector2 mousePosition { get; set; }
-        public void Use() { typeValue = EventType.Used; }
     }
 
     public sealed class GUIStyle

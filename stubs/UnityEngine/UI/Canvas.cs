@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Canvas, CanvasGroup, CanvasRenderer and ICanvasRaycastFilter (engine not
 // available). A root screen-space canvas keeps its rect at the Screen size (divided by scaleFactor),
-// and once a frame (LateUpdate) or on ForceUpdateCanvases rebuilds the dirty layouts and graphics.
+// and once a frame (LateUpdate) rebuilds the dirty layouts and graphics.
 using System.Collections.Generic;
 using UnityEngine.UI;
 
@@ -92,13 +92,6 @@ namespace UnityEngine
 
         void OnEnable() { FitScreen(); }
         void LateUpdate() { FitScreen(); CanvasUpdateRegistry.PerformUpdate(); }
-
-        public static void ForceUpdateCanvases()
-        {
-            foreach (var root in GameObject.AllRoots())
-                foreach (var c in root.GetComponentsInChildren<Canvas>()) c.FitScreen();
-            CanvasUpdateRegistry.PerformUpdate();
-        }
     }
 
     public sealed class CanvasGroup : Behaviour, ICanvasRaycastFilter
@@ -111,23 +104,16 @@ namespace UnityEngine
         public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return blocksRaycasts; }
     }
 
-    // Holds what a Graphic hands over for drawing: color, material, texture and the built vertices.
+    // Holds what a Graphic hands over for drawing: material, texture and the built vertices.
     public sealed class CanvasRenderer : Component
     {
-        Color color = new Color(1f, 1f, 1f, 1f);
         Material mat;
         Texture tex;
         List<UIVertex> verts = new List<UIVertex>();
 
         internal override void OnCloned() { verts = new List<UIVertex>(verts); }
 
-
-        public void SetColor(Color c) { color = c; }
-        public Color GetColor() { return color; }
-        public void SetAlpha(float alpha) { color.a = alpha; }
-        public float GetAlpha() { return color.a; }
         public void SetMaterial(Material material, Texture texture) { mat = material; tex = texture; }
-        public Material GetMaterial() { return mat; }
         internal Texture texture { get { return tex; } }
         public void SetVertices(List<UIVertex> vertices, int size)
         {

@@ -1,11 +1,9 @@
 // Stand-in for the UnityEngine.EventSystems event data (engine not available): BaseEventData,
-// PointerEventData, AxisEventData and RaycastResult, plain state that the EventSystem or a test fills in.
+// PointerEventData and RaycastResult, plain state that the EventSystem or a test fills in.
 using System.Collections.Generic;
 
 namespace UnityEngine.EventSystems
 {
-    public enum MoveDirection { Left, Up, Right, Down, None }
-
     public class BaseEventData
     {
         readonly EventSystem system;
@@ -17,18 +15,6 @@ namespace UnityEngine.EventSystems
         public virtual void Use() { isUsed = true; }
         public virtual void Reset() { isUsed = false; }
 
-        public GameObject selectedObject
-        {
-            get { return system != null ? system.currentSelectedGameObject : null; }
-            set { if (system != null) system.SetSelectedGameObject(value, this); }
-        }
-    }
-
-    public class AxisEventData : BaseEventData
-    {
-        public Vector2 moveVector { get; set; }
-        public MoveDirection moveDir { get; set; }
-        public AxisEventData(EventSystem eventSystem) : base(eventSystem) { moveVector = Vector2.zero; moveDir = MoveDirection.None; }
     }
 
     public struct RaycastResult
@@ -95,7 +81,6 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        public Camera enterEventCamera { get { return pointerCurrentRaycast.module != null ? pointerCurrentRaycast.module.eventCamera : null; } }
         public Camera pressEventCamera { get { return pointerPressRaycast.module != null ? pointerPressRaycast.module.eventCamera : null; } }
 
         public bool IsPointerMoving() { return delta.sqrMagnitude > 0f; }
