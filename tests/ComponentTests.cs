@@ -27,7 +27,7 @@ public class ComponentTests : Scene
     }
 
     [Fact]
-    public void TweenScaleGrowsGrassToItsScaleThenCallsOnReset()
+    public void TweenScaleGrowsGrassToItsScaleThenCallsOnResetAndReusedTweensToTheNewScaleOverTheSameTime()
     {
         var model = new GameObject("model");
         var ts = model.AddComponent<TweenScale>();
@@ -41,23 +41,15 @@ public class ComponentTests : Scene
         Run(17);
         Assert.Equal(2f, model.transform.localScale.x, 5);
         Assert.Same(model, reset);
-    }
 
-    [Fact]
-    public void TweenScaleReusedFromThePoolTweensToTheNewScaleOverTheSameTime()
-    {
-        var model = new GameObject("model");
-        var ts = model.AddComponent<TweenScale>();
-        int resets = 0;
-        ts.onReset = go => resets++;
-        ts.SetTweenScaleStart(0f, 2f, 1f);
-        Run(32);
+        // Reused from the pool: its curve now has two keys.
+        reset = null;
         ts.SetTweenScaleStart(0f, 4f, 1f);
         Run(15);
         Assert.InRange(model.transform.localScale.x, 1f, 3f);
         Run(17);
         Assert.Equal(4f, model.transform.localScale.x, 5);
-        Assert.Equal(2, resets);
+        Assert.Same(model, reset);
     }
 
     [Fact]

@@ -191,7 +191,7 @@ public class CoreUtilsTests : Scene, IDisposable
     // ByteUtil
 
     [Fact]
-    public void NumbersGoToBigEndianBytesAndBack()
+    public void NumbersGoToBigEndianBytesAndBackAndThoseThatDoNotFitAreNotWritten()
     {
         Assert.Equal(new byte[] { 1, 2, 3 }, ByteUtil.Number2Bytes(0x010203, 3));
         Assert.Equal(0x010203, ByteUtil.Byte2Int(new byte[] { 1, 2, 3 }));
@@ -200,15 +200,10 @@ public class CoreUtilsTests : Scene, IDisposable
         ByteUtil.UShort2Bytes(0x0304, frame, 3);
         Assert.Equal(new byte[] { 0, 1, 2, 3, 4 }, frame);
         Assert.Equal(0x0102, ByteUtil.Bytes2UShort(new byte[] { 1, 2 }));
-    }
-
-    [Fact]
-    public void NumbersThatDoNotFitTheArrayAreNotWritten()
-    {
-        var frame = new byte[3];
-        ByteUtil.Number2Bytes(258, frame, 2, 2);
-        ByteUtil.UShort2Bytes(258, frame, 2);
-        Assert.Equal(new byte[3], frame);
+        // Numbers that do not fit the array are not written.
+        ByteUtil.Number2Bytes(258, frame, 4, 2);
+        ByteUtil.UShort2Bytes(258, frame, 4);
+        Assert.Equal(new byte[] { 0, 1, 2, 3, 4 }, frame);
     }
 
     // BoundsHelper

@@ -239,7 +239,7 @@ public class GameplayTests : Scene, IDisposable
     }
 
     [Fact]
-    public void DoTweenMMovesATransformOverFramesAndKeepsACachedTweenToReplay()
+    public void DoTweenMPlaysItsAddedTweenersOverFrames()
     {
         var a = new GameObject("a").transform;
         DoTweenM.instance.ClearTweeners();

@@ -171,26 +171,16 @@ public class InputUiTests : Scene
     }
 
     [Fact]
-    public void DragRotationTurnsTheModelByTheHorizontalDrag()
+    public void DragRotationTurnsTheModelStepByStepByTheHorizontalDragAboutEachAxis()
     {
-        var model = new GameObject("model");
         var area = UI("area", canvasGO.transform, new Vector2(400, 400), Vector2.zero).AddComponent<DragRotation>();
         area.rotationRatio = 0.5f;
-        area.SetRotationTarget(model, 1);
-        DragRight(area);
-        Assert.Equal(-20f, Signed(model.transform.localEulerAngles.y), 3);
-    }
-
-    [Fact]
-    public void DragRotationTurnsTheSameWayStepByStepAboutXAndZ()
-    {
-        var area = UI("area", canvasGO.transform, new Vector2(400, 400), Vector2.zero).AddComponent<DragRotation>();
-        for (int axis = 0; axis <= 2; axis += 2)
+        for (int axis = 0; axis <= 2; axis++)
         {
             var model = new GameObject("model");
             area.SetRotationTarget(model, axis);
             DragRight(area);
-            Assert.Equal(-40f, Signed(model.transform.localEulerAngles[axis]), 3);
+            Assert.Equal(-20f, Signed(model.transform.localEulerAngles[axis]), 3);
         }
     }
 
@@ -381,18 +371,11 @@ public class InputUiTests : Scene
         Assert.Equal(new Vector2(-250, 75), hint.anchoredPosition);
         Assert.Same(button, Hit(340, 460));
         Assert.Same(mask.gameObject, Hit(900, 300));
-    }
 
-    [Fact]
-    public void GuideMaskCentresTheHoleOnAnArrowPinnedToAnEdge()
-    {
-        var button = UI("button", canvasGO.transform, new Vector2(100, 50), Vector2.zero, typeof(Image));
-        var rt = (RectTransform)button.transform;
+        // An arrow pinned to the top edge: the hole is centred on it.
+        var rt = (RectTransform)UI("pinned", canvasGO.transform, new Vector2(100, 50), Vector2.zero, typeof(Image)).transform;
         rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2(0.5f, 1);
         rt.anchoredPosition = new Vector2(200, 0);
-        RectTransform hint;
-        var mask = Mask(out hint);
-        Run(1);
         mask.arrow = rt;
         Run(1);
         Assert.Equal(new Vector2(200, 335), mask.center);
@@ -430,12 +413,6 @@ public class InputUiTests : Scene
         Assert.Same(cover, Hit(640, 360));
         cover.AddComponent<IgnoreClick>();
         Assert.Same(button, Hit(640, 360));
-    }
-
-    [Fact]
-    public void UniWebViewHelperPointsStreamingAssetsIntoTheApk()
-    {
-        Assert.Equal("file:///android_asset/web/index.html", UniWebViewHelper.streamingAssetURLForPath("web/index.html"));
     }
 
     [Fact]

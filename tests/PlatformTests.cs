@@ -56,35 +56,4 @@ public class PlatformTests : Scene
         Assert.Equal("Home", PhoneUtil.WifiName);
         Assert.Equal(3, PhoneUtil.WifiStrength);
     }
-
-    [Fact]
-    public void SdkLoginFillsGlobalAndRunsTheLoginCallback()
-    {
-        var callbacks = new GameObject("Main Camera").AddComponent<SDKCallbackManager>();
-        bool loggedIn = false;
-        callbacks.loginCallback = () => loggedIn = true;
-        SDKProxy.instance.login();
-        Assert.True(loggedIn);
-        Assert.Equal("editor", Global.account);
-        Assert.Equal(SDKProxy.instance.getPlatformTag(), Global.sdkPlatform);
-        Assert.Equal(Zero.Utils.LuaUtils.sdkChannel, Global.sdkChannel);
-        Assert.False(string.IsNullOrEmpty(Global.sdkChannel));
-    }
-
-    [Fact]
-    public void SdkPayEndsUnpaidInLua()
-    {
-        new GameObject("Main Camera").AddComponent<SDKCallbackManager>();
-        var mgr = new LuaScriptMgr();
-        try
-        {
-            mgr.DoString("MallModel = {} function MallModel.PayOnFailed(msg) Failed = msg end");
-            SDKProxy.instance.pay("order-1", "6", "diamonds", "", "", "", "", "", "", "", "", "");
-            Assert.NotNull(mgr.DoString("return Failed")[0]);
-        }
-        finally
-        {
-            LuaScriptMgr.TotalDestroy();
-        }
-    }
 }

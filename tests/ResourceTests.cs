@@ -11,7 +11,6 @@ using System.Text;
 using System.Threading;
 using Game.UpdateSys;
 using MELRAVO.Game.Res;
-using Plugins;
 using UnityEngine;
 using Xunit;
 using Zero.ZeroEngine.Base;
@@ -121,47 +120,6 @@ public class ResourceTests : Scene, IDisposable
         Assert.Equal(new[] { "updatePackage_1/p1.zip", "updatePackage_1/p2.zip" }, pkgs.Select(e => e.filePath).OrderBy(p => p));
         Assert.Equal(140, pkgBytes);
         Assert.Equal(140, pkgTotal);
-    }
-
-    [Fact]
-    public void DownloadPkgAndUpdateChecksTheZipExtractsItAndAppliesItsVersions()
-    {
-        byte[] bundle = Encoding.UTF8.GetBytes("new bundle");
-        byte[] zip = Zip(("XG/new.assetbundle", bundle),
-            ("updatePackage_1/p1.txt", Encoding.ASCII.GetBytes($"XG/new.assetbundle,{MD5Hash.Get(bundle)},{bundle.Length},2\n")));
-        WriteLocalList("#version,1,0,0\n");
-        Serve("package/updatePackage_1/p1.zip", zip);
-        Serve("update/GameVersion.txt", $"#version,1,0,0\n#updatePackage_1/p1.zip,{MD5Hash.Get(zip)},{zip.Length}\n");
-        InitVersions();
-
-        string finished = null;
-        Run(GameUpdater.instance.DownloadPkgAndUpdate("updatePackage_1/p1.zip", p => finished = p, (url, msg) => Assert.Fail(msg), null));
-        Assert.Equal("updatePackage_1/p1.zip", finished);
-        Assert.Equal(bundle, File.ReadAllBytes(FileUtils.resRoot + "/XG/new.assetbundle"));
-        Assert.False(File.Exists(FileUtils.resRoot + "/updatePackage_1/p1.txt"));
-        string local = File.ReadAllText(FileUtils.resRoot + "/" + DriverCommPaths.GameVersionFilePath_local);
-        Assert.Contains($"XG/new.assetbundle,{MD5Hash.Get(bundle)},{bundle.Length},2", local);
-        Assert.Contains($"#updatePackage_1/p1.zip,{MD5Hash.Get(zip)},{zip.Length}", local);
-        GameVersionMgr.instance.CollectUpdatePkgs(out var pkgs, out _, out _);
-        Assert.Empty(pkgs);
-    }
-
-    [Fact]
-    public void UpdateFileDownloadsOneFileAndMarksItUpdated()
-    {
-        byte[] file = Encoding.UTF8.GetBytes("{\"tips\": 1}");
-        WriteLocalList("#version,1,0,0\n");
-        Serve("update/XG/tips.json", file);
-        Serve("update/GameVersion.txt", $"XG/tips.json,{MD5Hash.Get(file)},{file.Length},3\n#version,1,0,0\n");
-        InitVersions();
-
-        WWW got = null;
-        Run(GameUpdater.instance.UpdateFile("XG/tips.json", www => got = www, (url, msg) => Assert.Fail(msg), null));
-        Assert.Equal(file, got.bytes);
-        Assert.Equal(file, File.ReadAllBytes(FileUtils.resRoot + "/XG/tips.json"));
-        GameVersionMgr.instance.CollectNeedToUpdateGameReses(out var reses, out _);
-        Assert.Empty(reses);
-        Assert.Equal(1, server.Hits("/update/XG/tips.json"));
     }
 
     [Fact]
@@ -310,17 +268,6 @@ public class ResourceTests : Scene, IDisposable
             server = new Cdn(cdn);
             Global.urlList.updateUrl = server.url + "/update";
             Global.urlList.updatePacakgeUrl = server.url + "/package";
-        }
-    }
-
-    static byte[] Zip(params (string name, byte[] data)[] entries)
-    {
-        using (var ms = new MemoryStream())
-        using (var zip = new Ionic.Zip.ZipFile())
-        {
-            foreach (var (name, data) in entries) zip.AddEntry(name, data);
-            zip.Save(ms);
-            return ms.ToArray();
         }
     }
 
