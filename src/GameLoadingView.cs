@@ -20,8 +20,6 @@ public class GameLoadingView
         }
     }
 
-    private string _notice = "";
-
     public bool isShowNotice()
     {
         return Zero.UI.FirstLoadView.instance != null && Zero.UI.FirstLoadView.instance.ViewGO != null;
@@ -29,12 +27,7 @@ public class GameLoadingView
 
     public void SetNotice(string notice)
     {
-        _notice = notice;
         GameObject view = Zero.UI.FirstLoadView.instance.ViewGO;
-        Transform tip = view.transform.Find("Tips");
-        if (tip != null)
-        {
-            tip.GetComponent<Text>().text = _notice;
-        }
+        view.transform.Find("Tips").GetComponent<Text>().text = notice;
     }
 }
