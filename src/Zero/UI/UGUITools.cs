@@ -399,7 +399,7 @@ namespace Zero.UI
                 return null;
             }
             string path = Path.Combine(Application.persistentDataPath, fileName);
-            return File.Exists(path) ? File.ReadAllBytes(path) : null;
+            return FileHelper.ReadBinFile(path);
         }
 
         /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.IO;
 using Plugins.Utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -74,7 +73,7 @@ namespace Zero.Utils
         /// </summary>
         public static byte[] ReadFile(string path)
         {
-            return File.Exists(path) ? File.ReadAllBytes(path) : null;
+            return FileHelper.ReadBinFile(path);
         }
 
         private void TrimCache()

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using Plugins.Utils;
 using UnityEngine;
 using UnityEngine.UI;
@@ -125,7 +124,7 @@ namespace Zero.Utils
         /// </summary>
         public static byte[] ReadFile(string path)
         {
-            return File.Exists(path) ? File.ReadAllBytes(path) : null;
+            return FileHelper.ReadBinFile(path);
         }
 
         private void UseUrl(string url)
