@@ -39,7 +39,7 @@ public class FileUtils
     /// </summary>
     public static string GetMd5ByUrl(string url)
     {
-        return MD5Hash.Get(Encoding.ASCII.GetBytes(url)).ToUpper();
+        return Zero.Utils.LuaUtils.instance.GetMd5ByUrl(url);
     }
 
     public static bool DeleteFile(string path)
