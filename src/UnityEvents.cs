@@ -1,35 +1,7 @@
 using System;
-using System.Collections.Generic;
-using System.Runtime.CompilerServices;
 using LuaInterface;
 using UnityEngine;
 using UnityEngine.Events;
-
-/// <summary>
-/// The delegate AddListener made for each Lua function on each event, so that RemoveListener given
-/// the same Lua function removes that delegate (a new one would equal nothing the event holds).
-/// Kept only as long as the event lives.
-/// </summary>
-static class LuaEventListeners
-{
-    static readonly ConditionalWeakTable<object, List<KeyValuePair<LuaFunction, Delegate>>> added = new ConditionalWeakTable<object, List<KeyValuePair<LuaFunction, Delegate>>>();
-
-    public static void Add(object evt, LuaFunction func, Delegate call)
-    {
-        added.GetOrCreateValue(evt).Add(new KeyValuePair<LuaFunction, Delegate>(func, call));
-    }
-
-    public static T Take<T>(object evt, LuaFunction func) where T : class
-    {
-        List<KeyValuePair<LuaFunction, Delegate>> calls;
-        if (!added.TryGetValue(evt, out calls)) return null;
-        int i = calls.FindIndex(c => c.Key.Equals(func));
-        if (i < 0) return null;
-        Delegate call = calls[i].Value;
-        calls.RemoveAt(i);
-        return call as T;
-    }
-}
 
 
 /// <summary>
@@ -144,7 +116,8 @@ public class UnityEvent_Vector3Wrap
         }
         else
         {
-            arg0 = LuaEventListeners.Take<UnityAction<Vector3>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
+            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
+            arg0 = LuaEventListeners.Take<UnityAction<Vector3>>(obj, func);
         }
 
         obj.RemoveListener(arg0);
@@ -247,7 +220,8 @@ public class UnityEvent_boolWrap
         }
         else
         {
-            arg0 = LuaEventListeners.Take<UnityAction<bool>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
+            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
+            arg0 = LuaEventListeners.Take<UnityAction<bool>>(obj, func);
         }
 
         obj.RemoveListener(arg0);
@@ -343,7 +317,8 @@ public class UnityEvent_floatWrap
         }
         else
         {
-            arg0 = LuaEventListeners.Take<UnityAction<float>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
+            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
+            arg0 = LuaEventListeners.Take<UnityAction<float>>(obj, func);
         }
 
         obj.RemoveListener(arg0);
@@ -441,7 +416,8 @@ public class UnityEvent_intWrap
         }
         else
         {
-            arg0 = LuaEventListeners.Take<UnityAction<int>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
+            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
+            arg0 = LuaEventListeners.Take<UnityAction<int>>(obj, func);
         }
 
         obj.RemoveListener(arg0);
@@ -540,7 +516,8 @@ public class UnityEvent_stringWrap
         }
         else
         {
-            arg0 = LuaEventListeners.Take<UnityAction<string>>(obj, LuaScriptMgr.GetLuaFunction(L, 2));
+            LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
+            arg0 = LuaEventListeners.Take<UnityAction<string>>(obj, func);
         }
 
         obj.RemoveListener(arg0);
