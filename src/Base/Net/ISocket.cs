@@ -17,8 +17,6 @@ namespace Base.Net
         void statusListener(NetStatusCallback listener);
         void connect(string ip, int port);
         void connectUDP(string ip, int port);
-        void reConnect();
-        void setTryNum(int num);
         void update();
         void close();
         void closeUDP();
@@ -26,6 +24,5 @@ namespace Base.Net
         void send(LuaStringBuffer msdata, byte framID, byte wayID);
         void sendByUDP(LuaStringBuffer msdata, byte framID, byte wayID);
         bool connected();
-        bool isUDPAvaliable();
     }
 }
