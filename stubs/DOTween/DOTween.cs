@@ -20,8 +20,7 @@ namespace DG.Tweening
     public enum Ease { InQuad, OutQuad, OutBack, InOutBack }
     public enum LoopType { Restart, Yoyo }
     public enum AxisConstraint { X = 2, Y = 4, Z = 8 }
-    // ErrorsOnly keeps quiet the warning written when safe mode kills a failing tween.
-    public enum LogBehaviour { Default, ErrorsOnly }
+    public enum LogBehaviour { }
 
     public interface IDOTweenInit
     {
@@ -34,10 +33,6 @@ namespace DG.Tweening
     {
         static readonly List<Tween> tweens = new List<Tween>();
         static DOTweenRunner runner;
-        // Safe mode: a tween whose target was destroyed, or whose getter or setter throws, is killed instead
-        // of breaking the frame, and an exception in a callback is logged.
-        internal static bool safeMode = true;
-        static LogBehaviour logBehaviour = LogBehaviour.Default;
 
         sealed class Settings : IDOTweenInit
         {
@@ -49,11 +44,11 @@ namespace DG.Tweening
             }
         }
 
-        // recycleAllByDefault is accepted; tweens are not pooled here, so a killed tween is never reused.
+        // Tweens are not pooled here, so a killed tween is never reused. Safe mode is always on: a tween whose
+        // target was destroyed, or whose getter or setter throws, is killed instead of breaking the frame, and
+        // an exception in a callback is logged.
         public static IDOTweenInit Init(bool? recycleAllByDefault = null, bool? useSafeMode = null, LogBehaviour? logBehaviour = null)
         {
-            if (useSafeMode.HasValue) safeMode = useSafeMode.Value;
-            if (logBehaviour.HasValue) DOTween.logBehaviour = logBehaviour.Value;
             EnsureRunner();
             return new Settings();
         }
@@ -142,17 +137,11 @@ namespace DG.Tweening
             return Add(new Sequence());
         }
 
-        // Kills every tween without completing it or calling back; destroy also removes the updater.
+        // Kills every tween without completing it or calling back.
         public static void Clear(bool destroy = false)
         {
             foreach (var t in tweens.ToArray()) t.KillNow();
             tweens.Clear();
-            if (destroy && runner != null)
-            {
-                var go = runner.gameObject;
-                runner = null;
-                UnityEngine.Object.Destroy(go);
-            }
         }
 
         internal static ValueTweener<float> AxisTween(UnityEngine.Object target, DOGetter<Vector3> getter, DOSetter<Vector3> setter,
@@ -178,18 +167,16 @@ namespace DG.Tweening
             return t;
         }
 
-        internal static void Step(DOTweenRunner from, float deltaTime)
+        internal static void Step(float deltaTime)
         {
-            if (!ReferenceEquals(from, runner)) return;     // an updater let go by Clear(true), not yet destroyed
             foreach (var t in tweens.ToArray())
             {
                 if (!t.active || t.parent != null || !t.playing) continue;
-                if (!safeMode) { t.StepBy(deltaTime); continue; }
                 try { t.StepBy(deltaTime); }
                 catch (Exception e)
                 {
                     t.KillNow();
-                    if (logBehaviour != LogBehaviour.ErrorsOnly) Debug.LogWarning("DOTween: a tween was killed after an error (safe mode): " + e.Message);
+                    Debug.LogWarning("DOTween: a tween was killed after an error (safe mode): " + e.Message);
                 }
             }
             tweens.RemoveAll(t => !t.active || t.parent != null);
@@ -198,7 +185,6 @@ namespace DG.Tweening
         internal static void Fire(TweenCallback callback)
         {
             if (callback == null) return;
-            if (!safeMode) { callback(); return; }
             try { callback(); } catch (Exception e) { Debug.LogException(e); }
         }
 
@@ -258,7 +244,7 @@ namespace DG.Tweening
 
     internal sealed class DOTweenRunner : MonoBehaviour
     {
-        void Update() { DOTween.Step(this, Time.deltaTime); }
+        void Update() { DOTween.Step(Time.deltaTime); }
         void OnDestroy() { DOTween.RunnerDestroyed(this); }
     }
 }

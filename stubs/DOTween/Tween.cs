@@ -33,7 +33,7 @@ namespace DG.Tweening
         // Shows the tween at time t (0..Duration) of one loop.
         internal abstract void RenderAt(float t);
 
-        internal bool TargetGone { get { return DOTween.safeMode && !ReferenceEquals(target, null) && target == null; } }
+        internal bool TargetGone { get { return !ReferenceEquals(target, null) && target == null; } }
 
         internal void Render(float e)
         {
