@@ -1,18 +1,13 @@
-// Replacement for EasyTouch Controls' ETCJoystick and ETCAxis (absent): an on-screen joystick on a UI
+// Replacement for EasyTouch Controls' ETCJoystick (absent): an on-screen joystick on a UI
 // rect that reads the engine's Input each frame (touches, or the left mouse button). A finger that comes
 // down on it (Static) or in its area (Dynamic: the userArea rect when joystickArea is UserDefined, else the
 // whole screen; the joystick jumps under the finger) drives it until it lifts: the drag from the centre,
-// over half the joystick's width, is the axis values (length at most 1) and the thumb's offset. Without
+// over half the joystick's width (length at most 1), places the thumb. Without
 // IsNoOffsetThumb a Static joystick measures the drag from where the finger came down, so the thumb does
-// not jump. With enableKeySimulation the arrow keys drive the axes while no finger does. While not
+// not jump. With enableKeySimulation the arrow keys drive it while no finger does. While not
 // activated it ignores input and rests at zero; it is shown when visible, and a Dynamic one while held.
 using UnityEngine;
 using UnityEngine.UI;
-
-public class ETCAxis
-{
-    public float axisValue;
-}
 
 public class ETCJoystick : MonoBehaviour
 {
@@ -25,7 +20,6 @@ public class ETCJoystick : MonoBehaviour
     public JoystickArea joystickArea = JoystickArea.FullScreen;
     public bool enableKeySimulation;
     public bool IsNoOffsetThumb;
-    public ETCAxis axisX = new ETCAxis(), axisY = new ETCAxis();
 
     bool isActivated = true, isVisible = true;
     public bool activated { get { return isActivated; } set { isActivated = value; if (!value) Release(); } }
@@ -82,8 +76,6 @@ public class ETCJoystick : MonoBehaviour
     void Set(Vector2 axis)
     {
         if (axis.magnitude > 1f) axis = axis.normalized;
-        axisX.axisValue = axis.x;
-        axisY.axisValue = axis.y;
         if (thumb != null) thumb.localPosition = axis * (Rect.rect.width * 0.5f);
     }
 

@@ -1,4 +1,4 @@
-// Replacement for EasyTouch's EasyTouch and Gesture (absent): the EasyTouch component reads the engine's
+// Replacement for EasyTouch's EasyTouch and Gesture (absent; nothing reads a gesture): the EasyTouch component reads the engine's
 // Input every frame (the touches, or else the left mouse button as finger 0) and raises the static
 // On_TouchStart when a finger comes down, On_TouchDown each later frame it stays down and On_TouchUp when
 // it lifts. With autoSelect, a touch picks the collider under it through Camera.main; a touch that picks
@@ -10,10 +10,6 @@ using UnityEngine;
 
 public class Gesture
 {
-    public int fingerIndex;
-    public Vector2 position, startPosition, deltaPosition;
-    public float actionTime;
-    public GameObject pickedObject;
 }
 
 public class EasyTouch : MonoBehaviour
@@ -40,7 +36,7 @@ public class EasyTouch : MonoBehaviour
             picked.TryGetValue(f.id, out obj);
             if (f.phase == TouchPhase.Ended) picked.Remove(f.id);
             if (obj != null && obj.layer == ignoreLayer) continue;
-            var g = new Gesture { fingerIndex = f.id, position = f.position, startPosition = f.start, deltaPosition = f.delta, actionTime = Time.time - f.startTime, pickedObject = obj };
+            var g = new Gesture();
             var handler = f.phase == TouchPhase.Began ? On_TouchStart : f.phase == TouchPhase.Ended ? On_TouchUp : On_TouchDown;
             if (handler != null) handler(g);
         }
@@ -57,7 +53,7 @@ public class EasyTouch : MonoBehaviour
     // before has Moved (also when it stands still), one that is gone or reads Ended/Canceled has Ended.
     internal sealed class Fingers
     {
-        internal struct Finger { public int id; public Vector2 position, start, delta; public float startTime; public TouchPhase phase; }
+        internal struct Finger { public int id; public Vector2 position; public TouchPhase phase; }
 
         readonly Dictionary<int, Finger> down = new Dictionary<int, Finger>();
 
@@ -72,14 +68,14 @@ public class EasyTouch : MonoBehaviour
             foreach (var p in now)
             {
                 Finger f;
-                if (down.TryGetValue(p.Key, out f)) { f.delta = p.Value.Key - f.position; f.position = p.Value.Key; f.phase = p.Value.Value ? TouchPhase.Ended : TouchPhase.Moved; }
-                else if (!p.Value.Value) f = new Finger { id = p.Key, position = p.Value.Key, start = p.Value.Key, startTime = Time.time, phase = TouchPhase.Began };
+                if (down.TryGetValue(p.Key, out f)) { f.position = p.Value.Key; f.phase = p.Value.Value ? TouchPhase.Ended : TouchPhase.Moved; }
+                else if (!p.Value.Value) f = new Finger { id = p.Key, position = p.Value.Key, phase = TouchPhase.Began };
                 else continue;
                 if (f.phase == TouchPhase.Ended) down.Remove(p.Key); else down[p.Key] = f;
                 result.Add(f);
             }
             foreach (var id in new List<int>(down.Keys))
-                if (!now.ContainsKey(id)) { var f = down[id]; f.delta = Vector2.zero; f.phase = TouchPhase.Ended; down.Remove(id); result.Add(f); }
+                if (!now.ContainsKey(id)) { var f = down[id]; f.phase = TouchPhase.Ended; down.Remove(id); result.Add(f); }
             return result;
         }
     }
