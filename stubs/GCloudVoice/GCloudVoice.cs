@@ -10,10 +10,7 @@ namespace gcloud_voice
         public enum GCloudVoiceCompleteCode
         {
             GV_ON_JOINROOM_SUCC = 1,
-            GV_ON_JOINROOM_TIMEOUT,
-            GV_ON_JOINROOM_SVR_ERR,
-            GV_ON_JOINROOM_UNKNOWN,
-            GV_ON_QUITROOM_SUCC,
+            GV_ON_QUITROOM_SUCC = 5,
         }
 
         public delegate void JoinRoomCompleteHandler(GCloudVoiceCompleteCode code, string roomName, int memberID);
