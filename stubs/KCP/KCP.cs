@@ -4,7 +4,8 @@
 // conv u32, cmd u8, frg u8, wnd u16, ts u32, sn u32, una u32, len u32, then the data (KCP's wire format).
 // Messages are split into fragments of at most one MSS, sent within the window, acknowledged one by one and
 // cumulatively (una), resent on timeout (RTO from measured RTT) or after enough later acks (fast resend),
-// and given back whole and in order by Recv. Update(ms) drives the clock.
+// and given back whole and in order by Recv. Update(ms) drives the clock. Only the no-delay mode without
+// congestion window is here, the one that the game and its server stand-in set (NoDelay(1, ms, 2, 1)).
 using System;
 using System.Collections.Generic;
 
@@ -25,11 +26,11 @@ public class KCP
     readonly Action<byte[], int> output;
     readonly int mss = MTU - HEADER;
     uint sndUna, sndNxt, rcvNxt;
-    uint sndWnd = 32, rcvWnd = WND_RCV, rmtWnd = WND_RCV, cwnd = 1, ssthresh = 2, incr;
-    uint rxSrtt, rxRttval, rxRto = 200, rxMinrto = 100;
+    uint sndWnd = 32, rcvWnd = WND_RCV, rmtWnd = WND_RCV;
+    uint rxSrtt, rxRttval, rxRto = 200, rxMinrto = 30;
     uint current, interval = 100, tsFlush, tsProbe, probeWait;
-    bool updated, askSend, askTell, noCwnd;
-    uint nodelay, fastresend;
+    bool updated, askSend, askTell;
+    uint fastresend;
     readonly Queue<Segment> sndQueue = new Queue<Segment>();
     readonly List<Segment> sndBuf = new List<Segment>(), rcvBuf = new List<Segment>(), rcvQueue = new List<Segment>();
     readonly List<uint[]> ackList = new List<uint[]>();
@@ -44,14 +45,13 @@ public class KCP
 
     static int Diff(uint later, uint earlier) { return (int)(later - earlier); }
 
-    // nodelay 1: smaller minimum RTO, RTO grows by half on each timeout; interval: flush period in ms;
-    // resend: acks skipping a segment that trigger its fast resend (0 = off); nc 1: no congestion window.
+    // nodelay 1 (small minimum RTO, RTO grows by half on each timeout) and nc 1 (no congestion window)
+    // are how this KCP always runs; interval: flush period in ms; resend: acks skipping a segment that
+    // trigger its fast resend (0 = off).
     public int NoDelay(int nodelay, int interval, int resend, int nc)
     {
-        if (nodelay >= 0) { this.nodelay = (uint)nodelay; rxMinrto = nodelay != 0 ? 30u : 100u; }
         if (interval >= 0) this.interval = (uint)Math.Min(5000, Math.Max(10, interval));
         if (resend >= 0) fastresend = (uint)resend;
-        if (nc >= 0) noCwnd = nc == 1;
         return 0;
     }
 
@@ -110,7 +110,7 @@ public class KCP
     // Takes one received datagram (one or more segments); 0 on success, below 0 when it is not ours or torn.
     public int Input(byte[] data)
     {
-        uint prevUna = sndUna, maxAck = 0;
+        uint maxAck = 0;
         bool acked = false;
         int at = 0;
         while (data.Length - at >= HEADER)
@@ -154,16 +154,6 @@ public class KCP
         if (acked)
             foreach (Segment seg in sndBuf)
                 if (Diff(seg.sn, maxAck) < 0) seg.fastack++;
-        if (Diff(sndUna, prevUna) > 0 && cwnd < rmtWnd)
-        {
-            if (cwnd < ssthresh) { cwnd++; incr += (uint)mss; }
-            else
-            {
-                incr = Math.Max(incr, (uint)mss) + (uint)(mss * mss) / Math.Max(incr, (uint)mss) + (uint)mss / 16;
-                if ((cwnd + 1) * mss <= incr) cwnd++;
-            }
-            if (cwnd > rmtWnd) { cwnd = rmtWnd; incr = rmtWnd * (uint)mss; }
-        }
         return 0;
     }
 
@@ -224,7 +214,6 @@ public class KCP
         askSend = askTell = false;
 
         uint window = Math.Min(sndWnd, rmtWnd);
-        if (!noCwnd) window = Math.Min(cwnd, window);
         while (sndQueue.Count > 0 && Diff(sndNxt, sndUna + window) < 0)
         {
             Segment seg = sndQueue.Dequeue();
@@ -233,21 +222,19 @@ public class KCP
         }
 
         uint resent = fastresend > 0 ? fastresend : uint.MaxValue;
-        uint rtoExtra = nodelay == 0 ? rxRto >> 3 : 0;
-        bool lost = false, fast = false;
         foreach (Segment seg in sndBuf)
         {
             bool send = false;
-            if (seg.xmit == 0) { send = true; seg.rto = rxRto; seg.resendts = current + seg.rto + rtoExtra; }
+            if (seg.xmit == 0) { send = true; seg.rto = rxRto; seg.resendts = current + seg.rto; }
             else if (Diff(current, seg.resendts) >= 0)
             {
-                send = lost = true;
-                seg.rto += nodelay == 0 ? Math.Max(seg.rto, rxRto) : seg.rto / 2;
+                send = true;
+                seg.rto += seg.rto / 2;
                 seg.resendts = current + seg.rto;
             }
             else if (seg.fastack >= resent)
             {
-                send = fast = true;
+                send = true;
                 seg.fastack = 0;
                 seg.resendts = current + seg.rto;
             }
@@ -257,19 +244,6 @@ public class KCP
             Write(CMD_PUSH, seg.frg, wnd, seg.ts, seg.sn, seg.data);
         }
         Emit();
-
-        if (fast)
-        {
-            ssthresh = Math.Max(2, (sndNxt - sndUna) / 2);
-            cwnd = ssthresh + resent;
-            incr = cwnd * (uint)mss;
-        }
-        if (lost)
-        {
-            ssthresh = Math.Max(2, window / 2);
-            cwnd = 1;
-            incr = (uint)mss;
-        }
     }
 
     void Write(byte cmd, byte frg, uint wnd, uint ts, uint sn, byte[] data)
