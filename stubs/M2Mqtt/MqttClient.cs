@@ -1,12 +1,11 @@
 // Replacement for M2Mqtt's MqttClient (M2Mqtt is absent; src/uPLibrary holds only four of its enum files):
 // an MQTT 3.1.1 client over plain TCP. Connect sends CONNECT and waits for CONNACK; a reader thread then
-// takes the broker's packets (PUBLISH at QoS 0/1/2 with PUBACK, PUBREC/PUBCOMP, SUBACK, PINGRESP) and raises
+// takes the broker's packets (PUBLISH at QoS 0/1, the game's subscription level, with PUBACK; SUBACK, PINGRESP) and raises
 // MqttMsgPublishReceived on that thread; a keep-alive timer sends PINGREQ when the client has been silent
 // for the keep-alive period and drops a broker that does not answer within another one. ConnectionClosed
 // is raised once when a connection ends, however it ends. Close drops the connection without DISCONNECT,
 // as Close does in the M2Mqtt build the game uses; Disconnect sends DISCONNECT first. TLS is not supported.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -22,7 +21,6 @@ namespace uPLibrary.Networking.M2Mqtt
         readonly IPAddress address;
         readonly int port;
         readonly object sendLock = new object();
-        readonly HashSet<ushort> qos2Pending = new HashSet<ushort>();
         TcpClient tcp;
         Stream stream;
         Timer keepAliveTimer;
@@ -83,7 +81,6 @@ namespace uPLibrary.Networking.M2Mqtt
                 stream = s;
                 lastSent = Environment.TickCount;
                 pingSent = -1;
-                qos2Pending.Clear();
                 connected = true;
             }
             new Thread(() => ReadLoop(client, s)) { IsBackground = true, Name = "MqttClient reader" }.Start();
@@ -149,15 +146,7 @@ namespace uPLibrary.Networking.M2Mqtt
                     byte[] body;
                     int header = ReadPacket(s, out body);
                     lock (sendLock) pingSent = -1;
-                    switch (header >> 4)
-                    {
-                        case 3: OnPublish(header, body); break;
-                        case 6:
-                            ushort relId = (ushort)(body[0] << 8 | body[1]);
-                            lock (sendLock) qos2Pending.Remove(relId);
-                            Send(new byte[] { 0x70, 2, body[0], body[1] });
-                            break;
-                    }
+                    if (header >> 4 == 3) OnPublish(header, body);
                 }
             }
             catch (Exception)
@@ -180,15 +169,9 @@ namespace uPLibrary.Networking.M2Mqtt
             }
             byte[] payload = new byte[body.Length - at];
             Buffer.BlockCopy(body, at, payload, 0, payload.Length);
-            bool deliver = true;
             if (qos == MqttMsgBase.QOS_LEVEL_AT_LEAST_ONCE) Send(new byte[] { 0x40, 2, idHi, idLo });
-            else if (qos == MqttMsgBase.QOS_LEVEL_EXACTLY_ONCE)
-            {
-                lock (sendLock) deliver = qos2Pending.Add((ushort)(idHi << 8 | idLo));
-                Send(new byte[] { 0x50, 2, idHi, idLo });
-            }
             var handler = MqttMsgPublishReceived;
-            if (deliver && handler != null) handler(this, new MqttMsgPublishEventArgs(payload));
+            if (handler != null) handler(this, new MqttMsgPublishEventArgs(payload));
         }
 
         void KeepAlive(TcpClient client)
