@@ -1,5 +1,5 @@
 // Plain stand-in for the chat HTTP endpoint that ChatHttpAPI (and HttpRequest) talk to, an HttpListener on
-// 127.0.0.1, on a free port or on a port the caller names. It reads the form of each request (the url-encoded
+// 127.0.0.1, on a free port. It reads the form of each request (the url-encoded
 // body of a POST, else the query string) and answers with JSON text built from it:
 // {"code":0,"method":"POST","path":"/chat/send","data":{"field":"value",...}}, in the fields' order. It keeps
 // what it received.
@@ -30,11 +30,9 @@ namespace Servers
         public int Port { get; private set; }
         public string Url { get { return "http://127.0.0.1:" + Port + "/"; } }
 
-        public ChatHttpServer() : this(FreePort()) { }
-
-        public ChatHttpServer(int port)
+        public ChatHttpServer()
         {
-            Port = port;
+            Port = FreePort();
             listener.Prefixes.Add(Url);
             listener.Start();
             new Thread(Serve) { IsBackground = true, Name = "ChatHttpServer" }.Start();
