@@ -81,7 +81,7 @@ namespace LuaInterface
         public void EndPCall(int oldTop) { LuaDLL.lua_settop(L, oldTop); }
     }
 
-    public class LuaTable : LuaBase, IEnumerable
+    public class LuaTable : LuaBase
     {
         public LuaTable(IntPtr L, int stackIndex) : base(L, stackIndex) { }
 
@@ -96,14 +96,6 @@ namespace LuaInterface
                 LuaDLL.lua_pop(L, 2);
                 return v;
             }
-            set
-            {
-                PushSelf();
-                LuaDLL.lua_pushstring(L, field);
-                LuaScriptMgr.PushVarObject(L, value);
-                LuaDLL.lua_rawset(L, -3);
-                LuaDLL.lua_pop(L, 1);
-            }
         }
 
         public object this[int index]
@@ -115,13 +107,6 @@ namespace LuaInterface
                 var v = LuaScriptMgr.GetVarObject(L, -1);
                 LuaDLL.lua_pop(L, 2);
                 return v;
-            }
-            set
-            {
-                PushSelf();
-                LuaScriptMgr.PushVarObject(L, value);
-                LuaDLL.lua_rawseti(L, -2, index);
-                LuaDLL.lua_pop(L, 1);
             }
         }
 
@@ -142,9 +127,7 @@ namespace LuaInterface
             return pairs;
         }
 
-        public ICollection Keys { get { return Pairs().Keys; } }
         public ICollection Values { get { return Pairs().Values; } }
-        public IEnumerator GetEnumerator() { return Pairs().GetEnumerator(); }
 
         /// The array part (1..n) as T: numbers converted, tables turned into vectors or nested arrays.
         public T[] ToArray<T>()
