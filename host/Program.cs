@@ -46,10 +46,8 @@ public static class Program
 
         CreateStartScene();
         if (start == "bgeditor") CreatePreviewScene();
-        string typeName = start == "main" ? "UMain" : "BGEditorDriver";
-        var startType = Type.GetType(typeName + ", Assembly-CSharp");
-        if (startType == null) Console.WriteLine(typeName + " is not built yet: running the frame loop with the start scene only.");
-        else new GameObject(start == "main" ? "UMain" : "BGEditorDriver").AddComponent(startType);
+        if (start == "main") new GameObject("UMain").AddComponent<UMain>();
+        else new GameObject("BGEditorDriver").AddComponent<BGEditorDriver>();
 
         var clock = Stopwatch.StartNew();
         for (int frame = 1; frame <= frames && !Application.isQuitting; frame++)
