@@ -29,10 +29,6 @@ function LoginControl.HandleReconnected()
     LoginControl.Login(LoginControl.loginCode)
 end
 
-function LoginControl.HandleConnectedAlert(reconnectNum)
-    Log("LoginControl: reconnect " .. reconnectNum)
-end
-
 function LoginControl.SendHeartMsg()
     LoginControl.heartSentTime = LoginControl.heartSentTime or LoginControl.now
     Log("LoginControl: heartbeat sent")

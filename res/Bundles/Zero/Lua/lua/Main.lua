@@ -1,7 +1,6 @@
 -- The entry script: LuaScriptMgr.Start runs it, then calls Main().
 require "FormulaMgr"
 require "DataBase"
-require "BGEditorPlayerInputHandler"
 require "NetProtoMgr"
 require "LoginControl"
 require "GameCourse"

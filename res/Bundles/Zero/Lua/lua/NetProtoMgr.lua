@@ -10,6 +10,3 @@ end
 function NetProtoMgr.UDPMsgHandler(netData)
     NetProtoMgr.MsgHandler(netData)
 end
-
-function NetProtoMgr.Reset()
-end
