@@ -30,7 +30,6 @@ public class LuaStringBuffer
 {
     public byte[] buffer;
     public LuaStringBuffer(byte[] buf) { buffer = buf; }
-    public LuaStringBuffer(IntPtr source, int len) { buffer = new byte[len]; Marshal.Copy(source, buffer, 0, len); }
 }
 
 public class LuaScriptMgr
