@@ -1,8 +1,8 @@
 // Replacement for the lightweight XMLParser script (XMLParser, XMLNode; absent), on System.Xml.
 // XMLParser.Parse gives a node that holds the document's top element; a node keeps its child elements
-// by tag name (in document order), its attributes and its text. XMLNode.GetValue walks a path such as
+// by tag name (in document order) and its text. XMLNode.GetValue walks a path such as
 // "root>0>man>0>single>0>_text": a tag name, then the index among the children of that name, and so on,
-// ending in "_text" (the element's text, trimmed) or "@name" (an attribute). A missing step gives null.
+// ending in "_text" (the element's text, trimmed). A missing step gives null.
 using System.Collections.Generic;
 using System.Text;
 using System.Xml;
@@ -10,14 +10,12 @@ using System.Xml;
 public class XMLNode
 {
     readonly Dictionary<string, List<XMLNode>> children = new Dictionary<string, List<XMLNode>>();
-    readonly Dictionary<string, string> attributes = new Dictionary<string, string>();
     string text = "";
 
     internal void Add(XmlElement element)
     {
         var node = new XMLNode();
         var sb = new StringBuilder();
-        foreach (XmlAttribute a in element.Attributes) node.attributes[a.Name] = a.Value;
         foreach (XmlNode c in element.ChildNodes)
         {
             if (c is XmlElement) node.Add((XmlElement)c);
@@ -35,12 +33,7 @@ public class XMLNode
         var node = this;
         for (int i = 0; i < steps.Length; i += 2)
         {
-            if (i == steps.Length - 1)
-            {
-                string value;
-                if (steps[i] == "_text") return node.text;
-                return steps[i].StartsWith("@") && node.attributes.TryGetValue(steps[i].Substring(1), out value) ? value : null;
-            }
+            if (i == steps.Length - 1) return steps[i] == "_text" ? node.text : null;
             List<XMLNode> list;
             int index;
             if (!node.children.TryGetValue(steps[i], out list) || !int.TryParse(steps[i + 1], out index) || index < 0 || index >= list.Count) return null;
