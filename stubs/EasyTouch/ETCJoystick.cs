@@ -1,11 +1,11 @@
-// Replacement for EasyTouch Controls' ETCJoystick (absent): an on-screen joystick on a UI
-// rect that reads the engine's Input each frame (touches, or the left mouse button). A finger that comes
-// down on it (Static) or in its area (Dynamic: the userArea rect when joystickArea is UserDefined, else the
-// whole screen; the joystick jumps under the finger) drives it until it lifts: the drag from the centre,
-// over half the joystick's width (length at most 1), places the thumb. Without
-// IsNoOffsetThumb a Static joystick measures the drag from where the finger came down, so the thumb does
-// not jump. With enableKeySimulation the arrow keys drive it while no finger does. While not
-// activated it ignores input and rests at zero; it is shown when visible, and a Dynamic one while held.
+// Replacement for EasyTouch Controls' ETCJoystick (absent): an on-screen joystick on a UI rect that reads
+// the engine's Input each frame (touches, or the left mouse button). A finger that comes down on it (Static)
+// or in its area (Dynamic: the userArea rect when joystickArea is UserDefined, else the whole screen; the
+// joystick jumps under the finger) drives it until it lifts: the drag from the centre, over half the
+// joystick's width (length at most 1), places the thumb. Without IsNoOffsetThumb a Static joystick measures
+// the drag from where the finger came down, so the thumb does not jump. With enableKeySimulation the arrow
+// keys drive it while no finger does. While not activated it ignores input and rests at zero; it is shown
+// when visible, and a Dynamic one while held. The game reads no axis values from it.
 using UnityEngine;
 using UnityEngine.UI;
 

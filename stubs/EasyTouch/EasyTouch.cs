@@ -1,7 +1,7 @@
-// Replacement for EasyTouch's EasyTouch and Gesture (absent; nothing reads a gesture): the EasyTouch component reads the engine's
+// Replacement for EasyTouch's EasyTouch and Gesture (absent): the EasyTouch component reads the engine's
 // Input every frame (the touches, or else the left mouse button as finger 0) and raises the static
 // On_TouchStart when a finger comes down, On_TouchDown each later frame it stays down and On_TouchUp when
-// it lifts. With autoSelect, a touch picks the collider under it through Camera.main; a touch that picks
+// it lifts, each with a Gesture that carries nothing (the game reads none of its fields). With autoSelect, a touch picks the collider under it through Camera.main; a touch that picks
 // an object on the layer given to SetIgnoreLayer raises no events. The two-finger, simulation and UI
 // settings belong to gestures the game does not use and are kept only as settings.
 using System;

@@ -1,7 +1,7 @@
 // Replacement for M2Mqtt's MqttClient (M2Mqtt is absent; src/uPLibrary holds only four of its enum files):
 // an MQTT 3.1.1 client over plain TCP. Connect sends CONNECT and waits for CONNACK; a reader thread then
-// takes the broker's packets (PUBLISH at QoS 0/1, the game's subscription level, with PUBACK; SUBACK, PINGRESP) and raises
-// MqttMsgPublishReceived on that thread; a keep-alive timer sends PINGREQ when the client has been silent
+// takes the broker's packets (PUBLISH at QoS 0 or 1, the game's subscription level, with PUBACK; SUBACK,
+// PINGRESP) and raises MqttMsgPublishReceived on that thread; a keep-alive timer sends PINGREQ when the client has been silent
 // for the keep-alive period and drops a broker that does not answer within another one. ConnectionClosed
 // is raised once when a connection ends, however it ends. Close drops the connection without DISCONNECT,
 // as Close does in the M2Mqtt build the game uses; Disconnect sends DISCONNECT first. TLS is not supported.
