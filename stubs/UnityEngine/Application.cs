@@ -45,6 +45,5 @@ namespace UnityEngine
         public static string version { get { return "1.0"; } }
         public static bool isQuitting { get; private set; }
         public static void Quit() { isQuitting = true; }
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 }

@@ -189,11 +189,8 @@ namespace UnityEngine
             return go;
         }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         /// Calls the method of that name on every MonoBehaviour of this object (the native SDK's UnitySendMessage contract).
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
             bool found = false;
             foreach (var c in components.OfType<MonoBehaviour>().ToArray())
@@ -203,12 +200,8 @@ namespace UnityEngine
                 found = true;
                 m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { value });
             }
-            if (!found && options == SendMessageOptions.RequireReceiver)
+            if (!found)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var g in Walk(true)) g.SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
         }
 
         internal GameObject CloneTree(Dictionary<Object, Object> map)
@@ -249,5 +242,4 @@ namespace UnityEngine
     }
 
     public enum PrimitiveType { Sphere, Capsule, Cylinder, Cube, Plane, Quad }
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 }

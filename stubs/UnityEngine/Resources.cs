@@ -28,18 +28,14 @@ namespace UnityEngine
             return null;
         }
 
-        public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-        public static ResourceRequest LoadAsync(string path, Type type) { return new ResourceRequest { asset = Load(path, type) }; }
+        public static ResourceRequest LoadAsync(string path) { return new ResourceRequest { asset = Load(path) }; }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-        public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] LoadAll(string path, Type type)
+        public static T[] LoadAll<T>(string path) where T : Object
         {
             var dir = Path.Combine(Application.resourcesPath, path);
-            if (!Directory.Exists(dir)) return new Object[0];
+            if (!Directory.Exists(dir)) return new T[0];
             return Directory.GetFiles(dir).Where(f => !f.EndsWith(".meta")).OrderBy(f => f)
-                .Select(f => AssetReader.Read(f, File.ReadAllBytes(f), type)).Where(a => AssetReader.Fits(a, type)).ToArray();
+                .Select(f => AssetReader.Read(f, File.ReadAllBytes(f), typeof(T))).Where(a => AssetReader.Fits(a, typeof(T))).Cast<T>().ToArray();
         }
 
         public static void UnloadAsset(Object assetToUnload) { }

@@ -17,8 +17,6 @@ namespace UnityEngine
         public string url { get; private set; }
 
         public WWW(string url) : this(url, null, null) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             this.url = url;
@@ -73,18 +71,5 @@ namespace UnityEngine
         public void LoadImageIntoTexture(Texture2D tex) { tex.LoadImage(bytes); }
         public AssetBundle assetBundle { get { return bundle ?? (bundle = error == null ? AssetBundle.FromBytes(bytes, Path.GetFileName(url)) : null); } }
         public void Dispose() { }
-    }
-
-    public class WWWForm
-    {
-        readonly StringBuilder body = new StringBuilder();
-        public Dictionary<string, string> headers { get; } = new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } };
-        public void AddField(string fieldName, string value)
-        {
-            if (body.Length > 0) body.Append('&');
-            body.Append(Uri.EscapeDataString(fieldName)).Append('=').Append(Uri.EscapeDataString(value ?? ""));
-        }
-        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-        public byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
     }
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args) { if (isActivity) AndroidSdk.UnityPlayerActivity.Call(methodName, args); else Log(methodName, args); }
         public T Call<T>(string methodName, params object[] args) { if (isActivity) return AndroidSdk.UnityPlayerActivity.Call<T>(methodName, args); Log(methodName, args); return default(T); }
-        public void CallStatic(string methodName, params object[] args) { Log(methodName, args); }
-        public T CallStatic<T>(string methodName, params object[] args) { Log(methodName, args); return default(T); }
         public T GetStatic<T>(string fieldName)
         {
             Log(fieldName, null);
@@ -38,12 +36,5 @@ namespace UnityEngine
     public class AndroidJavaClass : AndroidJavaObject
     {
         public AndroidJavaClass(string className) : base(className) { }
-    }
-
-    public class AndroidJavaProxy
-    {
-        public readonly string javaInterfaceName;
-        public AndroidJavaProxy(string javaInterface) { javaInterfaceName = javaInterface; }
-        public virtual AndroidJavaObject Invoke(string methodName, object[] args) { return null; }
     }
 }

@@ -55,13 +55,6 @@ namespace UnityEngine.EventSystems
             selecting = false;
         }
 
-        public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
-        public bool IsPointerOverGameObject(int pointerId)
-        {
-            PointerEventData data;
-            return pointers.TryGetValue(pointerId, out data) && data.pointerEnter != null;
-        }
-
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             raycastResults.Clear();
@@ -106,7 +99,6 @@ namespace UnityEngine.EventSystems
                 if (!mouseSeen || mouse != lastMouse || down != lastMouseDown) ProcessPointer(-1, mouse, down);
                 mouseSeen = true; lastMouse = mouse; lastMouseDown = down;
             }
-            if (selected != null) ExecuteEvents.Execute(selected, new BaseEventData(this), ExecuteEvents.updateSelectedHandler);
         }
 
         void RemovePointer(int pointerId)
@@ -202,8 +194,6 @@ namespace UnityEngine.EventSystems
             var clickHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
             if (data.pointerPress != null && data.pointerPress == clickHandler && data.eligibleForClick)
                 ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
-            else if (data.pointerDrag != null && data.dragging)
-                ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.dropHandler);
             data.eligibleForClick = false;
             data.pointerPress = null;
             data.rawPointerPress = null;
