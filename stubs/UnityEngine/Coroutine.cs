@@ -13,13 +13,11 @@ namespace UnityEngine
         readonly MonoBehaviour owner;
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done;
-        internal string methodName;
         object waitFor;
         int waitFrame = -1;
         float waitUntil;
 
-        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); Root = routine; }
-        internal IEnumerator Root { get; private set; }
+        internal Coroutine(MonoBehaviour owner, IEnumerator routine) { this.owner = owner; stack.Push(routine); }
 
         bool Waiting(bool endOfFrame)
         {

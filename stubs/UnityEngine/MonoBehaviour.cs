@@ -68,20 +68,9 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName, object value)
         {
             var m = EngineLoop.FindMethod(GetType(), methodName, value);
-            var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            var c = StartCoroutine(routine);
-            c.methodName = methodName;
-            return c;
+            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
         }
         public void StopCoroutine(Coroutine routine) { if (routine != null) { routine.done = true; coroutines.Remove(routine); } }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in coroutines.ToArray()) if (c.Root == routine) StopCoroutine(c);
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var c in coroutines.ToArray()) if (c.methodName == methodName) StopCoroutine(c);
-        }
         public void StopAllCoroutines()
         {
             foreach (var c in coroutines) c.done = true;

@@ -66,12 +66,9 @@ namespace UnityEngine
             return CloneObject(original, parent, null, null, instantiateInWorldSpace);
         }
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return CloneObject(original, null, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return CloneObject(original, parent, position, rotation); }
         public static T Instantiate<T>(T original) where T : Object { return (T)CloneObject(original, null, null, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
         public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)CloneObject(original, null, position, rotation); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)CloneObject(original, parent, position, rotation); }
 
         static Object CloneObject(Object original, Transform parent, Vector3? pos, Quaternion? rot, bool worldStays = false)
         {
