@@ -50,7 +50,6 @@ namespace UnityEngine
         public bool Contains(string name) { return entries.Any(e => Matches(e.Key, name)); }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
-        public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
         public Object LoadAsset(string name, Type type)
         {
             CheckLoaded();
@@ -61,8 +60,6 @@ namespace UnityEngine
             }
             return null;
         }
-        public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
-        public AssetBundleRequest LoadAssetAsync<T>(string name) { return LoadAssetAsync(name, typeof(T)); }
         public AssetBundleRequest LoadAssetAsync(string name, Type type) { return new AssetBundleRequest { asset = LoadAsset(name, type) }; }
 
         public Object[] LoadAllAssets() { return LoadAllAssets(typeof(Object)); }

@@ -131,7 +131,6 @@ namespace UnityEngine
             return result;
         }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
     }
 
     public class Sprite : Object
@@ -145,6 +144,5 @@ namespace UnityEngine
         {
             return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
         }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
 }

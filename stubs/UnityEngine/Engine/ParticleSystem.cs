@@ -56,7 +56,6 @@ namespace UnityEngine
             return stopped && Time.time < stopAt + startLifetime;
         }
 
-        public bool IsAlive() { return IsAlive(true); }
         public bool IsAlive(bool withChildren)
         {
             if (IsAliveSelf()) return true;
@@ -75,7 +74,6 @@ namespace UnityEngine
                 ps.explicitCall = true; ps.playing = true; ps.stopped = false; ps.playStart = Time.time;
             }
         }
-        public void Stop() { Stop(true); }
         public void Stop(bool withChildren)
         {
             foreach (var ps in Family(withChildren))
@@ -86,7 +84,6 @@ namespace UnityEngine
                 if (was && ps.emission) { ps.stopped = true; ps.stopAt = Mathf.Min(Time.time, ps.EmissionEnd(start)); }
             }
         }
-        public void Clear() { Clear(true); }
         public void Clear(bool withChildren) { foreach (var ps in Family(withChildren)) ps.stopped = false; }
 
         System.Collections.Generic.IEnumerable<ParticleSystem> Family(bool withChildren)

@@ -26,7 +26,6 @@ namespace UnityEngine.UI
             v.position = position; v.color = color; v.uv0 = uv0;
             vertices.Add(v);
         }
-        public void AddVert(UIVertex v) { vertices.Add(v); }
         public void AddTriangle(int idx0, int idx1, int idx2) { indices.Add(idx0); indices.Add(idx1); indices.Add(idx2); }
 
         public void AddUIVertexQuad(UIVertex[] verts)
