@@ -1,6 +1,6 @@
 // Stand-in for UnityEngine.Physics (engine not available): ray casts and sphere casts
-// against the sphere, capsule, box (and mesh-bounds) colliders in the scene, honouring layer masks
-// and triggers; and, once per frame (in FixedUpdate), the trigger messages OnTriggerEnter/Stay/Exit
+// against the sphere, capsule, box (and mesh-bounds) colliders in the scene (triggers too, as Unity's
+// default queriesHitTriggers), honouring layer masks; and, once per frame (in FixedUpdate), the trigger messages OnTriggerEnter/Stay/Exit
 // between overlapping colliders when one is a trigger and one has a Rigidbody or is a CharacterController.
 using System;
 using System.Collections.Generic;
@@ -26,35 +26,30 @@ namespace UnityEngine
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-
     public static class Physics
     {
         public const int IgnoreRaycastLayer = 1 << 2;
         public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
 
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers { get; set; } = true;
 
-        static IEnumerable<KeyValuePair<Collider, Shape>> Candidates(int layerMask, QueryTriggerInteraction q)
+        static IEnumerable<KeyValuePair<Collider, Shape>> Candidates(int layerMask)
         {
-            bool triggers = q == QueryTriggerInteraction.Collide || (q == QueryTriggerInteraction.UseGlobal && queriesHitTriggers);
             foreach (var c in Collider.Live())
             {
                 if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-                if (c.isTrigger && !triggers) continue;
                 Shape s;
                 if (c.GetShape(out s)) yield return new KeyValuePair<Collider, Shape>(c, s);
             }
         }
 
         // Every collider the sphere of `radius` meets when swept along the ray, nearest first.
-        static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float radius, float maxDistance, int layerMask, QueryTriggerInteraction q)
+        static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float radius, float maxDistance, int layerMask)
         {
             var hits = new List<RaycastHit>();
             var dir = direction.normalized;
             if (dir == Vector3.zero || maxDistance < 0f) return hits;
-            foreach (var pair in Candidates(layerMask, q))
+            foreach (var pair in Candidates(layerMask))
             {
                 var s = pair.Value;
                 if (radius > 0f && s.Sdf(origin) <= radius)
@@ -71,28 +66,19 @@ namespace UnityEngine
             return hits;
         }
 
-        public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
-            RaycastHit hit;
-            return Raycast(origin, direction, out hit, maxDistance, layerMask, queryTriggerInteraction);
-        }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            var hits = Cast(origin, direction, 0f, maxDistance, layerMask, queryTriggerInteraction);
+            var hits = Cast(origin, direction, 0f, maxDistance, layerMask);
             hitInfo = hits.Count > 0 ? hits[0] : default(RaycastHit);
             return hits.Count > 0;
         }
-        public static bool Raycast(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
-            return Raycast(ray.origin, ray.direction, maxDistance, layerMask, queryTriggerInteraction);
+            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
         }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance, int layerMask)
         {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
-        }
-        public static RaycastHit[] SphereCastAll(Ray ray, float radius, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
-        {
-            return Cast(ray.origin, ray.direction, Math.Max(radius, 0f), maxDistance, layerMask, queryTriggerInteraction).ToArray();
+            return Cast(ray.origin, ray.direction, Math.Max(radius, 0f), maxDistance, layerMask).ToArray();
         }
 
         // ---- trigger messages, run by PhysicsStepper once per frame ----
