@@ -102,7 +102,6 @@ namespace UnityEngine
         static readonly List<RenderTexture> pool = new List<RenderTexture>();
         bool created;
 
-        public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
             this.width = width; this.height = height; this.depth = depth; this.format = format;

@@ -9,25 +9,14 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        Material[] mats = new Material[0];
         bool enabledFlag = true;
 
         public bool enabled { get { return enabledFlag; } set { enabledFlag = value; } }
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
-        public int sortingLayerID { get; set; }
 
-        public Material sharedMaterial
-        {
-            get { return mats.Length > 0 ? mats[0] : null; }
-            set { if (mats.Length == 0) mats = new Material[1]; else mats = (Material[])mats.Clone(); mats[0] = value; }
-        }
-        public Material[] sharedMaterials
-        {
-            get { return (Material[])mats.Clone(); }
-            set { mats = value == null ? new Material[0] : (Material[])value.Clone(); }
-        }
-        // The renderer's own copy of its first material, made on first read.
+        public Material sharedMaterial { get; set; }
+        // The renderer's own copy of its material, made on first read.
         public Material material
         {
             get
@@ -40,20 +29,6 @@ namespace UnityEngine
                 return copy;
             }
             set { sharedMaterial = value; }
-        }
-        public Material[] materials
-        {
-            get
-            {
-                for (int i = 0; i < mats.Length; i++)
-                    if (mats[i] != null && mats[i].instanceOwner != this)
-                    {
-                        mats[i] = new Material(mats[i]) { name = mats[i].name + " (Instance)" };
-                        mats[i].instanceOwner = this;
-                    }
-                return (Material[])mats.Clone();
-            }
-            set { sharedMaterials = value; }
         }
 
         internal virtual Bounds LocalBounds { get { return new Bounds(Vector3.zero, Vector3.zero); } }
@@ -94,7 +69,6 @@ namespace UnityEngine
     public class MeshFilter : Component
     {
         public Mesh sharedMesh { get; set; }
-        public Mesh mesh { get { return sharedMesh; } set { sharedMesh = value; } }
     }
 
     public class Mesh : Object

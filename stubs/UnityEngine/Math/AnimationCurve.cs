@@ -9,16 +9,6 @@ namespace UnityEngine
     {
         private readonly List<Keyframe> m_Keys = new List<Keyframe>();
 
-        public AnimationCurve() { }
-
-        // Keys as given (with their own tangents), kept sorted by time.
-        public AnimationCurve(params Keyframe[] keys)
-        {
-            if (keys == null) return;
-            m_Keys.AddRange(keys);
-            m_Keys.Sort((p, q) => p.time.CompareTo(q.time));
-        }
-
         public int length { get { return m_Keys.Count; } }
 
         public Keyframe this[int index] { get { return m_Keys[index]; } }

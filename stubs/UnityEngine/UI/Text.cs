@@ -8,11 +8,9 @@ namespace UnityEngine.UI
         [SerializeField] protected string m_Text = "";
         Font m_Font;
         int m_FontSize = 14;
-        FontStyle m_FontStyle = FontStyle.Normal;
         float m_LineSpacing = 1f;
         bool m_RichText = true;
         TextAnchor m_Alignment = TextAnchor.UpperLeft;
-        bool m_AlignByGeometry;
         bool m_BestFit;
         int m_MinSize = 10, m_MaxSize = 40;
         HorizontalWrapMode m_HorizontalOverflow = HorizontalWrapMode.Wrap;
@@ -74,13 +72,11 @@ namespace UnityEngine.UI
                 resizeTextMinSize = m_MinSize,
                 resizeTextMaxSize = m_MaxSize,
                 textAnchor = m_Alignment,
-                alignByGeometry = m_AlignByGeometry,
                 scaleFactor = pixelsPerUnit,
                 color = color,
                 pivot = rectTransform.pivot,
                 richText = m_RichText,
                 lineSpacing = m_LineSpacing,
-                fontStyle = m_FontStyle,
                 resizeTextForBestFit = m_BestFit,
                 updateBounds = false,
                 horizontalOverflow = m_HorizontalOverflow,

@@ -5,7 +5,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
     public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
     public enum HorizontalWrapMode { Wrap, Overflow }
     public enum VerticalWrapMode { Truncate, Overflow }
@@ -21,19 +20,15 @@ namespace UnityEngine
     {
         public Vector3 position;
         public Vector3 normal;
-        public Vector4 tangent;
         public Color32 color;
         public Vector2 uv0;
-        public Vector2 uv1;
 
         public static UIVertex simpleVert = new UIVertex
         {
             position = Vector3.zero,
             normal = new Vector3(0f, 0f, -1f),
-            tangent = new Vector4(1f, 0f, 0f, -1f),
             color = new Color32(255, 255, 255, 255),
             uv0 = Vector2.zero,
-            uv1 = Vector2.zero,
         };
     }
 
@@ -59,9 +54,7 @@ namespace UnityEngine
         public float lineSpacing;
         public bool richText;
         public float scaleFactor;
-        public FontStyle fontStyle;
         public TextAnchor textAnchor;
-        public bool alignByGeometry;
         public bool resizeTextForBestFit;
         public int resizeTextMinSize;
         public int resizeTextMaxSize;
