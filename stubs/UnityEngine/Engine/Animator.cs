@@ -2,7 +2,7 @@
 // animator keeps its parameters (set values read back; triggers stay set until reset or Rebind) and
 // a current state: the controller's first clip, or what Play chose. The state's normalized time
 // advances with game time scaled by `speed`, over the length of the clip of that name (1 s if none).
-// Stand-in extras for tests and asset loading: public constructors and a settable AnimationClip.length.
+// Stand-in extras for the host and asset loading: public constructors and a settable AnimationClip.length.
 using System;
 using System.Collections.Generic;
 using System.Text;

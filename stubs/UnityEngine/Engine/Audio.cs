@@ -16,12 +16,7 @@ namespace UnityEngine
         public int frequency { get; private set; }
         public float length { get { return frequency > 0 ? (float)samples / frequency : 0f; } }
 
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            return new AudioClip { name = name, samples = Math.Max(0, lengthSamples), channels = channels, frequency = frequency };
-        }
-
-        // A clip for sound file data: the length comes from the WAV or Ogg Vorbis headers, or for MP3 from the bit rate.
+        // A clip for WAV file data: its length comes from the headers.
         internal static AudioClip FromFile(string name, byte[] d)
         {
             int rate = 44100, ch = 2; long count = 0;
@@ -38,31 +33,10 @@ namespace UnityEngine
                         i += 8 + size + (size & 1);
                     }
                 }
-                else if (d.Length >= 58 && Encoding.ASCII.GetString(d, 0, 4) == "OggS")
-                {
-                    ch = d[39]; rate = BitConverter.ToInt32(d, 40);
-                    for (int i = d.Length - 14; i >= 0; i--)
-                        if (d[i] == 'O' && d[i + 1] == 'g' && d[i + 2] == 'g' && d[i + 3] == 'S') { count = BitConverter.ToInt64(d, i + 6); break; }
-                }
-                else
-                {
-                    int i = 0;
-                    if (d.Length > 10 && d[0] == 'I' && d[1] == 'D' && d[2] == '3') i = 10 + ((d[6] << 21) | (d[7] << 14) | (d[8] << 7) | d[9]);
-                    for (; i + 4 < d.Length; i++)
-                        if (d[i] == 0xFF && (d[i + 1] & 0xE0) == 0xE0)
-                        {
-                            int[] kbps = { 0, 32, 40, 48, 56, 64, 80, 96, 112, 128, 160, 192, 224, 256, 320, 0 };
-                            int[] rates = { 44100, 48000, 32000, 0 };
-                            int br = kbps[(d[i + 2] >> 4) & 15]; rate = rates[(d[i + 2] >> 2) & 3];
-                            ch = ((d[i + 3] >> 6) & 3) == 3 ? 1 : 2;
-                            if (br > 0 && rate > 0) count = (long)((d.Length - i) * 8.0 / (br * 1000.0) * rate);
-                            break;
-                        }
-                }
             }
             catch (ArgumentException) { count = 0; }
             if (rate <= 0) rate = 44100;
-            return Create(name, (int)Math.Min(count, int.MaxValue), Math.Max(1, ch), rate, false);
+            return new AudioClip { name = name, samples = (int)Math.Min(count, int.MaxValue), channels = Math.Max(1, ch), frequency = rate };
         }
     }
 

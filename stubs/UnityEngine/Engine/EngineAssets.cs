@@ -1,6 +1,6 @@
 // Stand-in for the engine's asset import of the types written in this folder (engine not available):
-// turns a resource or bundle file into a Shader (.shader), Material (.mat), AudioClip (.wav/.ogg/.mp3),
-// AnimationClip (.anim) or RuntimeAnimatorController (.controller) named after the file; null for others.
+// turns a resource or bundle file into a Shader (.shader), Material (.mat), AudioClip (.wav) or
+// RuntimeAnimatorController (.controller) named after the file; null for others.
 // Meant to be called by the core asset reader before it falls back to a TextAsset.
 using System.IO;
 using System.Text.RegularExpressions;
@@ -27,14 +27,8 @@ namespace UnityEngine
                         var shader = (m.Success ? Shader.Find(m.Groups[1].Value.Trim().Trim('"')) : null) ?? Shader.Find("Standard");
                         return new Material(shader) { name = name };
                     }
-                case ".wav": case ".ogg": case ".mp3":
+                case ".wav":
                     return AudioClip.FromFile(name, data ?? new byte[0]);
-                case ".anim":
-                    {
-                        var m = Regex.Match(text, "length:\\s*([0-9.]+)", RegexOptions.IgnoreCase);
-                        float len;
-                        return new AnimationClip { name = name, length = m.Success && float.TryParse(m.Groups[1].Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out len) ? len : 1f };
-                    }
                 case ".controller":
                     return new RuntimeAnimatorController { name = name };
             }
