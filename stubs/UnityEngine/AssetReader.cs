@@ -63,7 +63,6 @@ namespace UnityEngine
                     foreach (var a in child.Attributes().Where(a => a.Name.LocalName != "type")) Set(comp, a.Name.LocalName, a.Value, loadAsset);
                 }
             }
-            if (el.Attribute("active") != null) go.SetActive((bool)el.Attribute("active"));
         }
 
         internal static Type FindType(string name)

@@ -104,23 +104,11 @@ namespace UnityEngine
         public bool IsRaycastLocationValid(Vector2 sp, Camera eventCamera) { return blocksRaycasts; }
     }
 
-    // Holds what a Graphic hands over for drawing: material, texture and the built vertices.
+    // Takes what a Graphic hands over for drawing (material, texture, the built vertices); nothing is drawn, so it keeps none of it.
     public sealed class CanvasRenderer : Component
     {
-        Material mat;
-        Texture tex;
-        List<UIVertex> verts = new List<UIVertex>();
-
-        internal override void OnCloned() { verts = new List<UIVertex>(verts); }
-
-        public void SetMaterial(Material material, Texture texture) { mat = material; tex = texture; }
-        internal Texture texture { get { return tex; } }
-        public void SetVertices(List<UIVertex> vertices, int size)
-        {
-            verts.Clear();
-            for (int i = 0; i < size && i < vertices.Count; i++) verts.Add(vertices[i]);
-        }
-        internal List<UIVertex> vertices { get { return verts; } }
-        public void Clear() { verts.Clear(); }
+        public void SetMaterial(Material material, Texture texture) { }
+        public void SetVertices(List<UIVertex> vertices, int size) { }
+        public void Clear() { }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine.UI.Image (engine not available): sprite, type and aspect settings; the mesh
-// is the sprite's quad, as the engine builds a simple image (sprites carry no borders here, so sliced
-// draws as simple).
+// Stand-in for UnityEngine.UI.Image (engine not available): sprite, type and aspect settings, native and
+// preferred sizes from the sprite; its mesh is Graphic's quad (nothing is drawn).
 
 namespace UnityEngine.UI
 {
@@ -63,50 +62,6 @@ namespace UnityEngine.UI
         public virtual bool IsRaycastLocationValid(Vector2 screenPoint, Camera eventCamera)
         {
             return true;
-        }
-
-        // The drawn rect, narrowed to the sprite's aspect about the pivot when preserveAspect is set.
-        Rect DrawingRect(bool keepAspect)
-        {
-            var r = GetPixelAdjustedRect();
-            var s = overrideSprite;
-            if (!keepAspect || s == null || s.rect.height <= 0f || r.height <= 0f) return r;
-            float spriteRatio = s.rect.width / s.rect.height, rectRatio = r.width / r.height;
-            var pivot = rectTransform.pivot;
-            if (spriteRatio > rectRatio)
-            {
-                float h = r.width / spriteRatio;
-                return new Rect(r.x, r.y + (r.height - h) * pivot.y, r.width, h);
-            }
-            float w = r.height * spriteRatio;
-            return new Rect(r.x + (r.width - w) * pivot.x, r.y, w, r.height);
-        }
-
-        Rect OuterUV()
-        {
-            var s = overrideSprite;
-            if (s == null || s.texture == null || s.texture.width <= 0 || s.texture.height <= 0) return new Rect(0f, 0f, 1f, 1f);
-            float tw = s.texture.width, th = s.texture.height;
-            return new Rect(s.rect.x / tw, s.rect.y / th, s.rect.width / tw, s.rect.height / th);
-        }
-
-        static void Quad(VertexHelper vh, Vector2 min, Vector2 max, Color32 c, Vector2 uvMin, Vector2 uvMax)
-        {
-            int start = vh.currentVertCount;
-            vh.AddVert(new Vector3(min.x, min.y), c, new Vector2(uvMin.x, uvMin.y));
-            vh.AddVert(new Vector3(min.x, max.y), c, new Vector2(uvMin.x, uvMax.y));
-            vh.AddVert(new Vector3(max.x, max.y), c, new Vector2(uvMax.x, uvMax.y));
-            vh.AddVert(new Vector3(max.x, min.y), c, new Vector2(uvMax.x, uvMin.y));
-            vh.AddTriangle(start, start + 1, start + 2);
-            vh.AddTriangle(start + 2, start + 3, start);
-        }
-
-        protected override void OnPopulateMesh(VertexHelper vh)
-        {
-            vh.Clear();
-            var uv = OuterUV();
-            var r = DrawingRect(m_PreserveAspect && m_Type == Type.Simple);
-            Quad(vh, r.min, r.max, color, uv.min, uv.max);
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine.UI.RawImage (engine not available): a texture with a uv rect, drawn (not
-// really) as one quad.
+// Stand-in for UnityEngine.UI.RawImage (engine not available): a texture with a uv rect; its mesh is
+// Graphic's quad (nothing is drawn).
 namespace UnityEngine.UI
 {
     public class RawImage : MaskableGraphic
@@ -31,20 +31,6 @@ namespace UnityEngine.UI
             var rt = rectTransform;
             rt.anchorMax = rt.anchorMin;
             rt.sizeDelta = new Vector2(AxisUtil.Round(tex.width * m_UVRect.width), AxisUtil.Round(tex.height * m_UVRect.height));
-        }
-
-        protected override void OnPopulateMesh(VertexHelper vh)
-        {
-            vh.Clear();
-            var r = GetPixelAdjustedRect();
-            Color32 c = color;
-            var uv = m_UVRect;
-            vh.AddVert(new Vector3(r.xMin, r.yMin), c, new Vector2(uv.xMin, uv.yMin));
-            vh.AddVert(new Vector3(r.xMin, r.yMax), c, new Vector2(uv.xMin, uv.yMax));
-            vh.AddVert(new Vector3(r.xMax, r.yMax), c, new Vector2(uv.xMax, uv.yMax));
-            vh.AddVert(new Vector3(r.xMax, r.yMin), c, new Vector2(uv.xMax, uv.yMin));
-            vh.AddTriangle(0, 1, 2);
-            vh.AddTriangle(2, 3, 0);
         }
     }
 }
