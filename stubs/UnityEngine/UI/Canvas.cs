@@ -22,7 +22,6 @@ namespace UnityEngine
         public Camera worldCamera { get; set; }
         public bool overrideSorting { get; set; }
         public int sortingOrder { get; set; }
-        public int sortingLayerID { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public float referencePixelsPerUnit { get; set; } = 100f;
         public float scaleFactor

@@ -62,7 +62,6 @@ namespace UnityEngine.EventSystems
                 if (r != null && r.IsActive()) r.Raycast(eventData, raycastResults);
             raycastResults.Sort((a, b) =>
             {
-                if (a.sortingLayer != b.sortingLayer) return b.sortingLayer.CompareTo(a.sortingLayer);
                 if (a.sortingOrder != b.sortingOrder) return b.sortingOrder.CompareTo(a.sortingOrder);
                 if (a.depth != b.depth) return b.depth.CompareTo(a.depth);
                 if (a.distance != b.distance) return a.distance.CompareTo(b.distance);
@@ -121,7 +120,6 @@ namespace UnityEngine.EventSystems
                 data.button = pointerId == -2 ? PointerEventData.InputButton.Right : pointerId == -3 ? PointerEventData.InputButton.Middle : PointerEventData.InputButton.Left;
                 pointers[pointerId] = data;
             }
-            data.Reset();
             data.delta = isNew ? Vector2.zero : position - data.position;
             data.position = position;
             var results = new List<RaycastResult>();
@@ -156,12 +154,7 @@ namespace UnityEngine.EventSystems
 
             var pressHandler = ExecuteEvents.ExecuteHierarchy(over, data, ExecuteEvents.pointerDownHandler);
             if (pressHandler == null) pressHandler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(over);
-            float now = Time.unscaledTime;
-            if (pressHandler != null && pressHandler == data.lastPress && now - data.clickTime < 0.3f) data.clickCount++;
-            else data.clickCount = 1;
-            data.clickTime = now;
             data.pointerPress = pressHandler;
-            data.rawPointerPress = over;
             data.pointerDrag = ExecuteEvents.GetEventHandler<IDragHandler>(over);
             if (data.pointerDrag != null) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.initializePotentialDrag);
         }
@@ -182,7 +175,6 @@ namespace UnityEngine.EventSystems
                     ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
                     data.eligibleForClick = false;
                     data.pointerPress = null;
-                    data.rawPointerPress = null;
                 }
                 ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.dragHandler);
             }
@@ -196,7 +188,6 @@ namespace UnityEngine.EventSystems
                 ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerClickHandler);
             data.eligibleForClick = false;
             data.pointerPress = null;
-            data.rawPointerPress = null;
             if (data.pointerDrag != null && data.dragging) ExecuteEvents.Execute(data.pointerDrag, data, ExecuteEvents.endDragHandler);
             data.dragging = false;
             data.pointerDrag = null;
@@ -214,18 +205,12 @@ namespace UnityEngine.EventSystems
             if (data.pointerEnter != null)
             {
                 for (var t = data.pointerEnter.transform; t != null && t != common; t = t.parent)
-                {
                     ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerExitHandler);
-                    data.hovered.Remove(t.gameObject);
-                }
             }
             data.pointerEnter = newEnter;
-            if (newEnter == null) { data.hovered.Clear(); return; }
+            if (newEnter == null) return;
             for (var t = newEnter.transform; t != null && t != common; t = t.parent)
-            {
                 ExecuteEvents.Execute(t.gameObject, data, ExecuteEvents.pointerEnterHandler);
-                data.hovered.Add(t.gameObject);
-            }
         }
     }
 }

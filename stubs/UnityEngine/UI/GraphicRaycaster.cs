@@ -57,9 +57,7 @@ namespace UnityEngine.UI
                     distance = distance,
                     index = resultAppendList.Count,
                     depth = h.Value,
-                    sortingLayer = c.sortingLayerID,
                     sortingOrder = c.EffectiveSortingOrder,
-                    screenPosition = pos,
                 });
             }
         }
