@@ -12,7 +12,6 @@ namespace UnityEngine
         static Vector2 Mul(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
 
         public enum Axis { Horizontal, Vertical }
-        public enum Edge { Left, Right, Top, Bottom }
 
         Rect ParentRect { get { var p = parent as RectTransform; return p != null ? p.rect : new Rect(0, 0, 0, 0); } }
 
@@ -49,17 +48,6 @@ namespace UnityEngine
             get { return anchored; }
             set { anchored = new Vector3(value.x, value.y, anchored.z); }
         }
-        public Vector2 offsetMin
-        {
-            get { return anchoredPosition - Mul(sizeDelta, pivot); }
-            set { var d = value - offsetMin; sizeDelta -= d; anchoredPosition += Mul(d, new Vector2(1f - pivot.x, 1f - pivot.y)); }
-        }
-        public Vector2 offsetMax
-        {
-            get { return anchoredPosition + Mul(sizeDelta, new Vector2(1f - pivot.x, 1f - pivot.y)); }
-            set { var d = value - offsetMax; sizeDelta += d; anchoredPosition += Mul(d, pivot); }
-        }
-
         public void SetSizeWithCurrentAnchors(Axis axis, float size)
         {
             var pr = ParentRect;

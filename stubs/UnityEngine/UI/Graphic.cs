@@ -8,11 +8,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-    public interface IMaterialModifier
-    {
-        Material GetModifiedMaterial(Material baseMaterial);
-    }
-
     [RequireComponent(typeof(RectTransform), typeof(CanvasRenderer))]
     public abstract class Graphic : UIBehaviour, ICanvasElement
     {
@@ -69,19 +64,6 @@ namespace UnityEngine.UI
             get { return m_Material != null ? m_Material : defaultMaterial; }
             set { if (m_Material == value) return; m_Material = value; SetMaterialDirty(); }
         }
-        public virtual Material materialForRendering
-        {
-            get
-            {
-                var m = material;
-                foreach (var c in GetComponents<IMaterialModifier>())
-                {
-                    var b = c as Behaviour;
-                    if (b == null || b.enabled) m = c.GetModifiedMaterial(m);
-                }
-                return m;
-            }
-        }
         public virtual Texture mainTexture { get { return s_WhiteTexture; } }
 
         public virtual void SetAllDirty() { SetLayoutDirty(); SetVerticesDirty(); SetMaterialDirty(); }
@@ -120,7 +102,7 @@ namespace UnityEngine.UI
 
         protected virtual void UpdateMaterial()
         {
-            if (IsActive()) canvasRenderer.SetMaterial(materialForRendering, mainTexture);
+            if (IsActive()) canvasRenderer.SetMaterial(material, mainTexture);
         }
         protected virtual void UpdateGeometry()
         {
@@ -193,7 +175,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public abstract class MaskableGraphic : Graphic, IMaterialModifier
+    public abstract class MaskableGraphic : Graphic
     {
         [SerializeField] bool m_Maskable = true;
         public bool maskable

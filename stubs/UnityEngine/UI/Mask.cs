@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 namespace UnityEngine.UI
 {
     [RequireComponent(typeof(RectTransform))]
-    public class Mask : UIBehaviour, ICanvasRaycastFilter, IMaterialModifier
+    public class Mask : UIBehaviour, ICanvasRaycastFilter
     {
         public RectTransform rectTransform { get { return transform as RectTransform; } }
 
@@ -13,6 +13,5 @@ namespace UnityEngine.UI
         {
             return !isActiveAndEnabled || RectTransformUtility.RectangleContainsScreenPoint(rectTransform, sp, eventCamera);
         }
-        public virtual Material GetModifiedMaterial(Material baseMaterial) { return baseMaterial; }
     }
 }
