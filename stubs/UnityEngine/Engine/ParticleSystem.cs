@@ -38,17 +38,6 @@ namespace UnityEngine
                 return Time.time < EmissionEnd(start) + startLifetime;
             }
         }
-        public float time
-        {
-            get
-            {
-                float start;
-                if (!Playing(out start)) return 0f;
-                float t = Time.time - start;
-                return loop ? (duration > 0f ? t % duration : 0f) : Mathf.Min(t, duration);
-            }
-        }
-
         bool IsAliveSelf()
         {
             float start;
@@ -84,7 +73,6 @@ namespace UnityEngine
                 if (was && ps.emission) { ps.stopped = true; ps.stopAt = Mathf.Min(Time.time, ps.EmissionEnd(start)); }
             }
         }
-        public void Clear(bool withChildren) { foreach (var ps in Family(withChildren)) ps.stopped = false; }
 
         System.Collections.Generic.IEnumerable<ParticleSystem> Family(bool withChildren)
         {
