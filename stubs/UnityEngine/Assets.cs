@@ -7,7 +7,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
         public string text { get { return Encoding.UTF8.GetString(data); } }

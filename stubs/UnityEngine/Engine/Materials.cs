@@ -78,7 +78,6 @@ namespace UnityEngine
 
         public Shader shader { get; set; }
         public int renderQueue { get { return queue >= 0 ? queue : shader != null ? shader.renderQueue : 2000; } set { queue = value; } }
-        public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public bool HasProperty(string name) { var p = P; return p.vectors.ContainsKey(name) || p.floats.ContainsKey(name) || p.textures.ContainsKey(name); }
@@ -89,7 +88,6 @@ namespace UnityEngine
         public void SetVector(string name, Vector4 value) { P.vectors[name] = value; }
 
         public void SetFloat(string name, float value) { P.floats[name] = value; }
-        public float GetFloat(string name) { float f; return P.floats.TryGetValue(name, out f) ? f : 0f; }
 
         public void SetTexture(string name, Texture value) { P.textures[name] = value; }
         public Texture GetTexture(string name) { Texture t; return P.textures.TryGetValue(name, out t) ? t : null; }
@@ -100,7 +98,6 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         static readonly List<RenderTexture> pool = new List<RenderTexture>();
-        bool created;
 
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
@@ -109,10 +106,8 @@ namespace UnityEngine
 
         public int depth { get; set; }
         public RenderTextureFormat format { get; set; }
-        public static RenderTexture active { get; set; }
 
-        public bool Create() { created = true; return true; }
-        public void Release() { created = false; }
+        public bool Create() { return true; }
 
         public static RenderTexture GetTemporary(int width, int height, int depthBuffer = 0, RenderTextureFormat format = RenderTextureFormat.Default)
         {
