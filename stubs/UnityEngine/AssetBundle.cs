@@ -47,7 +47,6 @@ namespace UnityEngine
         void CheckLoaded() { if (unloaded) throw new InvalidOperationException("AssetBundle " + name + " was unloaded"); }
 
         public string[] GetAllAssetNames() { return entries.Select(e => e.Key.ToLowerInvariant()).ToArray(); }
-        public bool Contains(string name) { return entries.Any(e => Matches(e.Key, name)); }
 
         public Object LoadAsset(string name) { return LoadAsset(name, typeof(Object)); }
         public Object LoadAsset(string name, Type type)

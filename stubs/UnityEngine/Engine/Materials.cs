@@ -37,7 +37,6 @@ namespace UnityEngine
         }
 
         public static void WarmupAllShaders() { }
-        public int renderQueue { get { return name.IndexOf("Transparent", StringComparison.OrdinalIgnoreCase) >= 0 || name.StartsWith("Particles/") || name.StartsWith("UI/") || name.StartsWith("Sprites/") ? 3000 : 2000; } }
     }
 
     public class Material : Object
@@ -55,7 +54,6 @@ namespace UnityEngine
         }
 
         Props props;
-        int queue = -1;
         internal Object instanceOwner;
 
         public Material(Shader shader)
@@ -69,7 +67,6 @@ namespace UnityEngine
             if (source == null) throw new ArgumentNullException("source");
             shader = source.shader;
             name = source.name;
-            queue = source.queue;
             props = source.P.Copy(this);
         }
 
@@ -77,7 +74,6 @@ namespace UnityEngine
         Props P { get { if (props.owner != this) props = props.Copy(this); return props; } }
 
         public Shader shader { get; set; }
-        public int renderQueue { get { return queue >= 0 ? queue : shader != null ? shader.renderQueue : 2000; } set { queue = value; } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
         public bool HasProperty(string name) { var p = P; return p.vectors.ContainsKey(name) || p.floats.ContainsKey(name) || p.textures.ContainsKey(name); }

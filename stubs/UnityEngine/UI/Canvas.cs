@@ -95,8 +95,6 @@ namespace UnityEngine
 
     public sealed class CanvasGroup : Behaviour, ICanvasRaycastFilter
     {
-        float a = 1f;
-        public float alpha { get { return a; } set { a = Mathf.Clamp01(value); } }
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }

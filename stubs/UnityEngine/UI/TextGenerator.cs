@@ -17,9 +17,6 @@ namespace UnityEngine
         readonly List<UICharInfo> charList = new List<UICharInfo>();
         readonly List<UILineInfo> lineList = new List<UILineInfo>();
 
-        public TextGenerator() { }
-        public TextGenerator(int initialCapacity) { }
-
         public IList<UIVertex> verts { get { return vertList.AsReadOnly(); } }
         public IList<UICharInfo> characters { get { return charList.AsReadOnly(); } }
         public IList<UILineInfo> lines { get { return lineList.AsReadOnly(); } }
