@@ -1,13 +1,13 @@
 // Stand-in for UnityEngine.ParticleSystem (engine not available): no particles are drawn, but the
 // playback clock is real: a system plays from when it appears (playOnAwake) or from Play(), emits for
 // `duration` seconds (forever when looping), and stays alive until its last particles, which live
-// `startLifetime` seconds, are gone; Stop() ends emission.
+// `startLifetime` seconds, are gone.
 namespace UnityEngine
 {
     public class ParticleSystem : Component
     {
-        bool playing, stopped, explicitCall, emission = true;
-        float playStart, stopAt = float.NegativeInfinity;
+        bool explicitCall;
+        float playStart;
         readonly float created = Time.time;
         float clonedAt = float.NaN;
 
@@ -15,14 +15,14 @@ namespace UnityEngine
         public bool loop { get; set; } = true;
         public float startLifetime { get; set; } = 5f;
         public bool playOnAwake { get; set; } = true;
-        public bool enableEmission { get { return emission; } set { emission = value; } }
+        public bool enableEmission { get; set; } = true;
 
-        internal override void OnCloned() { explicitCall = false; playing = stopped = false; clonedAt = Time.time; stopAt = float.NegativeInfinity; }
+        internal override void OnCloned() { explicitCall = false; clonedAt = Time.time; }
 
-        // Before any Play/Stop call, a playOnAwake system plays from its creation.
+        // Before any Play call, a playOnAwake system plays from its creation.
         bool Playing(out float start)
         {
-            if (explicitCall) { start = playStart; return playing; }
+            if (explicitCall) { start = playStart; return true; }
             start = float.IsNaN(clonedAt) ? created : clonedAt;
             return playOnAwake && gameObject != null && gameObject.activeInHierarchy;
         }
@@ -38,19 +38,13 @@ namespace UnityEngine
                 return Time.time < EmissionEnd(start) + startLifetime;
             }
         }
-        bool IsAliveSelf()
-        {
-            float start;
-            if (Playing(out start)) return Time.time < EmissionEnd(start) + startLifetime;
-            return stopped && Time.time < stopAt + startLifetime;
-        }
 
         public bool IsAlive(bool withChildren)
         {
-            if (IsAliveSelf()) return true;
+            if (isPlaying) return true;
             if (withChildren)
                 foreach (var ps in gameObject.GetComponentsInChildren<ParticleSystem>(true))
-                    if (ps != this && ps.IsAliveSelf()) return true;
+                    if (ps != this && ps.isPlaying) return true;
             return false;
         }
 
@@ -60,17 +54,7 @@ namespace UnityEngine
             foreach (var ps in Family(withChildren))
             {
                 if (ps.isPlaying && ps.explicitCall) continue;
-                ps.explicitCall = true; ps.playing = true; ps.stopped = false; ps.playStart = Time.time;
-            }
-        }
-        public void Stop(bool withChildren)
-        {
-            foreach (var ps in Family(withChildren))
-            {
-                float start;
-                bool was = ps.Playing(out start);
-                ps.explicitCall = true; ps.playing = false;
-                if (was && ps.emission) { ps.stopped = true; ps.stopAt = Mathf.Min(Time.time, ps.EmissionEnd(start)); }
+                ps.explicitCall = true; ps.playStart = Time.time;
             }
         }
 
