@@ -7,7 +7,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
         public TextAsset(string text) { data = Encoding.UTF8.GetBytes(text); }
         internal TextAsset(string name, byte[] data) { this.name = name; this.data = data; }
         public string text { get { return Encoding.UTF8.GetString(data); } }
@@ -131,7 +130,6 @@ namespace UnityEngine
             return result;
         }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
     }
 
     public class Sprite : Object
@@ -145,6 +143,5 @@ namespace UnityEngine
         {
             return new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture != null ? texture.name : "" };
         }
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) { return Create(texture, rect, pivot); }
     }
 }
