@@ -196,6 +196,12 @@ public class BGEditorFollowMove : MonoBehaviour {
 
         Vector3 srcPos = _transform.position;
 
+        if (!_bInitPos)
+        {
+            _targetPos = srcPos;
+            _bInitPos = true;
+        }
+
         _targetPos.y = srcPos.y;
         _targetPos += _normalVelocity * deltaTime;
 

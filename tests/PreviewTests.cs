@@ -111,5 +111,13 @@ public class PreviewTests : Scene
         Assert.Equal("Ball1002", view.curball.GetComponentInChildren<MeshRenderer>().material.name.Replace(" (Instance)", ""));
         view.transform.Find("PanelObject/Panel/MapConfig/ScrollView/Viewport/Grid").GetChild(1).GetComponent<Button>().onClick.Invoke();
         Assert.StartsWith("Map1005", view.currMap.name);
+
+        // The ball set down away from where it was, its follow move reset as when it is enabled
+        // again: with no input it stays where it is.
+        Transform ball = BGEditorControll.Instance.playerObj.transform;
+        ball.position = new Vector3(2, ball.position.y, 1);
+        BGEditorControll.Instance.m_follow.Reset();
+        Run(5);
+        Assert.Equal(new Vector3(2, ball.position.y, 1), ball.position);
     }
 }
