@@ -134,7 +134,7 @@ namespace Base.Net
                 _tcpClient.ReceiveTimeout = tcpRecvTimeout;
                 _tcpClient.Client.ReceiveBufferSize = MAX_RECEIVE_SIZE;
 
-                IAsyncResult result = _tcpClient.BeginConnect(i, port, connectCallBack, this); //完成后回调
+                IAsyncResult result = _tcpClient.BeginConnect(i, port, connectCallBack, _tcpClient); //完成后回调
                 Thread t = new Thread(cancelConnect);
                 t.Start(result);
             }
@@ -339,7 +339,12 @@ namespace Base.Net
 
         private void connectCallBack(IAsyncResult asyncresult)//当收到tcp的设置成功之后
         {
-            NetSocket socker = asyncresult.AsyncState as NetSocket;
+            NetSocket socker = this;
+            TcpClient client = asyncresult.AsyncState as TcpClient;
+            if (client == null || client != socker._tcpClient)
+            {
+                return;//已被新的连接替换的旧回调
+            }
             try
             {
                 if (socker._tcpClient.Client != null && socker._tcpClient.Client.Connected)
