@@ -81,7 +81,7 @@ namespace Core.Utils {
 				_gray_delay_time = delayTime;
 				if (_gray_delay_time == 0) {
 					getPostFX().setPostFX(POST_FX_GRAY);
-					getPostFX().setPostFx_Gray(_gray_from);
+					getPostFX().setPostFx_Gray(from);
 				}
 					
 				_gray_from = from;
