@@ -48,8 +48,15 @@ public class DelayTool : MonoBehaviour
             du.time = du.time - Time.deltaTime;
             if (du.time <= 0)
             {
-                du.callback();
                 _callList.RemoveAt(i);
+                try
+                {
+                    du.callback();
+                }
+                catch (System.Exception e)
+                {
+                    Debug.LogException(e);
+                }
             }
             else
             {
