@@ -33,7 +33,8 @@ namespace Game.Manager
 				cameraTexture = RenderTexture.GetTemporary(512, 512, 24, RenderTextureFormat.ARGB32);
 				cameraShadowposition.transform.rotation = Quaternion.Euler(new Vector3(50f, 10.0f, -3.3f));
 				cameraShadowposition.targetTexture = cameraTexture;
-                cameraShadowposition.clearFlags = CameraClearFlags.Skybox;
+                cameraShadowposition.clearFlags = CameraClearFlags.SolidColor;
+                cameraShadowposition.backgroundColor = Color.clear;
 				cameraShadowposition.farClipPlane = 100;
 				// A negative near plane keeps geometry behind the orthographic camera's position
 				// in view.
