@@ -325,15 +325,16 @@ namespace Game.Manager {
                     inst.distance += del_distance;
                     inst.horAngle += del_horangle;
                     inst.FOV += del_fov;
-                    // onSlowComplete fires 0.5 s after the last step, and is then cleared so that
+                    // onSlowComplete fires 0.5 s after the last step, and is cleared so that
                     // it runs only once.
                     if (count == (int)times) {
                         //判断为最后一帧
                         float till_end_t = 0.5f;
                         DelayTool.delayFunc(till_end_t, delegate () {
                             if (onSlowComplete != null) {
-                                onSlowComplete();
+                                VoidDelegate cb = onSlowComplete;
                                 onSlowComplete = null;
+                                cb();
                             }
                         });
                     }
@@ -724,13 +725,15 @@ namespace Game.Manager {
 
         private CallBack _callback;
         /// <summary>
-        /// The callback is cleared before it returns. A second tween that completes later finds
-        /// nothing to call, unless a new callback was set.
+        /// The callback is cleared before it is called, so one that starts another tween with a new
+        /// callback keeps it. A second tween that completes later finds nothing to call, unless a new
+        /// callback was set.
         /// </summary>
         public void onComplete() {
             if (_callback != null) {
-                _callback(this.gameObject);
+                CallBack cb = _callback;
                 _callback = null;
+                cb(this.gameObject);
             }
         }
 
