@@ -210,8 +210,10 @@ namespace Game.UpdateSys
             if (!isCheckVersion)
                 return true;
 
-            // A file unknown to the server makes serverEntry null here, so the next call throws.
+            // A file unknown to the server is treated as current, as in IsNeedToUpdate.
             GameVersionEntry serverEntry = GetServerVersionEntry(filePath);
+            if (null == serverEntry)
+                return true;
             return serverEntry.IsTheSameVersion(fileVersion);
         }
 
