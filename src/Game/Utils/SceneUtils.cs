@@ -166,7 +166,11 @@ namespace Game.Utils
         public static Vector3 ConvertVec3ToTerrianVec3WithBackup(Vector3 _scrVec3,Vector3 backupVec3)
         {
             Vector3 _destV3 = PathFindingUtils.getWalkablePos(_scrVec3);
-            return _destV3;
+            if (float.IsNaN(_destV3.x) || float.IsNaN(_destV3.y) || float.IsNaN(_destV3.z))
+            {
+                _destV3 = backupVec3;
+            }
+            return ConvertPosToTerrianVec3(_destV3);
         }
 
         /// <summary>
