@@ -148,6 +148,7 @@ public class Launch
                     // linkClose shows the unconnect view only when this flag is set.
                     AppNet.Check_link_fail = true;
 
+                    _isInReconnect = false;
                     // isInGame decides between the reconnect handshake and a first login.
                     if (Launch.isInGame)
                     {
