@@ -12,6 +12,8 @@ public class LockFreeQueue<T>
 
     private int capacity;
 
+    private readonly object enqueueLock = new object();
+
     public int Count
     {
         get
@@ -33,7 +35,7 @@ public class LockFreeQueue<T>
 
     public bool IsEmpty()
     {
-        return head == tail;
+        return head == Volatile.Read(ref tail);
     }
 
     public void Clear()
@@ -43,21 +45,24 @@ public class LockFreeQueue<T>
 
     private bool IsFull()
     {
-        return tail - head >= capacity;
+        return tail - Volatile.Read(ref head) >= capacity;
     }
 
     public void Enqueue(T item)
     {
         // A full queue makes the caller wait in 1 ms steps until Dequeue frees a slot. Items are
         // never dropped or overwritten.
-        while (IsFull())
+        lock (enqueueLock)
         {
-            Thread.Sleep(1);
+            while (IsFull())
+            {
+                Thread.Sleep(1);
+            }
+            // With capacity 64 and tail 70, the item goes to slot 6.
+            int index = tail % capacity;
+            items[index] = item;
+            Volatile.Write(ref tail, tail + 1);
         }
-        // With capacity 64 and tail 70, the item goes to slot 6.
-        int index = tail % capacity;
-        items[index] = item;
-        tail++;
     }
 
     public T Dequeue()
@@ -68,7 +73,7 @@ public class LockFreeQueue<T>
 
         int index = head % capacity;
         T item = items[index];
-        head++;
+        Volatile.Write(ref head, head + 1);
         return item;
     }
 }
