@@ -180,6 +180,7 @@ namespace MELRAVO.Game.Control
                     // The base shifts so the thumb sits on the rim, which drags the whole stick
                     // along with the finger.
                     _joystickGO.transform.position = _joystickGO.transform.TransformPoint(_thumbTF.localPosition - _thumbTF.localPosition.normalized * _thumbRadius);
+                    _thumbTF.localPosition = _thumbTF.localPosition.normalized * _thumbRadius;
                 }
                 else
                 {
