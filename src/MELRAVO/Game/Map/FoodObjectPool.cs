@@ -61,9 +61,11 @@ namespace MELRAVO.Game.Map
         /// </summary>
         private void OnInitOneFood(GameObject foodGO, AddFoodParams addFoodParams)
         {
-            // The new object reaches callers only through OnLoaded. The parameter is only a local,
-            // so AddRandomFood returns null on this path.
-            foodGO = GameObject.Instantiate(GetFoodGOTemplate()) as GameObject;
+            // The caller normally passes the clone it will return; one is made here only if none was given.
+            if (null == foodGO)
+            {
+                foodGO = GameObject.Instantiate(GetFoodGOTemplate()) as GameObject;
+            }
             if (null != OnLoaded)
             {
                 OnLoaded(foodGO, addFoodParams);
@@ -118,7 +120,7 @@ namespace MELRAVO.Game.Map
             }
             else
             {
-                GameObject go = null;
+                GameObject go = GameObject.Instantiate(GetFoodGOTemplate()) as GameObject;
                 OnInitOneFood(go, addFoodParams);
                 return go;
             }
