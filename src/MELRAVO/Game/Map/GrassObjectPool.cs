@@ -112,10 +112,10 @@ public class GrassObjectPool {
         }
         else
         {
-            GameObject foodGO = null;
-            // The caller gets null on this path; the new object reaches only the OnLoaded
+            GameObject foodGO = GameObject.Instantiate(GetGrassGOTemplate()) as GameObject;
+            // The new object is returned to the caller and also passed to the OnLoaded
             // callback.
-            OnInitOneGrass(foodGO, addGrassParams);
+            OnResetOneGrass(foodGO, addGrassParams);
             return foodGO;
         }
     }
