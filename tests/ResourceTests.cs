@@ -186,6 +186,19 @@ public class ResourceTests : Scene, IDisposable
         Assert.Equal(3, gos.Count);
         RunLoads(5);
         Assert.Equal(4, gos.Count);
+
+        // The same user takes a second prefab: it is counted for that one too and freed on its release.
+        const string url2 = "XG/UI/Module/JoyStick/JoyStick";
+        ui.GetUIGO(url2, a, false);
+        RunLoads(5);
+        ui.ReleaseUIGO(url2, a);
+        ui.Update();
+        ui.GetUIGO(url2, b, false);
+        ui.Update();
+        Assert.Equal(5, gos.Count);
+        RunLoads(5);
+        Assert.Equal(6, gos.Count);
+        ui.ReleaseUIGO(url2, b);
         ui.ReleaseUIGO(url, a);
         ui.ForceDisposeUnusedCaches();
     }

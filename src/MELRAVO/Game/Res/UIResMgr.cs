@@ -78,10 +78,10 @@ namespace MELRAVO.Game.Res
         private Queue<LoadUIGOParam> _uiGOParamQue = new Queue<LoadUIGOParam>();
         private InstQueuePool<LoadUIGOParam> _loadUIGOParamPool = new InstQueuePool<LoadUIGOParam>();
         /// <summary>
-        /// References are tracked per callback across all urls, so a delegate that already holds
-        /// any url does not add a count for another one.
+        /// References are tracked per url and callback, so a delegate holds at most one count
+        /// on each url.
         /// </summary>
-        private Dictionary<UIGOLoaded, bool> _uiGORefHolderDict = new Dictionary<UIGOLoaded, bool>();
+        private Dictionary<string, Dictionary<UIGOLoaded, bool>> _uiGORefHolderDict = new Dictionary<string, Dictionary<UIGOLoaded, bool>>();
         private Dictionary<string, bool> _unloadFlagDict = new Dictionary<string, bool>();
 
         public delegate void UIGOLoaded(GameObject go);
@@ -121,9 +121,9 @@ namespace MELRAVO.Game.Res
                         _waitForDisposeCacheDict.Remove(url);
                     }
                 }
-                if (!_uiGORefHolderDict.ContainsKey(callback)) {
+                if (!GetRefHolders(url).ContainsKey(callback)) {
                     resCache.IncRef();
-                    _uiGORefHolderDict.Add(callback, true);
+                    GetRefHolders(url).Add(callback, true);
                 }
                 HandleAfterUIGOLoaded(resCache, callback, true);
                 return;
@@ -190,10 +190,11 @@ namespace MELRAVO.Game.Res
 
             CancelGetUIGO(url, callback);
 
-            if (!_uiGORefHolderDict.ContainsKey(callback)) {
+            Dictionary<UIGOLoaded, bool> refHolders = null;
+            if (!_uiGORefHolderDict.TryGetValue(url, out refHolders) || !refHolders.ContainsKey(callback)) {
                 return;
             }
-            _uiGORefHolderDict.Remove(callback);
+            refHolders.Remove(callback);
             UIResCache resCache = null;
             if (_resCacheDict.TryGetValue(url, out resCache) && resCache.refNum > 0) {
                 resCache.SubRef();
@@ -294,14 +295,24 @@ namespace MELRAVO.Game.Res
                 var enumerator = callBackDict.GetEnumerator();
                 while (enumerator.MoveNext()) {
                     UIGOLoaded callback = enumerator.Current.Key;
-                    if (!_uiGORefHolderDict.ContainsKey(callback)) {
+                    if (!GetRefHolders(url).ContainsKey(callback)) {
                         resCache.IncRef();
-                        _uiGORefHolderDict.Add(callback, true);
+                        GetRefHolders(url).Add(callback, true);
                     }
                     HandleAfterUIGOLoaded(resCache, callback, false);
                 }
                 callBackDict.Clear();
             }
+        }
+
+        private Dictionary<UIGOLoaded, bool> GetRefHolders(string url)
+        {
+            Dictionary<UIGOLoaded, bool> holders = null;
+            if (!_uiGORefHolderDict.TryGetValue(url, out holders)) {
+                holders = new Dictionary<UIGOLoaded, bool>();
+                _uiGORefHolderDict.Add(url, holders);
+            }
+            return holders;
         }
 
         private void HandleAfterUIGOLoaded(UIResCache resCache, UIGOLoaded callback, bool isDelayCall)
