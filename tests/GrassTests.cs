@@ -161,6 +161,15 @@ public class GrassTests : Scene, IDisposable
         float x = one.transform.position.x;
         Run(10);
         Assert.Equal(x, one.transform.position.x);
+
+        // Pushed again while braking, it goes on at full speed for the new time.
+        one.ccMotion.enabled = true;
+        one.ccMotion.Move(-Vector3.right, 0.3f);
+        Run(12);
+        Assert.True(one.ccMotion.IsBraking());
+        one.ccMotion.Move(-Vector3.right, 0.3f);
+        Run(6);
+        Assert.InRange(x - one.transform.position.x, 2.6f, 3.2f);
     }
 
     [Fact]

@@ -100,6 +100,7 @@ namespace MELRAVO.Game.Role
             if (moveOnlyGrounded && !_cc.isGrounded) {
                 return;
             }
+            CancelBrake();
             // -1表示一直移动
             if (_MoveDuration_Forever == duration) {
                 _beginBrakeTime = 0.0f;
@@ -230,7 +231,7 @@ namespace MELRAVO.Game.Role
             // nears the target direction.
             if (forwardTarget.transform.forward != _localDir) {
                 float signedAngle = SignedAngle(forwardTarget.transform.forward, _localDir, Vector3.up);
-                forwardTarget.transform.Rotate(forwardTarget.transform.up, signedAngle * forwardRotSpeed * deltaTime, Space.Self);
+                forwardTarget.transform.Rotate(forwardTarget.transform.up, signedAngle * Mathf.Min(1.0f, forwardRotSpeed * deltaTime), Space.Self);
             }
         }
 
