@@ -180,7 +180,8 @@ namespace MELRAVO.Game.Role.Player
                     // the signed direction around world up. Example: 90 at 60 fps is 1.5 degrees
                     // per frame.
                     float sign = SignedAngle(arrowTarget.transform.forward, _targetDir, UnityEngine.Vector3.up);
-                    arrowTarget.transform.Rotate(arrowTarget.transform.up, sign * arrowSpeed * deltaTime, UnityEngine.Space.Self);
+                    float step = UnityEngine.Mathf.Sign(sign) * UnityEngine.Mathf.Min(UnityEngine.Mathf.Abs(sign), arrowSpeed * deltaTime);
+                    arrowTarget.transform.Rotate(arrowTarget.transform.up, step, UnityEngine.Space.Self);
                 }
                 else
                 {
@@ -219,6 +220,8 @@ namespace MELRAVO.Game.Role.Player
                 return;
             }
 
+            UpdateArrowTarget(deltaTime);
+
             //  v = v0 + at (速度越小，刹车时间越长)
             if (IsBraking())
             {
@@ -241,6 +244,8 @@ namespace MELRAVO.Game.Role.Player
 
                 _brakeDeltaTime += deltaTime;
             }
+
+            UpdateRotateTarget(deltaTime);
 
             UnityEngine.Vector3 pos = transform.position;
             pos += _curDirGlobal * _curSpeed * deltaTime;
