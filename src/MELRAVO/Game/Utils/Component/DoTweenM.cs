@@ -128,8 +128,14 @@ namespace MELRAVO.Game.Utils.Component
         {
             tweenGo = go;
             // Only one tween is tracked at a time: a new call replaces tweenGo and tweener, and
-            // the getter and setter then act on the new object.
-            tweener = DOTween.To(xGetter, xSetter, x, durating);
+            // Play, Pause and Kill then act on the new tween.
+            tweener = DOTween.To(
+                () => go.transform.localPosition.x,
+                v => go.transform.localPosition = new Vector3(
+                    v,
+                    go.transform.localPosition.y,
+                    go.transform.localPosition.z),
+                x, durating);
             if (hasCache)
             {
                 // With auto-kill off, the tween survives completion so Play can run it again.
