@@ -240,12 +240,12 @@ class PoolItem
         this.CacheObject = obj;
         this.ObjectType = t;
 
-        // For InTime the argument is stored unchanged and later compared with Time.time. Other
-        // types store Time.time plus the delay.
+        // For InTime a delay of 0 is stored as 0, which never expires. Every other case stores
+        // Time.time plus the delay.
         switch (disposeType)
         {
             case DisposeType.InTime:
-                this.DisposeTime = disposeInSecond;
+                this.DisposeTime = disposeInSecond == 0 ? 0 : Time.time + disposeInSecond;
                 break;
             default:
                 this.DisposeTime = Time.time + disposeInSecond;
