@@ -384,6 +384,15 @@ public class System_IO_StreamWrap
 		int arg1 = (int)LuaScriptMgr.GetNumber(L, 3);
 		int arg2 = (int)LuaScriptMgr.GetNumber(L, 4);
 		int o = obj.Read(arg0, arg1, arg2);
+
+		if (LuaDLL.lua_type(L, 2) == LuaTypes.LUA_TTABLE)
+		{
+			for (int i = arg1; i < arg1 + o; i++)
+			{
+				LuaDLL.lua_pushnumber(L, arg0[i]);
+				LuaDLL.lua_rawseti(L, 2, i + 1);
+			}
+		}
 		LuaScriptMgr.Push(L, o);
 		return 1;
 	}
