@@ -16,10 +16,10 @@ public class TweenPosition : MonoBehaviour {
 
     public DisappearHandle onDisappear;
 
-    void Start()
+    void Awake()
     {
-        // It stays idle until SetTweenPosition turns it on. A disabled clone first starts when
-        // SetTweenPosition enables it, and then keeps the tween going.
+        // It stays idle until SetTweenPosition turns it on, also when that call comes in the
+        // frame the component was added.
         if (null == targetGO) this.enabled = false;
     }
     public void SetTweenPosition(GameObject sObj, GameObject tObj)
