@@ -4,9 +4,9 @@ using System.Runtime.CompilerServices;
 using LuaInterface;
 
 /// <summary>
-/// The delegate AddListener made for each Lua function on each event, so that RemoveListener given
+/// The delegate an add made for each Lua function on each event or web view, so that the remove given
 /// the same Lua function removes that delegate (a new one would equal nothing the event holds).
-/// Kept only as long as the event lives.
+/// Kept only as long as the event or web view lives.
 /// </summary>
 static class LuaEventListeners
 {
@@ -21,7 +21,7 @@ static class LuaEventListeners
     {
         List<KeyValuePair<LuaFunction, Delegate>> calls;
         if (!added.TryGetValue(evt, out calls)) return null;
-        int i = calls.FindIndex(c => c.Key.Equals(func));
+        int i = calls.FindIndex(c => c.Value is T && c.Key.Equals(func));
         if (i < 0) return null;
         Delegate call = calls[i].Value;
         calls.RemoveAt(i);

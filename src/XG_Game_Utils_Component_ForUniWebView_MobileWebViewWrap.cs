@@ -109,6 +109,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.PCall(nOldTop, 3);
 				func.EndPCall(nOldTop);
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddLoadCompleteListener(listener);
 		return 0;
@@ -118,9 +119,8 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 	private static int RemoveLoadCompleteListener(IntPtr L)
 	{
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
-		// Each call builds a fresh closure around the Lua function, so removing by passing the
-		// same Lua function produces a delegate different from the one that was added. Only a
-		// delegate object passed in directly gives the same value on add and remove.
+		// A Lua function removes the delegate that adding it to this web view made; a delegate
+		// object passed in directly is removed as given.
 		UniWebView.LoadCompleteDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
 		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
@@ -131,15 +131,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0, bool param1, string param2)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				LuaScriptMgr.Push(L, param1);
-				LuaScriptMgr.Push(L, param2);
-				func.PCall(nOldTop, 3);
-				func.EndPCall(nOldTop);
-			};
+			listener = LuaEventListeners.Take<UniWebView.LoadCompleteDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveLoadCompleteListener(listener);
 		return 0;
@@ -172,6 +164,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.EndPCall(nOldTop);
 				return (bool)array[0];
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddWebViewShouldCloseListener(listener);
 		return 0;
@@ -191,17 +184,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				// Same shape as the add path. The wrapper here is a new delegate, so it will not
-				// equal the one registered earlier from the same Lua function.
-				func.PCall(nOldTop, 1);
-				object[] array = func.PopValues(nOldTop);
-				func.EndPCall(nOldTop);
-				return (bool)array[0];
-			};
+			listener = LuaEventListeners.Take<UniWebView.WebViewShouldCloseDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveWebViewShouldCloseListener(listener);
 		return 0;
@@ -230,6 +213,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.PCall(nOldTop, 2);
 				func.EndPCall(nOldTop);
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddReceivedKeyCodeListener(listener);
 		return 0;
@@ -249,14 +233,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0, int param1)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				LuaScriptMgr.Push(L, param1);
-				func.PCall(nOldTop, 2);
-				func.EndPCall(nOldTop);
-			};
+			listener = LuaEventListeners.Take<UniWebView.ReceivedKeyCodeDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveReceivedKeyCodeListener(listener);
 		return 0;
@@ -284,6 +261,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.PCall(nOldTop, 2);
 				func.EndPCall(nOldTop);
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddOnLoadBeginListener(listener);
 		return 0;
@@ -303,14 +281,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0, string param1)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				LuaScriptMgr.Push(L, param1);
-				func.PCall(nOldTop, 2);
-				func.EndPCall(nOldTop);
-			};
+			listener = LuaEventListeners.Take<UniWebView.LoadBeginDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveOnLoadBeginListener(listener);
 		return 0;
