@@ -251,6 +251,7 @@ namespace Zero.Game.Role
             Dispose();
             _animator = go.GetComponent<Animator>();
             _controller = _animator.runtimeAnimatorController as RuntimeAnimatorController;
+            _layerName = "Base Layer";
             _done = true;
         }
         public bool InitAnim(GameObject go)
@@ -361,7 +362,7 @@ namespace Zero.Game.Role
             {
                 if (CanPlay(_acType, newstate))
                 {
-                    // GetNameByRoleAnimState needs _layerName, which is only set in InitAnim; the
+                    // GetNameByRoleAnimState needs _layerName, which InitAnim and SetModel set; the
                     // state name must exist in the controller for Play to work.
                     int hashcode = Animator.StringToHash(GetNameByRoleAnimState(newstate));
 
