@@ -638,7 +638,7 @@ namespace Zero.UI
                 UEventListener listener = UEventListener.Get(rImg.gameObject);
                 listener.onClick = OnClickImg;
                 // Lines after the first start at x 0.
-                startPoint = new Vector2(0, lines[i].height);
+                startPoint = new Vector2(0, startPoint.y - lines[i].height / chatTxt.pixelsPerUnit);
             }
 
         }
