@@ -129,6 +129,8 @@ namespace Zero.UI
                 model.gameObject.transform.SetParent(null);
                 Zero.Game.RenderShelter.Instance.RemoveRender(model);
             }
+            cameraObj.GetComponent<Camera>().targetTexture = null;
+            RenderTexture.ReleaseTemporary(cameraTexture);
             GameObject.Destroy(parent);
         }
 
