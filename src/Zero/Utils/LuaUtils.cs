@@ -156,7 +156,7 @@ namespace Zero.Utils
                 yield return www2;
                 // The file is written only for URLs not yet known. A cached entry loaded from disk
                 // therefore never writes over itself.
-                if (!caches.ContainsKey(md5))
+                if (!caches.ContainsKey(md5) && string.IsNullOrEmpty(www2.error))
                 {
                     caches[md5] = true;
                     // The image is re-encoded as JPG whatever its source format, so any
