@@ -755,9 +755,12 @@ namespace Zero.ZeroEngine.Base
                             XLogger.Assert(dependData.dependResItems != null && dependData.curDependResCount < dependData.dependResCount);
 
                             //release refs
-                            for (int dnRefIndex = 0; dnRefIndex < dependData.curDependResCount; dnRefIndex++)
+                            if (dependData.upResLoadParam.onLoaded != OnDependTypeResLoaded)
                             {
-                                dependData.dependResItems[dnRefIndex].ReleaseRef();
+                                for (int dnRefIndex = 0; dnRefIndex < dependData.curDependResCount; dnRefIndex++)
+                                {
+                                    dependData.dependResItems[dnRefIndex].ReleaseRef();
+                                }
                             }
 
                             if (dependData.upResLoadParam.onLoaded != null)
