@@ -32,7 +32,10 @@ namespace Zero.ZeroEngine.Base
                 mqttClient.Disconnect();
                 mqttClient = null;
                 ChatMqttAPI.connectComplete = null;
-                msgQueue.Clear();
+                lock (msgQueue)
+                {
+                    msgQueue.Clear();
+                }
             }
 
             // ip must be a literal address, because IPAddress.Parse throws on a host name. No TLS
@@ -66,7 +69,10 @@ namespace Zero.ZeroEngine.Base
             string msg = Encoding.UTF8.GetString(e.Message);
             UnityEngine.Debug.Log("~~~~~~~~~~~~~~~~~~~~~~收到服务端回复 msg = " + msg);
             // Held here until DispatchMessage hands it to Lua.
-            msgQueue.Enqueue(msg);
+            lock (msgQueue)
+            {
+                msgQueue.Enqueue(msg);
+            }
         }
 
 
@@ -156,10 +162,18 @@ namespace Zero.ZeroEngine.Base
             {
                 // At most 3 messages per frame, so 10 queued take 4 frames. When the connection
                 // drops the loop ends and unsent messages stay queued.
-                int msgCount = UnityEngine.Mathf.Min(3, msgQueue.Count);
+                int msgCount;
+                lock (msgQueue)
+                {
+                    msgCount = UnityEngine.Mathf.Min(3, msgQueue.Count);
+                }
                 for (int i = 0; i < msgCount; i++)
                 {
-                    string msg = msgQueue.Dequeue();
+                    string msg;
+                    lock (msgQueue)
+                    {
+                        msg = msgQueue.Dequeue();
+                    }
                     LuaScriptMgr.Instance.CallLuaFunction("ChatMqttControl.ReceiveMqttMsg", msg);
                 }
                 yield return null;
