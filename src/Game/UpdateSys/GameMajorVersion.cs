@@ -22,13 +22,13 @@ namespace Game.UpdateSys
             char separator = ',';
             if (str.IndexOf(separator) < 0)
             {
-                XLogger.Error(string.Format("非法的版本信息字符串（没有【{1}】分隔符）：{0}", str, separator), new object[0]);
+                XLogger.Error(string.Format("非法的版本信息字符串（没有【{1}】分隔符）：{0}", str, separator));
                 return null;
             }
             string[] strArray = str.Split(new char[] { separator });
             if (4 != strArray.Length)
             {
-                XLogger.Error(string.Format("非法的版本信息字符串（属性数不足{1}）：{0}", str, 4), new object[0]);
+                XLogger.Error(string.Format("非法的版本信息字符串（属性数不足{1}）：{0}", str, 4));
                 return null;
             }
             return new GameMajorVersion(strArray[1]);

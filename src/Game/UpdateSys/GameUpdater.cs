@@ -46,14 +46,14 @@ namespace Game.UpdateSys
                 // and a cached older copy is not served.
                 string pkgUrl = Global.urlList.updatePacakgeUrl + "/" + pkgFilePath + $"?v={GameVersionMgr.instance.GetServerVersion(pkgFilePath)}";
                 yield return CoroutineMgr.instance.StartCorountine(Downloader.instance.DownloadFile(pkgUrl, false, www => {
-                    object obj2 = GameVersionEntryUtils.GenVersion(www.bytes);
+                    object downloadedVersion = GameVersionEntryUtils.GenVersion(www.bytes);
                     // A package whose content version differs from the server is treated like a
                     // failed download and retried; only its URL and message are kept for onFailed.
-                    if (!GameVersionMgr.instance.IsTheSameVersionWithServer(pkgFilePath, obj2))
+                    if (!GameVersionMgr.instance.IsTheSameVersionWithServer(pkgFilePath, downloadedVersion))
                     {
-                        object obj3 = GameVersionMgr.instance.GetServerVersion(pkgFilePath);
-                        string str = string.Format("【第{0}次尝试】下载的更新包版本与服务器版本不一致，url：{1}，下载版本：{2}，服务器版本：{3}", new object[] { triedCount + 1, www.url, obj2, obj3 });
-                        XLogger.Error(str, new object[0]);
+                        object serverVersion = GameVersionMgr.instance.GetServerVersion(pkgFilePath);
+                        string str = string.Format("【第{0}次尝试】下载的更新包版本与服务器版本不一致，url：{1}，下载版本：{2}，服务器版本：{3}", triedCount + 1, www.url, downloadedVersion, serverVersion);
+                        XLogger.Error(str);
                         faileCBParam_realUrl = www.url;
                         faileCBParam_errorMsg = str;
                     }
@@ -67,7 +67,7 @@ namespace Game.UpdateSys
                         pkgMS = new MemoryStream(www.bytes);
                     }
                 }, (realUrl, errorMsg) => {
-                    XLogger.Error(string.Format("【第{0}次尝试】下载更新包失败，url：{1}，错误信息：{2}", triedCount + 1, realUrl, errorMsg), new object[0]);
+                    XLogger.Error(string.Format("【第{0}次尝试】下载更新包失败，url：{1}，错误信息：{2}", triedCount + 1, realUrl, errorMsg));
                     faileCBParam_realUrl = realUrl;
                     faileCBParam_errorMsg = errorMsg;
                 }, progress => {
@@ -114,7 +114,7 @@ namespace Game.UpdateSys
                 }
                 catch (Exception exception)
                 {
-                    XLogger.Error("解压更新包过程中出现异常，错误信息：{0}", new object[] { exception.Message });
+                    XLogger.Error("解压更新包过程中出现异常，错误信息：{0}", exception.Message);
                     if (onFailed != null)
                     {
                         // An extraction failure passes on the last download-stage URL and message,
@@ -141,8 +141,8 @@ namespace Game.UpdateSys
                 string fileUrl = Global.urlList.updateUrl + "/" + filePath + $"?v={GameVersionMgr.instance.GetServerVersion(filePath)}";
                 yield return CoroutineMgr.instance.StartCorountine(Downloader.instance.DownloadFile(fileUrl, false, www =>
                 {
-                    object obj2 = GameVersionEntryUtils.GenVersion(www.bytes);
-                    if (GameVersionMgr.instance.IsTheSameVersionWithServer(filePath, obj2))
+                    object downloadedVersion = GameVersionEntryUtils.GenVersion(www.bytes);
+                    if (GameVersionMgr.instance.IsTheSameVersionWithServer(filePath, downloadedVersion))
                     {
                         // A verified file is written under resRoot at its relative path and marked
                         // updated only when the write succeeds; a failed write is retried like a
@@ -159,21 +159,21 @@ namespace Game.UpdateSys
                         else
                         {
                             string str = string.Format("【第{0}次尝试】更新文件(已下载、已校验版本)写入到本地失败，url：{1}", triedCount + 1, www.url);
-                            XLogger.Error(str, new object[0]);
+                            XLogger.Error(str);
                             faileCBParam_realUrl = www.url;
                             faileCBParam_errorMsg = str;
                         }
                     }
                     else
                     {
-                        object obj3 = GameVersionMgr.instance.GetServerVersion(filePath);
-                        string str2 = string.Format("【第{0}次尝试】下载的文件与服务器版本不一致，url：{1}，下载文件MD5：{2}，服务器MD5：{3}", new object[] { triedCount + 1, www.url, obj2, obj3 });
-                        XLogger.Error(str2, new object[0]);
+                        object serverVersion = GameVersionMgr.instance.GetServerVersion(filePath);
+                        string str = string.Format("【第{0}次尝试】下载的文件与服务器版本不一致，url：{1}，下载文件MD5：{2}，服务器MD5：{3}", triedCount + 1, www.url, downloadedVersion, serverVersion);
+                        XLogger.Error(str);
                         faileCBParam_realUrl = www.url;
-                        faileCBParam_errorMsg = str2;
+                        faileCBParam_errorMsg = str;
                     }
                 }, (realUrl, errorMsg) => {
-                    XLogger.Error(string.Format("【第{0}次尝试】下载文件失败，url：{1}，错误信息：{2}", triedCount + 1, realUrl, errorMsg), new object[0]);
+                    XLogger.Error(string.Format("【第{0}次尝试】下载文件失败，url：{1}，错误信息：{2}", triedCount + 1, realUrl, errorMsg));
                     faileCBParam_realUrl = realUrl;
                     faileCBParam_errorMsg = errorMsg;
                 }, delegate (float progress) {
@@ -189,7 +189,7 @@ namespace Game.UpdateSys
                 triedCount++;
             }
             // onDownloadFailed fires once, after all attempts, with the last recorded error.
-            if ((!isFinished && (onDownloadFailed != null)))
+            if (!isFinished && onDownloadFailed != null)
             {
                 onDownloadFailed(faileCBParam_realUrl, faileCBParam_errorMsg);
             }

@@ -64,7 +64,7 @@ namespace Game.DeviceDep.Java
         public void Call(string methodName)
         {
             if (Application.platform == RuntimePlatform.Android) {
-                jo.Call(methodName, new object[0]);
+                jo.Call(methodName);
             }
         }
 
