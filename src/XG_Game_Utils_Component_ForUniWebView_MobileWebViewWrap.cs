@@ -59,12 +59,10 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		// object, and the two cases get different error messages.
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)luaObject;
-		bool flag = mobileWebView == null;
-		if (flag)
+		if (mobileWebView == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name webView");
 			}
@@ -88,8 +86,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		// A non-function argument is taken to be an existing delegate object. A Lua function is
 		// instead wrapped in a new closure that forwards the call into Lua.
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadCompleteDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadCompleteDelegate));
 		}
@@ -123,8 +120,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		// object passed in directly is removed as given.
 		UniWebView.LoadCompleteDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadCompleteDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadCompleteDelegate));
 		}
@@ -143,8 +139,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.WebViewShouldCloseDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.WebViewShouldCloseDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.WebViewShouldCloseDelegate));
 		}
@@ -176,8 +171,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.WebViewShouldCloseDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.WebViewShouldCloseDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.WebViewShouldCloseDelegate));
 		}
@@ -196,8 +190,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.ReceivedKeyCodeDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.ReceivedKeyCodeDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.ReceivedKeyCodeDelegate));
 		}
@@ -225,8 +218,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.ReceivedKeyCodeDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.ReceivedKeyCodeDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.ReceivedKeyCodeDelegate));
 		}
@@ -245,8 +237,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.LoadBeginDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadBeginDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadBeginDelegate));
 		}
@@ -273,8 +264,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.LoadBeginDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadBeginDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadBeginDelegate));
 		}

@@ -49,12 +49,10 @@ public class XG_Game_Utils_FPSWrap
 		FPS fps = (FPS)luaObject;
 		// A null receiver ends in luaL_error, so the code after this check runs only with a live
 		// component.
-		bool flag = fps == null;
-		if (flag)
+		if (fps == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name textCtrl");
 			}
@@ -72,12 +70,10 @@ public class XG_Game_Utils_FPSWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		FPS fps = (FPS)luaObject;
-		bool flag = fps == null;
-		if (flag)
+		if (fps == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name textCtrl");
 			}

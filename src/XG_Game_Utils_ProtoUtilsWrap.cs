@@ -29,9 +29,8 @@ public class XG_Game_Utils_ProtoUtilsWrap
 	{
 		// New accepts no arguments. Any argument count other than zero raises a Lua error.
 		int num = LuaDLL.lua_gettop(L);
-		bool flag = num == 0;
 		int result;
-		if (flag)
+		if (num == 0)
 		{
 			ProtoUtils o = new ProtoUtils();
 			LuaScriptMgr.PushObject(L, o);

@@ -34,9 +34,8 @@ public class XG_Game_Utils_ToolkitWrap
 	private static int _CreateXG_Game_Utils_Toolkit(IntPtr L)
 	{
 		int num = LuaDLL.lua_gettop(L);
-		bool flag = num == 0;
 		int result;
-		if (flag)
+		if (num == 0)
 		{
 			Toolkit o = new Toolkit();
 			LuaScriptMgr.PushObject(L, o);
@@ -79,9 +78,8 @@ public class XG_Game_Utils_ToolkitWrap
 		// Picks an overload by the runtime type of the single argument. Renderer[] is checked
 		// first, then GameObject[]; anything else is an error.
 		int num = LuaDLL.lua_gettop(L);
-		bool flag = num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(Renderer[]));
 		int result;
-		if (flag)
+		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(Renderer[])))
 		{
 			Renderer[] array = LuaScriptMgr.GetArrayObject<Renderer>(L, 1);
 			Vector3 vector = Toolkit.FindCenterPos(array);
@@ -90,8 +88,7 @@ public class XG_Game_Utils_ToolkitWrap
 		}
 		else
 		{
-			bool flag2 = num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(GameObject[]));
-			if (flag2)
+			if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(GameObject[])))
 			{
 				GameObject[] array2 = LuaScriptMgr.GetArrayObject<GameObject>(L, 1);
 				Vector3 vector2 = Toolkit.FindCenterPos(array2);
