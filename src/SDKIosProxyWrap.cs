@@ -7,14 +7,14 @@ public class SDKIosProxyWrap
 	{
 		LuaMethod[] regs = new LuaMethod[]
 		{
-			new LuaMethod("getSyChannel", new LuaCSFunction(SDKIosProxyWrap.getSyChannel)),
-			new LuaMethod("getRawFNPid", new LuaCSFunction(SDKIosProxyWrap.getRawFNPid)),
-			new LuaMethod("New", new LuaCSFunction(SDKIosProxyWrap._CreateSDKIosProxy)),
-			new LuaMethod("GetClassType", new LuaCSFunction(SDKIosProxyWrap.GetClassType))
+			new LuaMethod("getSyChannel", getSyChannel),
+			new LuaMethod("getRawFNPid", getRawFNPid),
+			new LuaMethod("New", _CreateSDKIosProxy),
+			new LuaMethod("GetClassType", GetClassType)
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("platformName", new LuaCSFunction(SDKIosProxyWrap.get_platformName), null)
+			new LuaField("platformName", get_platformName, null)
 		};
 		// The last argument makes SDKProxy the parent type, so its members are looked up behind
 		// these.

@@ -13,21 +13,21 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 	{
 		LuaMethod[] array = new LuaMethod[]
 		{
-			new LuaMethod("AddLoadCompleteListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddLoadCompleteListener)),
-			new LuaMethod("RemoveLoadCompleteListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveLoadCompleteListener)),
-			new LuaMethod("AddWebViewShouldCloseListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddWebViewShouldCloseListener)),
-			new LuaMethod("RemoveWebViewShouldCloseListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveWebViewShouldCloseListener)),
-			new LuaMethod("AddReceivedKeyCodeListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddReceivedKeyCodeListener)),
-			new LuaMethod("RemoveReceivedKeyCodeListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveReceivedKeyCodeListener)),
-			new LuaMethod("AddOnLoadBeginListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddOnLoadBeginListener)),
-			new LuaMethod("RemoveOnLoadBeginListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveOnLoadBeginListener)),
-			new LuaMethod("New", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap._CreateXG_Game_Utils_Component_ForUniWebView_MobileWebView)),
-			new LuaMethod("GetClassType", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.GetClassType)),
-			new LuaMethod("__eq", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.Lua_Eq))
+			new LuaMethod("AddLoadCompleteListener", AddLoadCompleteListener),
+			new LuaMethod("RemoveLoadCompleteListener", RemoveLoadCompleteListener),
+			new LuaMethod("AddWebViewShouldCloseListener", AddWebViewShouldCloseListener),
+			new LuaMethod("RemoveWebViewShouldCloseListener", RemoveWebViewShouldCloseListener),
+			new LuaMethod("AddReceivedKeyCodeListener", AddReceivedKeyCodeListener),
+			new LuaMethod("RemoveReceivedKeyCodeListener", RemoveReceivedKeyCodeListener),
+			new LuaMethod("AddOnLoadBeginListener", AddOnLoadBeginListener),
+			new LuaMethod("RemoveOnLoadBeginListener", RemoveOnLoadBeginListener),
+			new LuaMethod("New", _CreateXG_Game_Utils_Component_ForUniWebView_MobileWebView),
+			new LuaMethod("GetClassType", GetClassType),
+			new LuaMethod("__eq", Lua_Eq)
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("webView", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.get_webView), null)
+			new LuaField("webView", get_webView, null)
 		};
 		// The base type is UIBehaviour, so Lua lookups that miss here fall through to the
 		// UIBehaviour bindings.

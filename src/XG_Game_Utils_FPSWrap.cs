@@ -14,13 +14,13 @@ public class XG_Game_Utils_FPSWrap
 	{
 		LuaMethod[] array = new LuaMethod[]
 		{
-			new LuaMethod("New", new LuaCSFunction(XG_Game_Utils_FPSWrap._CreateXG_Game_Utils_FPS)),
-			new LuaMethod("GetClassType", new LuaCSFunction(XG_Game_Utils_FPSWrap.GetClassType)),
-			new LuaMethod("__eq", new LuaCSFunction(XG_Game_Utils_FPSWrap.Lua_Eq))
+			new LuaMethod("New", _CreateXG_Game_Utils_FPS),
+			new LuaMethod("GetClassType", GetClassType),
+			new LuaMethod("__eq", Lua_Eq)
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("textCtrl", new LuaCSFunction(XG_Game_Utils_FPSWrap.get_textCtrl), new LuaCSFunction(XG_Game_Utils_FPSWrap.set_textCtrl))
+			new LuaField("textCtrl", get_textCtrl, set_textCtrl)
 		};
 		LuaScriptMgr.RegisterLib(L, "MELRAVO.Game.Utils.FPS", typeof(FPS), array, fields, typeof(MonoBehaviour));
 	}

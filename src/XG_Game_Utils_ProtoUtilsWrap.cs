@@ -13,12 +13,12 @@ public class XG_Game_Utils_ProtoUtilsWrap
 	{
 		LuaMethod[] array = new LuaMethod[]
 		{
-			new LuaMethod("Dir2Angle", new LuaCSFunction(XG_Game_Utils_ProtoUtilsWrap.Dir2Angle)),
-			new LuaMethod("Angle2Dir", new LuaCSFunction(XG_Game_Utils_ProtoUtilsWrap.Angle2Dir)),
-			new LuaMethod("Dir2Power", new LuaCSFunction(XG_Game_Utils_ProtoUtilsWrap.Dir2Power)),
-			new LuaMethod("ToVec3", new LuaCSFunction(XG_Game_Utils_ProtoUtilsWrap.ToVec3)),
-			new LuaMethod("New", new LuaCSFunction(XG_Game_Utils_ProtoUtilsWrap._CreateXG_Game_Utils_ProtoUtils)),
-			new LuaMethod("GetClassType", new LuaCSFunction(XG_Game_Utils_ProtoUtilsWrap.GetClassType))
+			new LuaMethod("Dir2Angle", Dir2Angle),
+			new LuaMethod("Angle2Dir", Angle2Dir),
+			new LuaMethod("Dir2Power", Dir2Power),
+			new LuaMethod("ToVec3", ToVec3),
+			new LuaMethod("New", _CreateXG_Game_Utils_ProtoUtils),
+			new LuaMethod("GetClassType", GetClassType)
 		};
 		LuaField[] fields = new LuaField[0];
 		LuaScriptMgr.RegisterLib(L, "MELRAVO.Game.Utils.ProtoUtils", typeof(ProtoUtils), array, fields, typeof(object));

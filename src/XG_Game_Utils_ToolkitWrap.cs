@@ -13,19 +13,19 @@ public class XG_Game_Utils_ToolkitWrap
 	{
 		LuaMethod[] array = new LuaMethod[]
 		{
-			new LuaMethod("FindCenterPos", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.FindCenterPos)),
-			new LuaMethod("GetAddr", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.GetAddr)),
-			new LuaMethod("GetAddrStr", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.GetAddrStr)),
-			new LuaMethod("CompareStrVersions", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.CompareStrVersions)),
-			new LuaMethod("SetRandSeed", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.SetRandSeed)),
-			new LuaMethod("Rand", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.Rand)),
-			new LuaMethod("RandRange", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.RandRange)),
-			new LuaMethod("New", new LuaCSFunction(XG_Game_Utils_ToolkitWrap._CreateXG_Game_Utils_Toolkit)),
-			new LuaMethod("GetClassType", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.GetClassType))
+			new LuaMethod("FindCenterPos", FindCenterPos),
+			new LuaMethod("GetAddr", GetAddr),
+			new LuaMethod("GetAddrStr", GetAddrStr),
+			new LuaMethod("CompareStrVersions", CompareStrVersions),
+			new LuaMethod("SetRandSeed", SetRandSeed),
+			new LuaMethod("Rand", Rand),
+			new LuaMethod("RandRange", RandRange),
+			new LuaMethod("New", _CreateXG_Game_Utils_Toolkit),
+			new LuaMethod("GetClassType", GetClassType)
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("InvalidVersionComparation", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.get_InvalidVersionComparation), new LuaCSFunction(XG_Game_Utils_ToolkitWrap.set_InvalidVersionComparation))
+			new LuaField("InvalidVersionComparation", get_InvalidVersionComparation, set_InvalidVersionComparation)
 		};
 		LuaScriptMgr.RegisterLib(L, "MELRAVO.Game.Utils.Toolkit", typeof(Toolkit), array, fields, typeof(object));
 	}
