@@ -250,7 +250,7 @@ namespace Zero.Game.Role
             // animator and controller are taken over.
             Dispose();
             _animator = go.GetComponent<Animator>();
-            _controller = _animator.runtimeAnimatorController as RuntimeAnimatorController;
+            _controller = _animator.runtimeAnimatorController;
             _layerName = "Base Layer";
             _done = true;
         }
