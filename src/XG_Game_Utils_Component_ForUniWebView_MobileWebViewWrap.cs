@@ -13,21 +13,21 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 	{
 		LuaMethod[] array = new LuaMethod[]
 		{
-			new LuaMethod("AddLoadCompleteListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddLoadCompleteListener)),
-			new LuaMethod("RemoveLoadCompleteListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveLoadCompleteListener)),
-			new LuaMethod("AddWebViewShouldCloseListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddWebViewShouldCloseListener)),
-			new LuaMethod("RemoveWebViewShouldCloseListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveWebViewShouldCloseListener)),
-			new LuaMethod("AddReceivedKeyCodeListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddReceivedKeyCodeListener)),
-			new LuaMethod("RemoveReceivedKeyCodeListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveReceivedKeyCodeListener)),
-			new LuaMethod("AddOnLoadBeginListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.AddOnLoadBeginListener)),
-			new LuaMethod("RemoveOnLoadBeginListener", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.RemoveOnLoadBeginListener)),
-			new LuaMethod("New", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap._CreateXG_Game_Utils_Component_ForUniWebView_MobileWebView)),
-			new LuaMethod("GetClassType", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.GetClassType)),
-			new LuaMethod("__eq", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.Lua_Eq))
+			new LuaMethod("AddLoadCompleteListener", AddLoadCompleteListener),
+			new LuaMethod("RemoveLoadCompleteListener", RemoveLoadCompleteListener),
+			new LuaMethod("AddWebViewShouldCloseListener", AddWebViewShouldCloseListener),
+			new LuaMethod("RemoveWebViewShouldCloseListener", RemoveWebViewShouldCloseListener),
+			new LuaMethod("AddReceivedKeyCodeListener", AddReceivedKeyCodeListener),
+			new LuaMethod("RemoveReceivedKeyCodeListener", RemoveReceivedKeyCodeListener),
+			new LuaMethod("AddOnLoadBeginListener", AddOnLoadBeginListener),
+			new LuaMethod("RemoveOnLoadBeginListener", RemoveOnLoadBeginListener),
+			new LuaMethod("New", _CreateXG_Game_Utils_Component_ForUniWebView_MobileWebView),
+			new LuaMethod("GetClassType", GetClassType),
+			new LuaMethod("__eq", Lua_Eq)
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("webView", new LuaCSFunction(XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap.get_webView), null)
+			new LuaField("webView", get_webView, null)
 		};
 		// The base type is UIBehaviour, so Lua lookups that miss here fall through to the
 		// UIBehaviour bindings.
@@ -59,12 +59,10 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		// object, and the two cases get different error messages.
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)luaObject;
-		bool flag = mobileWebView == null;
-		if (flag)
+		if (mobileWebView == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name webView");
 			}
@@ -88,8 +86,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		// A non-function argument is taken to be an existing delegate object. A Lua function is
 		// instead wrapped in a new closure that forwards the call into Lua.
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadCompleteDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadCompleteDelegate));
 		}
@@ -109,6 +106,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.PCall(nOldTop, 3);
 				func.EndPCall(nOldTop);
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddLoadCompleteListener(listener);
 		return 0;
@@ -118,28 +116,18 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 	private static int RemoveLoadCompleteListener(IntPtr L)
 	{
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
-		// Each call builds a fresh closure around the Lua function, so removing by passing the
-		// same Lua function produces a delegate different from the one that was added. Only a
-		// delegate object passed in directly gives the same value on add and remove.
+		// A Lua function removes the delegate that adding it to this web view made; a delegate
+		// object passed in directly is removed as given.
 		UniWebView.LoadCompleteDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadCompleteDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadCompleteDelegate));
 		}
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0, bool param1, string param2)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				LuaScriptMgr.Push(L, param1);
-				LuaScriptMgr.Push(L, param2);
-				func.PCall(nOldTop, 3);
-				func.EndPCall(nOldTop);
-			};
+			listener = LuaEventListeners.Take<UniWebView.LoadCompleteDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveLoadCompleteListener(listener);
 		return 0;
@@ -151,8 +139,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.WebViewShouldCloseDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.WebViewShouldCloseDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.WebViewShouldCloseDelegate));
 		}
@@ -172,6 +159,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.EndPCall(nOldTop);
 				return (bool)array[0];
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddWebViewShouldCloseListener(listener);
 		return 0;
@@ -183,25 +171,14 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.WebViewShouldCloseDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.WebViewShouldCloseDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.WebViewShouldCloseDelegate));
 		}
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				// Same shape as the add path. The wrapper here is a new delegate, so it will not
-				// equal the one registered earlier from the same Lua function.
-				func.PCall(nOldTop, 1);
-				object[] array = func.PopValues(nOldTop);
-				func.EndPCall(nOldTop);
-				return (bool)array[0];
-			};
+			listener = LuaEventListeners.Take<UniWebView.WebViewShouldCloseDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveWebViewShouldCloseListener(listener);
 		return 0;
@@ -213,8 +190,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.ReceivedKeyCodeDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.ReceivedKeyCodeDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.ReceivedKeyCodeDelegate));
 		}
@@ -230,6 +206,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.PCall(nOldTop, 2);
 				func.EndPCall(nOldTop);
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddReceivedKeyCodeListener(listener);
 		return 0;
@@ -241,22 +218,14 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.ReceivedKeyCodeDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.ReceivedKeyCodeDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.ReceivedKeyCodeDelegate));
 		}
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0, int param1)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				LuaScriptMgr.Push(L, param1);
-				func.PCall(nOldTop, 2);
-				func.EndPCall(nOldTop);
-			};
+			listener = LuaEventListeners.Take<UniWebView.ReceivedKeyCodeDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveReceivedKeyCodeListener(listener);
 		return 0;
@@ -268,8 +237,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.LoadBeginDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadBeginDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadBeginDelegate));
 		}
@@ -284,6 +252,7 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 				func.PCall(nOldTop, 2);
 				func.EndPCall(nOldTop);
 			};
+			LuaEventListeners.Add(mobileWebView, func, listener);
 		}
 		mobileWebView.AddOnLoadBeginListener(listener);
 		return 0;
@@ -295,22 +264,14 @@ public class XG_Game_Utils_Component_ForUniWebView_MobileWebViewWrap
 		MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView mobileWebView = (MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView)LuaScriptMgr.GetUnityObjectSelf(L, 1, "MELRAVO.Game.Utils.Component.ForUniWebView.MobileWebView");
 		UniWebView.LoadBeginDelegate listener = null;
 		LuaTypes luaTypes = LuaDLL.lua_type(L, 2);
-		bool flag = luaTypes != LuaTypes.LUA_TFUNCTION;
-		if (flag)
+		if (luaTypes != LuaTypes.LUA_TFUNCTION)
 		{
 			listener = (UniWebView.LoadBeginDelegate)LuaScriptMgr.GetNetObject(L, 2, typeof(UniWebView.LoadBeginDelegate));
 		}
 		else
 		{
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 2);
-			listener = delegate(UniWebView param0, string param1)
-			{
-				int nOldTop = func.BeginPCall();
-				LuaScriptMgr.Push(L, param0);
-				LuaScriptMgr.Push(L, param1);
-				func.PCall(nOldTop, 2);
-				func.EndPCall(nOldTop);
-			};
+			listener = LuaEventListeners.Take<UniWebView.LoadBeginDelegate>(mobileWebView, func);
 		}
 		mobileWebView.RemoveOnLoadBeginListener(listener);
 		return 0;

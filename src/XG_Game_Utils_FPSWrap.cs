@@ -14,13 +14,13 @@ public class XG_Game_Utils_FPSWrap
 	{
 		LuaMethod[] array = new LuaMethod[]
 		{
-			new LuaMethod("New", new LuaCSFunction(XG_Game_Utils_FPSWrap._CreateXG_Game_Utils_FPS)),
-			new LuaMethod("GetClassType", new LuaCSFunction(XG_Game_Utils_FPSWrap.GetClassType)),
-			new LuaMethod("__eq", new LuaCSFunction(XG_Game_Utils_FPSWrap.Lua_Eq))
+			new LuaMethod("New", _CreateXG_Game_Utils_FPS),
+			new LuaMethod("GetClassType", GetClassType),
+			new LuaMethod("__eq", Lua_Eq)
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("textCtrl", new LuaCSFunction(XG_Game_Utils_FPSWrap.get_textCtrl), new LuaCSFunction(XG_Game_Utils_FPSWrap.set_textCtrl))
+			new LuaField("textCtrl", get_textCtrl, set_textCtrl)
 		};
 		LuaScriptMgr.RegisterLib(L, "MELRAVO.Game.Utils.FPS", typeof(FPS), array, fields, typeof(MonoBehaviour));
 	}
@@ -49,12 +49,10 @@ public class XG_Game_Utils_FPSWrap
 		FPS fps = (FPS)luaObject;
 		// A null receiver ends in luaL_error, so the code after this check runs only with a live
 		// component.
-		bool flag = fps == null;
-		if (flag)
+		if (fps == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name textCtrl");
 			}
@@ -72,12 +70,10 @@ public class XG_Game_Utils_FPSWrap
 	{
 		object luaObject = LuaScriptMgr.GetLuaObject(L, 1);
 		FPS fps = (FPS)luaObject;
-		bool flag = fps == null;
-		if (flag)
+		if (fps == null)
 		{
 			LuaTypes luaTypes = LuaDLL.lua_type(L, 1);
-			bool flag2 = luaTypes == LuaTypes.LUA_TTABLE;
-			if (flag2)
+			if (luaTypes == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name textCtrl");
 			}

@@ -13,19 +13,19 @@ public class XG_Game_Utils_ToolkitWrap
 	{
 		LuaMethod[] array = new LuaMethod[]
 		{
-			new LuaMethod("FindCenterPos", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.FindCenterPos)),
-			new LuaMethod("GetAddr", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.GetAddr)),
-			new LuaMethod("GetAddrStr", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.GetAddrStr)),
-			new LuaMethod("CompareStrVersions", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.CompareStrVersions)),
-			new LuaMethod("SetRandSeed", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.SetRandSeed)),
-			new LuaMethod("Rand", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.Rand)),
-			new LuaMethod("RandRange", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.RandRange)),
-			new LuaMethod("New", new LuaCSFunction(XG_Game_Utils_ToolkitWrap._CreateXG_Game_Utils_Toolkit)),
-			new LuaMethod("GetClassType", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.GetClassType))
+			new LuaMethod("FindCenterPos", FindCenterPos),
+			new LuaMethod("GetAddr", GetAddr),
+			new LuaMethod("GetAddrStr", GetAddrStr),
+			new LuaMethod("CompareStrVersions", CompareStrVersions),
+			new LuaMethod("SetRandSeed", SetRandSeed),
+			new LuaMethod("Rand", Rand),
+			new LuaMethod("RandRange", RandRange),
+			new LuaMethod("New", _CreateXG_Game_Utils_Toolkit),
+			new LuaMethod("GetClassType", GetClassType)
 		};
 		LuaField[] fields = new LuaField[]
 		{
-			new LuaField("InvalidVersionComparation", new LuaCSFunction(XG_Game_Utils_ToolkitWrap.get_InvalidVersionComparation), new LuaCSFunction(XG_Game_Utils_ToolkitWrap.set_InvalidVersionComparation))
+			new LuaField("InvalidVersionComparation", get_InvalidVersionComparation, set_InvalidVersionComparation)
 		};
 		LuaScriptMgr.RegisterLib(L, "MELRAVO.Game.Utils.Toolkit", typeof(Toolkit), array, fields, typeof(object));
 	}
@@ -34,9 +34,8 @@ public class XG_Game_Utils_ToolkitWrap
 	private static int _CreateXG_Game_Utils_Toolkit(IntPtr L)
 	{
 		int num = LuaDLL.lua_gettop(L);
-		bool flag = num == 0;
 		int result;
-		if (flag)
+		if (num == 0)
 		{
 			Toolkit o = new Toolkit();
 			LuaScriptMgr.PushObject(L, o);
@@ -79,9 +78,8 @@ public class XG_Game_Utils_ToolkitWrap
 		// Picks an overload by the runtime type of the single argument. Renderer[] is checked
 		// first, then GameObject[]; anything else is an error.
 		int num = LuaDLL.lua_gettop(L);
-		bool flag = num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(Renderer[]));
 		int result;
-		if (flag)
+		if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(Renderer[])))
 		{
 			Renderer[] array = LuaScriptMgr.GetArrayObject<Renderer>(L, 1);
 			Vector3 vector = Toolkit.FindCenterPos(array);
@@ -90,8 +88,7 @@ public class XG_Game_Utils_ToolkitWrap
 		}
 		else
 		{
-			bool flag2 = num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(GameObject[]));
-			if (flag2)
+			if (num == 1 && LuaScriptMgr.CheckTypes(L, 1, typeof(GameObject[])))
 			{
 				GameObject[] array2 = LuaScriptMgr.GetArrayObject<GameObject>(L, 1);
 				Vector3 vector2 = Toolkit.FindCenterPos(array2);
