@@ -325,7 +325,7 @@ namespace Game.Manager {
                     inst.distance += del_distance;
                     inst.horAngle += del_horangle;
                     inst.FOV += del_fov;
-                    // onSlowComplete fires 0.5 s after the last step, and is cleared so that
+                    // onSlowComplete fires 0.5 s after the last step, and is then cleared so that
                     // it runs only once.
                     if (count == (int)times) {
                         //判断为最后一帧

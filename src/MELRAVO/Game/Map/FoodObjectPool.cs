@@ -61,11 +61,9 @@ namespace MELRAVO.Game.Map
         /// </summary>
         private void OnInitOneFood(GameObject foodGO, AddFoodParams addFoodParams)
         {
-            // The caller normally passes the clone it will return; one is made here only if none was given.
-            if (null == foodGO)
-            {
-                foodGO = GameObject.Instantiate(GetFoodGOTemplate()) as GameObject;
-            }
+            // The parameter is only a local, so the new object reaches callers only through
+            // OnLoaded; AddRandomFood clones the template itself to return it.
+            foodGO = GameObject.Instantiate(GetFoodGOTemplate()) as GameObject;
             if (null != OnLoaded)
             {
                 OnLoaded(foodGO, addFoodParams);
@@ -121,7 +119,7 @@ namespace MELRAVO.Game.Map
             else
             {
                 GameObject go = GameObject.Instantiate(GetFoodGOTemplate()) as GameObject;
-                OnInitOneFood(go, addFoodParams);
+                OnResetOneFood(go, addFoodParams);
                 return go;
             }
         }

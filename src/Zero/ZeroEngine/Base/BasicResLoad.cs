@@ -754,14 +754,8 @@ namespace Zero.ZeroEngine.Base
                             var dependData = dtld.upDatas[odLoadIndex];
                             XLogger.Assert(dependData.dependResItems != null && dependData.curDependResCount < dependData.dependResCount);
 
-                            //release refs
-                            if (dependData.upResLoadParam.onLoaded != OnDependTypeResLoaded)
-                            {
-                                for (int dnRefIndex = 0; dnRefIndex < dependData.curDependResCount; dnRefIndex++)
-                                {
-                                    dependData.dependResItems[dnRefIndex].ReleaseRef();
-                                }
-                            }
+                            // The items gathered in dependData are released by the parent's own
+                            // failure branch, reached through its onLoaded below.
 
                             if (dependData.upResLoadParam.onLoaded != null)
                             {
