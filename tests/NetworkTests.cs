@@ -180,6 +180,17 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
         ClientFrame sent = server.Received.Single(f => f.ByUdp);
         Assert.Equal(new object[] { 30, 31, "ping" }, new object[] { (int)sent.Frame, (int)sent.Way, Encoding.ASCII.GetString(sent.Body) });
         Assert.Equal(1, Count("NetProtoMgr.got"));
+
+        // A datagram from another sender is not taken for the server's, nor answered to.
+        using (var stranger = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+        {
+            byte[] packet = ServerPacket.Build(30, 32, Encoding.ASCII.GetBytes("stranger"));
+            stranger.Send(packet, packet.Length, sent.From);
+            Thread.Sleep(100);
+            mgr.DoString("Base.Net.AppNet.sendLuaByUDP('again', 30, 33)");
+            Assert.True(RunUntil(() => Count("NetProtoMgr.udp") == 2));
+            Assert.Equal(new[] { "30_31=ping", "30_33=again" }, Strings("NetProtoMgr.udp"));
+        }
     }
 
     [Fact]
@@ -200,13 +211,14 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
     }
 
     [Fact]
-    public void AServerDropIsFoundByTheHeartbeatAndLaunchLinksAgain()
+    public void AQuietServerIsFoundByTheHeartbeatAndLaunchLinksAgain()
     {
         Connect();
         Launch.isInGame = true;
-        server.DropClients();
+        server.Quiet = true;
         Run(1400); // 46 s of game time in which nothing comes
         Assert.Equal(new[] { "linking", "linkOk" }, statuses);
+        server.Quiet = false;
         Assert.True(RunUntil(() => Strings("LoginControl.calls").Contains("HandleReconnected"), 5000));
         Assert.Equal(new[] { "linking", "linkOk", "linkFail", "linking", "linkOk" }, statuses);
         // Launch asks every 5 s; the last answer came at the start, so the link is given up once more than 52 s have gone by without one.
@@ -214,6 +226,17 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
         Assert.Equal(2, server.FirstPackets.Length);
         mgr.DoString("Base.Net.AppNet.sendLua('back', 20, 25)");
         Assert.True(RunUntil(() => Strings("NetProtoMgr.got").Contains("20_25=back")));
+    }
+
+    [Fact]
+    public void AServerDropIsReportedAtOnceAndLaunchLinksAgain()
+    {
+        Connect();
+        Launch.isInGame = true;
+        server.DropClients();
+        Assert.True(RunUntil(() => Strings("LoginControl.calls").Contains("HandleReconnected"), 5000));
+        Assert.Equal(new[] { "linking", "linkOk", "linkFail", "linking", "linkOk" }, statuses);
+        Assert.InRange(linkingTimes[1], 0f, 4f);
     }
 
     [Fact]

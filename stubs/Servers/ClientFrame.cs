@@ -10,6 +10,7 @@ namespace Servers
         public byte Way;
         public byte[] Body;
         public bool ByUdp;
+        public System.Net.IPEndPoint From; // the sender of a UDP frame
 
         // Reads the frame whose length field starts at data[at]; null when the bytes are too short for it.
         public static ClientFrame Read(byte[] data, int at, int count)

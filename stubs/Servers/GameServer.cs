@@ -1,7 +1,8 @@
 // Plain stand-in for the game's server on 127.0.0.1, TCP and UDP each on a free port. Over TCP it reads the
 // client's 4-byte first packet, then the client's frames, and answers each with a server packet of the same
 // frame and way carrying the body it received; over UDP it answers each frame of a datagram the same way, to
-// the sender. It keeps what it received, and DropClients closes every TCP link from the server side.
+// the sender. It keeps what it received, DropClients closes every TCP link from the server side, and while
+// Quiet is set TCP frames are kept but not answered, as on a stalled link.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +22,7 @@ namespace Servers
 
         public int TcpPort { get; private set; }
         public int UdpPort { get; private set; }
+        public bool Quiet { get; set; }
 
         public GameServer()
         {
@@ -86,6 +88,7 @@ namespace Servers
                     ClientFrame frame = ClientFrame.Read(packet, 0, packet.Length);
                     if (frame == null) return;
                     lock (received) received.Add(frame);
+                    if (Quiet) continue;
                     byte[] answer = ServerPacket.Build(frame.Frame, frame.Way, frame.Body);
                     stream.Write(answer, 0, answer.Length);
                 }
@@ -135,6 +138,7 @@ namespace Servers
                     for (int at = 0; (frame = ClientFrame.Read(datagram, at, datagram.Length)) != null; at += 2 + frame.Length)
                     {
                         frame.ByUdp = true;
+                        frame.From = from;
                         lock (received) received.Add(frame);
                         byte[] answer = ServerPacket.Build(frame.Frame, frame.Way, frame.Body);
                         udp.Send(answer, answer.Length, from);

@@ -177,18 +177,10 @@ namespace Base.Net
             if (result == null)
                 return;
             // Waits up to dnsResolveTimeout ms for the lookup. Only on timeout is linkFail posted
-            // to the main loop.
+            // to the main loop; the lookup is ended by its own callback, which then drops it.
             if (!result.AsyncWaitHandle.WaitOne(dnsResolveTimeout))
             {
                 XLogger.Error("@@@@ (For TCP)DNS resolve timeout!");
-                try
-                {
-                    Dns.EndGetHostEntry((IAsyncResult)result);
-                }
-                catch (Exception e)
-                {
-                    XLogger.Error("@@@@ (For TCP)Exception from EndGetHostEntry(reason: timeout): {0}", e.Message);
-                }
 
                 AddCb(() =>
                 {
@@ -561,6 +553,13 @@ namespace Base.Net
                 }
             }
 
+            // The link has ended (closed by the peer or failed): unless it was closed or replaced
+            // meanwhile, it is closed and reported as linkFail.
+            AddCb(() =>
+            {
+                if (tcpClient == _tcpClient)
+                    errorClose(tcpClient);
+            });
         }
         #endregion
 
@@ -623,13 +622,15 @@ namespace Base.Net
         void cancelConnect(object obj)
         {
             IAsyncResult result = (IAsyncResult)obj;
-            // If BeginConnect has not finished within socketConnectTimeout ms, the failure and the
-            // script-side notice are both posted to the main loop.
+            // If BeginConnect has not finished within socketConnectTimeout ms, the client is closed
+            // (a late success then cannot bring it up), and the failure and the script-side notice
+            // are both posted to the main loop.
             if (result != null && !result.AsyncWaitHandle.WaitOne(this.socketConnectTimeout))
             {
                 XLogger.Error("<color=#ff0000><E>sock connect timeout</color>");
                 AddCb(() =>
                 {
+                    RealClose(result.AsyncState as TcpClient);
                     setNetStatus("linkFail");
 
                     LuaScriptMgr.Instance.CallLuaFunction("LuaForCSInter.ConnectFail", "");
@@ -790,14 +791,6 @@ namespace Base.Net
             if (!result.AsyncWaitHandle.WaitOne(dnsResolveTimeout))
             {
                 XLogger.Error("$$$$ (For UDP)DNS resolve timeout!");
-                try
-                {
-                    Dns.EndGetHostEntry((IAsyncResult)result);
-                }
-                catch (Exception e)
-                {
-                    XLogger.Error("$$$$ (For UDP)Exception from EndGetHostEntry(reason: timeout): {0}", e.Message);
-                }
             }
         }
 
@@ -921,9 +914,12 @@ namespace Base.Net
                 {
                     if (!isUDPAvaliable())
                         break;
-                    // Receive takes the endpoint by ref and overwrites _udpEP with the sender's
-                    // address, so later sendByUDP calls go to whoever sent the last datagram.
-                    byte[] bytes = _udpClient.Receive(ref _udpEP);
+                    // Receive fills in the sender's address; a datagram from anyone but the server
+                    // is dropped, and _udpEP keeps the server's address for sendByUDP.
+                    IPEndPoint from = null;
+                    byte[] bytes = _udpClient.Receive(ref from);
+                    if (!from.Equals(_udpEP))
+                        continue;
                     reader.ProcessMsg(bytes.Length, bytes, true);
                 }
                 catch (System.Exception)
