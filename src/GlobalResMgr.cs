@@ -40,9 +40,9 @@ public class GlobalResMgr
 
     private void OnGlobalResConfigLoaded(UnityEngine.Object asset = null, AssetBundle ab = null)
     {
-        // If the bundle is null, configJD stays a string value and the indexing below does not
-        // read any config data.
-        JsonData configJD = "";
+        // If the bundle is null, configJD stays an empty config: the lists stay as they are and
+        // the callback still runs.
+        JsonData configJD = JsonMapper.ToObject("{\"UIPreloadAtlasPathDict\": [{}], \"ElementAtlasPathDict\": [{}]}");
         if (null != ab) {
             configJD = (JsonMapper.ToObject(ab.GetMainAsset().ToString()));
             // The bundle is unloaded with its loaded objects once the JSON text has been parsed.

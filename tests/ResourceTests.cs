@@ -60,6 +60,19 @@ public class ResourceTests : Scene, IDisposable
     }
 
     [Fact]
+    public void GlobalResMgrStillCallsBackWhenItsConfigBundleFails()
+    {
+        // A broken hot-updated copy of the config bundle under the persistent res folder.
+        string file = Path.Combine(persistent, "res", "MELRAVO/Xml/GlobalResConfig.assetbundle");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "not a bundle");
+        bool called = false;
+        GlobalResMgr.Instance.GenGlobalResConfig(() => called = true);
+        RunLoads(5);
+        Assert.True(called);
+    }
+
+    [Fact]
     public void LoadResCallsBackOncePerRequestCachesAndReleasesByReferenceCount()
     {
         const string path = "XRes/A_Common/element/grass";
