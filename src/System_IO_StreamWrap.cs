@@ -469,9 +469,10 @@ public class System_IO_StreamWrap
 		{		
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 5);
 			// A Lua function at index 5 is wrapped in an AsyncCallback that calls it with the
-			// IAsyncResult as its one argument. It captures L and func and runs when the stream
-			// completes the read.
-			arg4 = (System.IAsyncResult param0) =>
+			// IAsyncResult as its one argument. It captures L and func; when the stream completes
+			// the read, on whatever thread, the call is posted to the main thread's next frame.
+			CoroutineMgr mainLoop = CoroutineMgr.instance;
+			arg4 = (System.IAsyncResult param0) => mainLoop.Post(() =>
 			{
 				// The saved top is handed back to EndPCall so the Lua stack returns to its height
 				// before the callback ran.
@@ -479,7 +480,7 @@ public class System_IO_StreamWrap
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
 				func.EndPCall(top);
-			};
+			});
 		}		
 		
 		// Index 6 is the caller's state object, which the IAsyncResult returns as AsyncState.
@@ -506,15 +507,16 @@ public class System_IO_StreamWrap
 		else
 		{		
 			LuaFunction func = LuaScriptMgr.GetLuaFunction(L, 5);
-			// Same wrapping as in BeginRead: the Lua function receives the IAsyncResult once the
-			// write completes.
-			arg4 = (System.IAsyncResult param0) =>
+			// Same wrapping as in BeginRead: the Lua function receives the IAsyncResult on the
+			// main thread once the write completes.
+			CoroutineMgr mainLoop = CoroutineMgr.instance;
+			arg4 = (System.IAsyncResult param0) => mainLoop.Post(() =>
 			{
 				int top = func.BeginPCall();
 				LuaScriptMgr.PushObject(L, param0);
 				func.PCall(top, 1);
 				func.EndPCall(top);
-			};
+			});
 		}		
 		
 		object arg5 = LuaScriptMgr.GetVarObject(L, 6);

@@ -169,7 +169,7 @@ public class LuaTests : Scene, IDisposable
             {
                 for (int links = 1; links <= 7; links++)
                 {
-                    // Each link logs in; a drop is found by the heartbeat within a minute of game time.
+                    // Each link logs in; a drop is reported at once and Launch links again.
                     Assert.True(RunUntil(() => server.Received.Count(f => f.Frame == 1 && f.Way == 2) == links && Launch.isConnected(), 5000), "link " + links);
                     if (links < 7) server.DropClients();
                 }
@@ -183,5 +183,18 @@ public class LuaTests : Scene, IDisposable
                 LuaFileManager.Instance.DestroyLuaBytes();
             }
         }
+    }
+
+    [Fact]
+    public void AStreamsAsyncReadCallsItsLuaFunctionBackOnTheMainThreadsNextFrame()
+    {
+        System_IO_StreamWrap.Register(L);
+        mgr.DoString("function Read(s) return s:BeginRead({0, 0}, 0, 2, function(ar) Done = ar end, nil) end");
+        var result = (IAsyncResult)mgr.CallLuaFunction("Read", new System.IO.MemoryStream(new byte[] { 1, 2 }))[0];
+        Assert.True(result.AsyncWaitHandle.WaitOne(2000));
+        Thread.Sleep(100);
+        Assert.Null(mgr.DoString("return Done")[0]);
+        Run(1);
+        Assert.Same(result, mgr.DoString("return Done")[0]);
     }
 }
