@@ -116,6 +116,11 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Equal(4.5f, role.Pos.x, 2);
         Assert.Equal(1.5f, role.Pos.z, 2);
         Assert.DoesNotContain(seen, p => p.x >= 2 && p.x < 3 && p.z >= 1 && p.z < 2);
+
+        // An end callback that starts the next move with its own end callback: that one is called too.
+        role.Ctrl.GoToPosition(new Vector3(4.5f, 0, 0.5f), p => role.Ctrl.GoToPosition(new Vector3(3.5f, 0, 0.5f), q => ends++));
+        for (int i = 0; i < 120 && ends == 1; i++) RunGame(1);
+        Assert.Equal(2, ends);
         RenderShelter.Instance.RemoveRender(role);
     }
 

@@ -783,18 +783,20 @@ namespace Zero.Game.Role
 
         /// <summary>
         /// EndMove runs before the callback so that a callback which starts a new move is not wiped
-        /// out; the callback fields are then cleared, and that also clears any callback set from
-        /// inside.
+        /// out; the callback fields are cleared before the call, so a callback set from inside
+        /// stays for the new move.
         /// </summary>
         private void OnReachPathEnd()
         {
             EndMove();
-            if (_endCallback != null)
-            {
-                _endCallback(_endCallParam);
-            }
+            EndWayCallBack endCallback = _endCallback;
+            object endCallParam = _endCallParam;
             _endCallback = null;
             _endCallParam = null;
+            if (endCallback != null)
+            {
+                endCallback(endCallParam);
+            }
         }
 
         public void SetPath(Vector3[] path, int wayPointIndex)
