@@ -75,6 +75,14 @@ public class RolesUiTests : Scene, IDisposable
         RunGame(1);
         Assert.Equal(RoleAnimState.citystand, role.getCurrentState());
 
+        // The height mark sits on the model's top, also where the role stands on raised ground.
+        var ground = new GameObject("ground", typeof(BoxCollider));
+        ground.layer = LayerMask.NameToLayer(Zero.Game.Consts.LayerType.LAYER_GROUND1);
+        ground.transform.position = new Vector3(1, 2.5f, 2);
+        role.Pos = new Vector3(1, 3, 2);
+        RunGame(1);
+        Assert.Equal(model.Find("body").GetComponent<Renderer>().bounds.max.y, role.gameObject.transform.Find("height").position.y, 3);
+
         Assert.True(RenderShelter.Instance.RemoveRender(RenderType.RoleRender, 11));
         Assert.Null(RenderShelter.Instance.GetRender(11));
         Assert.True(role.isDispose);

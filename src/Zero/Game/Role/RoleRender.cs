@@ -78,12 +78,12 @@ namespace Zero.Game.Role
         /// </summary>
         private float RealHeight
         {
-            // This is the world-space top of the body renderer's bounds, not a length, so Update
-            // adds it to Pos; until the model loads it falls back to the capsule height.
+            // The height of the body renderer's world-space top above Pos, which Update adds to
+            // Pos; until the model loads it falls back to the capsule height.
             get
             {
                 if (_modelCtrl.Done)
-                    return _modelCtrl.Body.GetComponent<Renderer>().bounds.max.y;
+                    return _modelCtrl.Body.GetComponent<Renderer>().bounds.max.y - Pos.y;
                 return Height;
             }
         }
