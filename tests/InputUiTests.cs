@@ -379,6 +379,21 @@ public class InputUiTests : Scene
         mask.arrow = rt;
         Run(1);
         Assert.Equal(new Vector2(200, 335), mask.center);
+
+        // Pinned to the top-right and to the bottom-right corners: the hole is moved inward on both axes.
+        rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2(1, 1);
+        rt.anchoredPosition = new Vector2(-200, 0);
+        mask.arrow = (RectTransform)button.transform;
+        Run(1);
+        mask.arrow = rt;
+        Run(1);
+        Vector2 topRight = mask.center;
+        rt.anchorMin = rt.anchorMax = rt.pivot = new Vector2(1, 0);
+        mask.arrow = (RectTransform)button.transform;
+        Run(1);
+        mask.arrow = rt;
+        Run(1);
+        Assert.Equal(new[] { new Vector2(390, 335), new Vector2(390, -335) }, new[] { topRight, mask.center });
     }
 
     [Fact]

@@ -76,14 +76,14 @@ namespace Zero.UI
             } else if (min.x == 1.0f && min.y == 1.0f) {
                 //右上
                 pos.x -= size.x / 2;
-                pos.y += size.y / 2;
+                pos.y -= size.y / 2;
             } else if (min.x == 1.0f && min.y == 0.5f) {
                 //右
                 pos.x -= size.x / 2;
             } else if (min.x == 1.0f && min.y == 0.0f) {
                 //右下
                 pos.x -= size.x / 2;
-                pos.y -= size.y / 2;
+                pos.y += size.y / 2;
             }
 
             return pos;
