@@ -153,6 +153,27 @@ public class ResourceTests : Scene, IDisposable
     }
 
     [Fact]
+    public void ResNetFileHelperDownloadsAFileAgainWhenItsCallbackAsksAgain()
+    {
+        Serve("net/tips.txt", "tip");
+        var net = new ResNetFileHelper(server.url + "/net/");
+        var got = new List<string>();
+        net.GetFileContent("tips.txt", content =>
+        {
+            got.Add(Encoding.UTF8.GetString(content));
+            net.GetFileContent("tips.txt", again => got.Add(Encoding.UTF8.GetString(again)));
+        });
+        for (int i = 0; i < 500 && got.Count < 2; i++)
+        {
+            net.Update();
+            RunLoads(1);
+            Thread.Sleep(2);
+        }
+        Assert.Equal(new[] { "tip", "tip" }, got);
+        Assert.Equal(2, server.Hits("/net/tips.txt"));
+    }
+
+    [Fact]
     public void AnUnreachableUrlIsRetriedAndReportedFailed()
     {
         WriteLocalList("#version,1,0,0\n");

@@ -182,6 +182,9 @@ namespace Zero.ZeroEngine.Base
 			List<OnResNetFileLoaded> onLoadeds = null;
 			if(_tasks.TryGetValue(resFileName, out onLoadeds))
 			{
+				// The entry is removed before the callbacks run, so one that requests the same name
+				// again starts a new download, and one that cancels changes nothing here.
+				_tasks.Remove(resFileName);
 				int length = onLoadeds.Count;
 				for(int i = 0; i < length; ++i)
 				{
@@ -195,9 +198,7 @@ namespace Zero.ZeroEngine.Base
 						XLogger.Error("onLoadeds call error, ({0})", e.Message);
 					}
 				}
-				// With the entry removed, a later request for the same name downloads again.
 				onLoadeds.Clear();
-				_tasks.Remove(resFileName);
 			}
 		}
 		#endregion
