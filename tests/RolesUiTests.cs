@@ -242,6 +242,15 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Equal(1f, battle.volume, 2);
         Assert.False(music.isPlaying);
         Assert.True(battle.isPlaying);
+
+        // Back out of battle, on to another scene's track, then into battle there: the town's battle track is gone.
+        sounds.switchBGState(false);
+        RunGame(100);
+        sounds.changeSceneBG("sea");
+        RunGame(100);
+        sounds.switchBGState(true);
+        RunGame(3);
+        Assert.True(battle == null);
     }
 
     [Fact]

@@ -425,6 +425,13 @@ namespace Game.Manager
 				_normalBG.Stop();
 				GameObject.Destroy(_normalBG.gameObject);
 			}
+			// The old scene's battle track goes too, so the next battle loads this scene's one.
+			if (_battleBG != null)
+			{
+				_battleBG.Stop();
+				GameObject.Destroy(_battleBG.gameObject);
+				_battleBG = null;
+			}
 			_normalBG = audioSource;
 			if (_normalBG == null)
 			{
