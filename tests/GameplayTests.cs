@@ -336,6 +336,20 @@ public class GameplayTests : Scene, IDisposable
     }
 
     [Fact]
+    public void ClearingTheFoodsEndsATimedGenerationAlsoWhenANewOneStartsInTheSameFrame()
+    {
+        LoadMap();
+        FoodMgr.Instance.AddRandomFoodsByIDRangeWithinTime(1, 30, 1);
+        Run(5);
+        Assert.NotNull(FoodMgr.Instance.GetFood(1));
+        FoodMgr.Instance.ClearFoods();
+        FoodMgr.Instance.AddRandomFoodsByIDRangeWithinTime(101, 102, 0);
+        Run(40);
+        Assert.NotNull(FoodMgr.Instance.GetFood(101));
+        Assert.All(System.Linq.Enumerable.Range(1, 30), id => Assert.Null(FoodMgr.Instance.GetFood(id)));
+    }
+
+    [Fact]
     public void ABallWithoutACollisionRangeDoesNotStopItsTeammatesEating()
     {
         LoadMap();

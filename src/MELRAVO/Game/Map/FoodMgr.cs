@@ -257,17 +257,20 @@ namespace MELRAVO.Game.Map
 			// With time 0 or less the rate is infinite, so the first frame spawns the whole
 			// remaining range, capped by the Min below.
 			float sim = time > 0? (1 / time) : float.PositiveInfinity;
+			// A ClearFoods after this start ends this generation, also when a newer one has already
+			// cleared _stopGeneFoods again; both are checked after each frame's wait.
+			int clearCount = _clearFoodsCount;
 			int curID = beginID;
 			int totalCount = endID - beginID + 1;
 			float geneCount = 0;	// 累积单位时间内要生成的食物
 			while (curID <= endID)
 			{
-				if (_stopGeneFoods)
+				yield return null;
+
+				if (_stopGeneFoods || clearCount != _clearFoodsCount)
 				{
 					break;
 				}
-				
-				yield return null;
 
 				// The fraction carries over between frames. Example: time 2, 100 foods and a
 				// 0.016s frame gives 0.8 foods, so the spawn happens on the next frame.
@@ -423,6 +426,7 @@ namespace MELRAVO.Game.Map
 		public void ClearFoods()
 		{
 			this._stopGeneFoods = true;
+			this._clearFoodsCount++;
 			foreach (KeyValuePair<int, Food> kvp in _fixedFoodDict)
 			{
 				GameObject.Destroy(kvp.Value.gameObject);
@@ -513,5 +517,6 @@ namespace MELRAVO.Game.Map
 		private List<int> _tmpIDList = new List<int>(500);
 
 		private bool _stopGeneFoods = false;
+		private int _clearFoodsCount = 0;
 	}
 }
