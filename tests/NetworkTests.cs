@@ -229,6 +229,32 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
     }
 
     [Fact]
+    public void AConnectThatOutlastsItsTimeoutIsFailedAndDoesNotComeUpLater()
+    {
+        // A listener whose one-place queue is taken: the link's first SYN is dropped and sent again after a second,
+        // by when the queue is free.
+        var slow = new TcpListener(IPAddress.Loopback, 0);
+        slow.Start(0);
+        int port = ((IPEndPoint)slow.LocalEndpoint).Port;
+        var filler = new TcpClient();
+        filler.Connect(IPAddress.Loopback, port);
+        new Launch().NetStart();
+        AppNet.gameNet.statusListener(statuses.Add);
+        AppNet.gameNet.socketConnectTimeout = 300;
+        AppNet.connect("127.0.0.1", port);
+        var clock = Stopwatch.StartNew();
+        while (clock.ElapsedMilliseconds < 2500)
+        {
+            AppNet.gameNet.update();
+            if (clock.ElapsedMilliseconds > 500 && slow.Pending()) slow.AcceptTcpClient();
+            Thread.Sleep(10);
+        }
+        Assert.Equal(new[] { "linking", "linkFail" }, statuses);
+        filler.Close();
+        slow.Stop();
+    }
+
+    [Fact]
     public void AServerDropIsReportedAtOnceAndLaunchLinksAgain()
     {
         Connect();
