@@ -60,6 +60,19 @@ public class ResourceTests : Scene, IDisposable
     }
 
     [Fact]
+    public void GlobalResMgrStillCallsBackWhenItsConfigBundleFails()
+    {
+        // A broken hot-updated copy of the config bundle under the persistent res folder.
+        string file = Path.Combine(persistent, "res", "MELRAVO/Xml/GlobalResConfig.assetbundle");
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, "not a bundle");
+        bool called = false;
+        GlobalResMgr.Instance.GenGlobalResConfig(() => called = true);
+        RunLoads(5);
+        Assert.True(called);
+    }
+
+    [Fact]
     public void LoadResCallsBackOncePerRequestCachesAndReleasesByReferenceCount()
     {
         const string path = "XRes/A_Common/element/grass";
@@ -137,6 +150,27 @@ public class ResourceTests : Scene, IDisposable
         Assert.False(File.Exists(FileUtils.resRoot + "/XG/tips.json"));
         GameVersionMgr.instance.CollectNeedToUpdateGameReses(out var reses, out _);
         Assert.Single(reses);
+    }
+
+    [Fact]
+    public void ResNetFileHelperDownloadsAFileAgainWhenItsCallbackAsksAgain()
+    {
+        Serve("net/tips.txt", "tip");
+        var net = new ResNetFileHelper(server.url + "/net/");
+        var got = new List<string>();
+        net.GetFileContent("tips.txt", content =>
+        {
+            got.Add(Encoding.UTF8.GetString(content));
+            net.GetFileContent("tips.txt", again => got.Add(Encoding.UTF8.GetString(again)));
+        });
+        for (int i = 0; i < 500 && got.Count < 2; i++)
+        {
+            net.Update();
+            RunLoads(1);
+            Thread.Sleep(2);
+        }
+        Assert.Equal(new[] { "tip", "tip" }, got);
+        Assert.Equal(2, server.Hits("/net/tips.txt"));
     }
 
     [Fact]

@@ -75,6 +75,14 @@ public class RolesUiTests : Scene, IDisposable
         RunGame(1);
         Assert.Equal(RoleAnimState.citystand, role.getCurrentState());
 
+        // The height mark sits on the model's top, also where the role stands on raised ground.
+        var ground = new GameObject("ground", typeof(BoxCollider));
+        ground.layer = LayerMask.NameToLayer(Zero.Game.Consts.LayerType.LAYER_GROUND1);
+        ground.transform.position = new Vector3(1, 2.5f, 2);
+        role.Pos = new Vector3(1, 3, 2);
+        RunGame(1);
+        Assert.Equal(model.Find("body").GetComponent<Renderer>().bounds.max.y, role.gameObject.transform.Find("height").position.y, 3);
+
         Assert.True(RenderShelter.Instance.RemoveRender(RenderType.RoleRender, 11));
         Assert.Null(RenderShelter.Instance.GetRender(11));
         Assert.True(role.isDispose);
@@ -116,6 +124,11 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Equal(4.5f, role.Pos.x, 2);
         Assert.Equal(1.5f, role.Pos.z, 2);
         Assert.DoesNotContain(seen, p => p.x >= 2 && p.x < 3 && p.z >= 1 && p.z < 2);
+
+        // An end callback that starts the next move with its own end callback: that one is called too.
+        role.Ctrl.GoToPosition(new Vector3(4.5f, 0, 0.5f), p => role.Ctrl.GoToPosition(new Vector3(3.5f, 0, 0.5f), q => ends++));
+        for (int i = 0; i < 120 && ends == 1; i++) RunGame(1);
+        Assert.Equal(2, ends);
         RenderShelter.Instance.RemoveRender(role);
     }
 
@@ -229,6 +242,15 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Equal(1f, battle.volume, 2);
         Assert.False(music.isPlaying);
         Assert.True(battle.isPlaying);
+
+        // Back out of battle, on to another scene's track, then into battle there: the town's battle track is gone.
+        sounds.switchBGState(false);
+        RunGame(100);
+        sounds.changeSceneBG("sea");
+        RunGame(100);
+        sounds.switchBGState(true);
+        RunGame(3);
+        Assert.True(battle == null);
     }
 
     [Fact]
