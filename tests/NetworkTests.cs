@@ -255,6 +255,32 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
     }
 
     [Fact]
+    public void AConnectClosedWhileItWaitsCannotFailTheNextLink()
+    {
+        var slow = new TcpListener(IPAddress.Loopback, 0);
+        slow.Start(0);
+        int port = ((IPEndPoint)slow.LocalEndpoint).Port;
+        var filler = new TcpClient();
+        filler.Connect(IPAddress.Loopback, port);
+        new Launch().NetStart();
+        AppNet.gameNet.statusListener(statuses.Add);
+        AppNet.connect("127.0.0.1", port);
+        AppNet.gameNet.update();
+        Thread.Sleep(100);
+        AppNet.close();
+        AppNet.connect("127.0.0.1", server.TcpPort);
+        var clock = Stopwatch.StartNew();
+        while (clock.ElapsedMilliseconds < 1000)
+        {
+            AppNet.gameNet.update();
+            Thread.Sleep(10);
+        }
+        Assert.Equal(new[] { "linking", "linkClose", "linking", "linkOk" }, statuses);
+        filler.Close();
+        slow.Stop();
+    }
+
+    [Fact]
     public void AServerDropIsReportedAtOnceAndLaunchLinksAgain()
     {
         Connect();

@@ -611,9 +611,11 @@ namespace Base.Net
             else
             {
                 XLogger.Warning(string.Format("-ConnectCallBack() 第{0}次连接服务器 [{1}] [Fail]", _curTryNum, ip));
+                // Reported only for the current client, so a client closed or replaced meanwhile cannot fail a newer link.
                 AddCb(() =>
                 {
-                    setNetStatus("linkFail");
+                    if (tcpClient == _tcpClient)
+                        setNetStatus("linkFail");
                 });
             }
         }
