@@ -394,6 +394,15 @@ public class InputUiTests : Scene
         mask.arrow = rt;
         Run(1);
         Assert.Equal(new[] { new Vector2(390, 335), new Vector2(390, -335) }, new[] { topRight, mask.center });
+
+        // An arrow given before the mask wakes, as a scene gives it, has its hole from the first frame.
+        var holder = UI("holder", canvasGO.transform, Vector2.zero, Vector2.zero);
+        holder.SetActive(false);
+        var early = UI("early", holder.transform, Vector2.zero, Vector2.zero).AddComponent<GuideMask>();
+        early.arrow = (RectTransform)button.transform;
+        holder.SetActive(true);
+        Run(1);
+        Assert.Equal(new Vector2(-300, 100), early.center);
     }
 
     [Fact]

@@ -20,13 +20,12 @@ namespace Zero.UI
         protected override void Awake()
         {
             color = new Color(0.0f, 0.0f, 0.0f, 0.75f);
-            ctgTrans = arrow;
         }
 
         public void DoUpdate()
         {
-            // Rebuilds only when arrow is reassigned; moving or resizing the same arrow afterwards
-            // does not refresh the hole.
+            // Builds on the first update with an arrow and again only when arrow is reassigned;
+            // moving or resizing the same arrow afterwards does not refresh the hole.
             if (ctgTrans != arrow) {
                 ctgTrans = arrow;
 
