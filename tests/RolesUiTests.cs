@@ -259,6 +259,10 @@ public class RolesUiTests : Scene, IDisposable
         var sounds = SoundFxManager.instance;
         sounds.clearAudioChannels();
         sounds.AudioListenerObj = new GameObject("listener");
+        // With sound off nothing plays, and the same track plays once sound is on.
+        sounds.enableSound = false;
+        Assert.Null(sounds.doPlayCommonBg("town_A", 0, 0.4f, 55));
+        sounds.enableSound = true;
         // The 60 s town_A fades out from 5 s to 60 s and starts again.
         AudioSource music = sounds.doPlayCommonBg("town_A", 0, 0.4f, 55);
         RunGame(61 * 30);
@@ -276,6 +280,15 @@ public class RolesUiTests : Scene, IDisposable
             least = Mathf.Min(least, music.volume);
         }
         Assert.Equal(0.4f, least, 3);
+
+        // A track asked for during a fade is the one that plays next, so asking for town_A again goes back to it.
+        sounds.doPlayCommonBg("town_A", 0, 0.4f, 1);
+        sounds.doPlayCommonBg("BGM", 0, 0.4f, 1);
+        RunGame(45);
+        Assert.Equal("BGM", music.clip.name);
+        sounds.doPlayCommonBg("town_A", 0, 0.4f, 1);
+        RunGame(45);
+        Assert.Equal("town_A", music.clip.name);
     }
 
     [Fact]

@@ -109,10 +109,13 @@ namespace Game.Manager
 
 					if (_commonBg == null)
 					{
-						// This returns null when sound is disabled, and LoadCommonAudioClip then
-						// dereferences _commonBg.
+						// This returns null when sound is disabled: nothing loads, and the name is
+						// forgotten so that asking again once sound is on plays it.
 						_commonBg = GetCommonAudioSource(SoundFxManager.AUDIO_CHANNEL_MUSIC, null, volume);
-						LoadCommonAudioClip(_commonBgAudioName, fadeOutTime, volume);
+						if (_commonBg == null)
+							_commonBgAudioName = "";
+						else
+							LoadCommonAudioClip(_commonBgAudioName, fadeOutTime, volume);
 					}
 					else
 					{
@@ -137,7 +140,8 @@ namespace Game.Manager
 			else if (_commonBgState == AUDIO_STATE_FADEOUT)
 			{
 				// During a fade only the last request is kept; FadeOutVolume loads it once the
-				// fade finishes.
+				// fade finishes, so it is also the current name.
+				_commonBgAudioName = bg_name;
 				_commonBgWaitName = bg_name;
 				_fadeOutTime = fadeOutTime;
 				_volume = volume;
