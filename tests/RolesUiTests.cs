@@ -213,11 +213,22 @@ public class RolesUiTests : Scene, IDisposable
     }
 
     [Fact]
-    public void SoundFxManagerCrossFadesTheSceneTracksOverTime()
+    public void SoundFxManagerPlaysEffectsAndCrossFadesTheSceneTracksOverTime()
     {
         var sounds = SoundFxManager.instance;
         sounds.clearAudioChannels();
         sounds.AudioListenerObj = new GameObject("listener");
+        // Before any scene track: an effect on a role that is then put away, and one on a ball, which takes the
+        // role's free channel and plays, also through a change of the sound settings.
+        var role = new GameObject("role");
+        sounds.doPlayXGSound("click", role);
+        role.SetActive(false);
+        var fx = sounds.doPlayXGSound("click", new GameObject("ball")).GetComponent<AudioSource>();
+        RunGame(10);
+        Assert.True(fx.isPlaying);
+        sounds.OnSoundSettingChange(SoundFxManager.AUDIO_CHANNEL_SOUND);
+        Assert.True(fx.isPlaying);
+
         sounds.changeSceneBG("town");
         RunGame(4);
         var music = sounds.AudioListenerObj.transform.GetChild(0).GetComponent<AudioSource>();
@@ -242,6 +253,16 @@ public class RolesUiTests : Scene, IDisposable
         Assert.Equal(1f, battle.volume, 2);
         Assert.False(music.isPlaying);
         Assert.True(battle.isPlaying);
+
+        // Music switched off and on again in battle: the new battle track plays at full volume.
+        sounds.clearAudioChannels(SoundFxManager.AUDIO_CHANNEL_MUSIC);
+        RunGame(1);
+        sounds.OnSoundSettingChange(SoundFxManager.AUDIO_CHANNEL_MUSIC);
+        RunGame(3);
+        battle = sounds.AudioListenerObj.transform.GetChild(0).GetComponent<AudioSource>();
+        Assert.Equal("town_B", battle.clip.name);
+        Assert.True(battle.isPlaying);
+        Assert.Equal(1f, battle.volume);
 
         // Back out of battle, on to another scene's track, then into battle there: the town's battle track is gone.
         sounds.switchBGState(false);

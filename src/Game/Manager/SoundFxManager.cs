@@ -559,10 +559,11 @@ namespace Game.Manager
 				}
 				if (!justOpen)
 				{
-					// A forced switch skips the fade and only pauses the inactive track.
-					// _scene_volume stays where it was.
+					// A forced switch skips the fade: the battle track is at full volume at once
+					// and the inactive track is paused.
 					if (force)
 					{
+						volumeSetter(SCENE_FADE_OUT);
 						switchEndCheck();
 					}
 					else
@@ -769,7 +770,7 @@ namespace Game.Manager
 					if (type != AUDIO_CHANNEL_MUSIC)
 					{
 						//如果这时候背景音换了，要暂停一下
-						if (!_normalBG.isPlaying)
+						if (_normalBG == null || !_normalBG.isPlaying)
 						{
 							ch.Play();
 						}
@@ -875,6 +876,9 @@ namespace Game.Manager
 				if (!ach.gameObject.activeInHierarchy)
 				{
 					ch = ach;
+					// A source under an inactive object cannot play, so the channel moves to the
+					// object that asks for it.
+					ch.transform.SetParent(audioSourceObj == null ? AudioListenerObj.transform : audioSourceObj.transform, false);
 					break;
 				}
 				else if (channelType != AUDIO_CHANNEL_MUSIC && !ach.isPlaying)
