@@ -213,11 +213,22 @@ public class RolesUiTests : Scene, IDisposable
     }
 
     [Fact]
-    public void SoundFxManagerCrossFadesTheSceneTracksOverTime()
+    public void SoundFxManagerPlaysEffectsAndCrossFadesTheSceneTracksOverTime()
     {
         var sounds = SoundFxManager.instance;
         sounds.clearAudioChannels();
         sounds.AudioListenerObj = new GameObject("listener");
+        // Before any scene track: an effect on a role that is then put away, and one on a ball, which takes the
+        // role's free channel and plays, also through a change of the sound settings.
+        var role = new GameObject("role");
+        sounds.doPlayXGSound("click", role);
+        role.SetActive(false);
+        var fx = sounds.doPlayXGSound("click", new GameObject("ball")).GetComponent<AudioSource>();
+        RunGame(10);
+        Assert.True(fx.isPlaying);
+        sounds.OnSoundSettingChange(SoundFxManager.AUDIO_CHANNEL_SOUND);
+        Assert.True(fx.isPlaying);
+
         sounds.changeSceneBG("town");
         RunGame(4);
         var music = sounds.AudioListenerObj.transform.GetChild(0).GetComponent<AudioSource>();
@@ -243,6 +254,16 @@ public class RolesUiTests : Scene, IDisposable
         Assert.False(music.isPlaying);
         Assert.True(battle.isPlaying);
 
+        // Music switched off and on again in battle: the new battle track plays at full volume.
+        sounds.clearAudioChannels(SoundFxManager.AUDIO_CHANNEL_MUSIC);
+        RunGame(1);
+        sounds.OnSoundSettingChange(SoundFxManager.AUDIO_CHANNEL_MUSIC);
+        RunGame(3);
+        battle = sounds.AudioListenerObj.transform.GetChild(0).GetComponent<AudioSource>();
+        Assert.Equal("town_B", battle.clip.name);
+        Assert.True(battle.isPlaying);
+        Assert.Equal(1f, battle.volume);
+
         // Back out of battle, on to another scene's track, then into battle there: the town's battle track is gone.
         sounds.switchBGState(false);
         RunGame(100);
@@ -259,6 +280,10 @@ public class RolesUiTests : Scene, IDisposable
         var sounds = SoundFxManager.instance;
         sounds.clearAudioChannels();
         sounds.AudioListenerObj = new GameObject("listener");
+        // With sound off nothing plays, and the same track plays once sound is on.
+        sounds.enableSound = false;
+        Assert.Null(sounds.doPlayCommonBg("town_A", 0, 0.4f, 55));
+        sounds.enableSound = true;
         // The 60 s town_A fades out from 5 s to 60 s and starts again.
         AudioSource music = sounds.doPlayCommonBg("town_A", 0, 0.4f, 55);
         RunGame(61 * 30);
@@ -276,6 +301,15 @@ public class RolesUiTests : Scene, IDisposable
             least = Mathf.Min(least, music.volume);
         }
         Assert.Equal(0.4f, least, 3);
+
+        // A track asked for during a fade is the one that plays next, so asking for town_A again goes back to it.
+        sounds.doPlayCommonBg("town_A", 0, 0.4f, 1);
+        sounds.doPlayCommonBg("BGM", 0, 0.4f, 1);
+        RunGame(45);
+        Assert.Equal("BGM", music.clip.name);
+        sounds.doPlayCommonBg("town_A", 0, 0.4f, 1);
+        RunGame(45);
+        Assert.Equal("town_A", music.clip.name);
     }
 
     [Fact]

@@ -109,10 +109,13 @@ namespace Game.Manager
 
 					if (_commonBg == null)
 					{
-						// This returns null when sound is disabled, and LoadCommonAudioClip then
-						// dereferences _commonBg.
+						// This returns null when sound is disabled: nothing loads, and the name is
+						// forgotten so that asking again once sound is on plays it.
 						_commonBg = GetCommonAudioSource(SoundFxManager.AUDIO_CHANNEL_MUSIC, null, volume);
-						LoadCommonAudioClip(_commonBgAudioName, fadeOutTime, volume);
+						if (_commonBg == null)
+							_commonBgAudioName = "";
+						else
+							LoadCommonAudioClip(_commonBgAudioName, fadeOutTime, volume);
 					}
 					else
 					{
@@ -137,7 +140,8 @@ namespace Game.Manager
 			else if (_commonBgState == AUDIO_STATE_FADEOUT)
 			{
 				// During a fade only the last request is kept; FadeOutVolume loads it once the
-				// fade finishes.
+				// fade finishes, so it is also the current name.
+				_commonBgAudioName = bg_name;
 				_commonBgWaitName = bg_name;
 				_fadeOutTime = fadeOutTime;
 				_volume = volume;
@@ -555,10 +559,11 @@ namespace Game.Manager
 				}
 				if (!justOpen)
 				{
-					// A forced switch skips the fade and only pauses the inactive track.
-					// _scene_volume stays where it was.
+					// A forced switch skips the fade: the battle track is at full volume at once
+					// and the inactive track is paused.
 					if (force)
 					{
+						volumeSetter(SCENE_FADE_OUT);
 						switchEndCheck();
 					}
 					else
@@ -765,7 +770,7 @@ namespace Game.Manager
 					if (type != AUDIO_CHANNEL_MUSIC)
 					{
 						//如果这时候背景音换了，要暂停一下
-						if (!_normalBG.isPlaying)
+						if (_normalBG == null || !_normalBG.isPlaying)
 						{
 							ch.Play();
 						}
@@ -871,6 +876,9 @@ namespace Game.Manager
 				if (!ach.gameObject.activeInHierarchy)
 				{
 					ch = ach;
+					// A source under an inactive object cannot play, so the channel moves to the
+					// object that asks for it.
+					ch.transform.SetParent(audioSourceObj == null ? AudioListenerObj.transform : audioSourceObj.transform, false);
 					break;
 				}
 				else if (channelType != AUDIO_CHANNEL_MUSIC && !ach.isPlaying)
