@@ -228,18 +228,26 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
         Assert.True(RunUntil(() => Strings("NetProtoMgr.got").Contains("20_25=back")));
     }
 
+    /// Starts the socket as Launch does, and a listener whose one-place queue the filler takes: a link's first SYN
+    /// to it is dropped and sent again after a second.
+    TcpListener FullListener(out TcpClient filler)
+    {
+        var slow = new TcpListener(IPAddress.Loopback, 0);
+        slow.Start(0);
+        filler = new TcpClient();
+        filler.Connect(IPAddress.Loopback, ((IPEndPoint)slow.LocalEndpoint).Port);
+        new Launch().NetStart();
+        AppNet.gameNet.statusListener(statuses.Add);
+        return slow;
+    }
+
     [Fact]
     public void AConnectThatOutlastsItsTimeoutIsFailedAndDoesNotComeUpLater()
     {
-        // A listener whose one-place queue is taken: the link's first SYN is dropped and sent again after a second,
-        // by when the queue is free.
-        var slow = new TcpListener(IPAddress.Loopback, 0);
-        slow.Start(0);
+        // The queue is freed after half a second, before the link's SYN is sent again.
+        TcpClient filler;
+        var slow = FullListener(out filler);
         int port = ((IPEndPoint)slow.LocalEndpoint).Port;
-        var filler = new TcpClient();
-        filler.Connect(IPAddress.Loopback, port);
-        new Launch().NetStart();
-        AppNet.gameNet.statusListener(statuses.Add);
         AppNet.gameNet.socketConnectTimeout = 300;
         AppNet.connect("127.0.0.1", port);
         var clock = Stopwatch.StartNew();
@@ -257,14 +265,9 @@ function LoginControl.HeartMsgReceviePassTime() LoginControl.pass = LoginControl
     [Fact]
     public void AConnectClosedWhileItWaitsCannotFailTheNextLink()
     {
-        var slow = new TcpListener(IPAddress.Loopback, 0);
-        slow.Start(0);
-        int port = ((IPEndPoint)slow.LocalEndpoint).Port;
-        var filler = new TcpClient();
-        filler.Connect(IPAddress.Loopback, port);
-        new Launch().NetStart();
-        AppNet.gameNet.statusListener(statuses.Add);
-        AppNet.connect("127.0.0.1", port);
+        TcpClient filler;
+        var slow = FullListener(out filler);
+        AppNet.connect("127.0.0.1", ((IPEndPoint)slow.LocalEndpoint).Port);
         AppNet.gameNet.update();
         Thread.Sleep(100);
         AppNet.close();
